@@ -1,0 +1,7 @@
+namespace ZenvoNia.Client.ClientStates
+{
+    public interface IStateManager
+    {
+        void ChangeState(State state);
+    }
+}

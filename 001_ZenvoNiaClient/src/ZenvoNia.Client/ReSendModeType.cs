@@ -1,0 +1,8 @@
+namespace ZenvoNia.Client
+{
+    public enum ReSendModeType
+    {
+        Auto = 0,
+        Manual
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIObjectVipRewardAllHead : MonoBehaviour
+{
+    public UILabel labelVipRewardHead;
+
+    public void SetData(string rewardDesc)
+    {
+        labelVipRewardHead.text = rewardDesc;
+    }
+}

@@ -1,0 +1,26 @@
+using Newtonsoft.Json;
+using ZenvoNia;
+using ZenvoNia.Common;
+
+namespace RCommon
+{
+	using JG = JsonPropertyAttribute;
+
+	public class CharacterUpgradeNotify : BaseNotify
+	{
+		/// <summary>
+		/// 갱신된 캐릭터 정보
+		/// </summary>
+		[JG("RCI")]
+		public CharacterInfo RefreshCharacterInfo;
+
+		[JG("RSI")]
+		public ScheduleInfo RefreshScheduleInfo;
+
+		[JG("RG")]
+		public int RefreshGold;
+
+		[JG("RH")]
+		public int RefreshHonorPoint;
+	}
+}

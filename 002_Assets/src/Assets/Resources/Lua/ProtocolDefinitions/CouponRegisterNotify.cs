@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+using ZenvoNia;
+using ZenvoNia.Common;
+
+namespace RCommon
+{
+	using JG = JsonPropertyAttribute;
+
+	public class CouponRegisterNotify : BaseNotify
+	{
+
+	}
+}

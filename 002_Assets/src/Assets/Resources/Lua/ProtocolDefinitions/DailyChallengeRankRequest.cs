@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+using ZenvoNia;
+using ZenvoNia.Common;
+
+namespace RCommon
+{
+	using JG = JsonPropertyAttribute;
+
+	public class DailyChallengeRankRequest : BaseRequest
+	{
+	}
+}

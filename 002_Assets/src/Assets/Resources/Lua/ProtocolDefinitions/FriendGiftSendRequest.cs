@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+using ZenvoNia;
+using ZenvoNia.Common;
+
+namespace RCommon
+{
+	using JG = JsonPropertyAttribute;
+
+	public class FriendGiftSendRequest : BaseRequest
+    {
+		[JG("PID")]
+		public string targetProfileID;
+	}
+}

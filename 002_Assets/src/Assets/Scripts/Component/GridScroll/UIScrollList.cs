@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public interface IReuseCellData
+{
+    int Index { get; set; }
+}

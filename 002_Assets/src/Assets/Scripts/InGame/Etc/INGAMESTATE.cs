@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public enum INGAMESTATE
+{
+	None = -1,
+	Loading = 0,
+
+	Tutorial,
+
+	Intro,
+	Reset,
+	AlbumView,
+	PassiveSkillOn,
+	RecommendEffectOn,
+	AttriEffectOn,
+	ReadyPlay,
+
+	Play,
+	Pause,
+	Continue,
+
+	SongEnd,
+	Clear,
+	Failed,
+	Scoring,
+	Reward,
+	Result,
+
+	Leave,
+}

@@ -1,0 +1,10 @@
+namespace RCommon
+{
+	public enum ePenalty
+	{
+		None = 0,
+		CS = 1,		//	clientside
+		Illegal = 2,	//  bad ingame	
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+using Object = UnityEngine.Object;
+
+namespace tk2dRuntime
+{
+	public interface ISpriteCollectionForceBuild
+	{
+		bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection);
+		void ForceBuild();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ObjectColor : MonoBehaviour {
+
+    public Color color = Color.white;
+
+    void Update()
+    {
+        gameObject.renderer.material.color = color;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PanelCampaignPostionStageKey : MonoBehaviour
+{
+    public int stageKey;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIObjectSortListBtn : MonoBehaviour {
+
+	public GameObject sprSelected;
+	public GameObject objSelf;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PanelPopupRankLeagueRewardDayStart : PanelPopupRankLeagueReward
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}
