@@ -10,6 +10,9 @@ namespace ZenvoNia.Client
         DataPatch,
         DataPatchEnd,
         FindServer,
-        End
+        End,
+        Version,
+        Download,
+        Check
     }
 }

@@ -3,6 +3,7 @@ namespace ZenvoNia.Client
     public enum ReSendModeType
     {
         Auto = 0,
-        Manual
+        Manual,
+        Retry
     }
 }

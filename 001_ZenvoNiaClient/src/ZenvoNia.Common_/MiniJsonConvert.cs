@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using ZenvoNia.Client.BaseDatas;
 
 namespace ZenvoNia.Common
 {
@@ -193,13 +194,13 @@ namespace ZenvoNia.Common
             if (json.ContainsKey("RL") && json["RL"] != null)
             {
                 var list = (List<object>)json["RL"];
-                data.ResourceVersionDatas = new List<ResourceVersionData>();
+                data.ResourceVersionDatas = new List<VersionData>();
                 foreach (var obj in list)
                 {
                     var dic = (Dictionary<string, object>)obj;
                     if (dic != null)
                     {
-                        ResourceVersionData patch = new ResourceVersionData();
+                        VersionData patch = new VersionData();
                         patch.Name = dic.ToString("N");
                         patch.Version = dic.ToInt32("V");
                         patch.UpdateDateTicks = dic.ToInt64("U");
@@ -212,13 +213,13 @@ namespace ZenvoNia.Common
             if (json.ContainsKey("DL") && json["DL"] != null)
             {
                 var list = (List<object>)json["DL"];
-                data.DataPatchs = new List<DataPatchVersionData>();
+                data.DataPatchs = new List<VersionData>();
                 foreach (var obj in list)
                 {
                     var dic = (Dictionary<string, object>)obj;
                     if (dic != null)
                     {
-                        DataPatchVersionData patch = new DataPatchVersionData();
+                        VersionData patch = new VersionData();
                         patch.Name = dic.ToString("N");
                         patch.Version = dic.ToInt32("V");
                         patch.Size = dic.ToInt64("S");

@@ -14,6 +14,7 @@ namespace ZenvoNia.Client.ClientStates
         WaitingResponse,
         Wait,
         Certified,
+        SocketError,
         Closing,
         Closed,
     }
