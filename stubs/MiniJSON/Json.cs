@@ -3,12 +3,16 @@
 // List<object>, string, bool, null, and numbers as int (when they fit; the callers unbox (int)json[..]),
 // else long, else double. Input that is not JSON gives null, as MiniJSON does.
 using System.Collections.Generic;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace MiniJSON
 {
 	public static class Json
 	{
+		// quotes as \" and text as it is, not \u0022 and \uXXXX
+		private static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
 		public static object Deserialize(string json)
 		{
 			if (json == null)
@@ -28,7 +32,7 @@ namespace MiniJSON
 
 		public static string Serialize(object obj)
 		{
-			return JsonSerializer.Serialize(obj);
+			return JsonSerializer.Serialize(obj, s_Options);
 		}
 
 		private static object ToObject(JsonElement element)
