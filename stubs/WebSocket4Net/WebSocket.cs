@@ -86,8 +86,9 @@ namespace WebSocket4Net
 				return;
 
 			m_State = WebSocketState.Closing;
+			// 닫기 요청만 보내고, 서버의 응답은 _Run 이 받아서 Closed 를 알림
 			if (socket.State == System.Net.WebSockets.WebSocketState.Open)
-				socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).Wait(1000);
+				socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).ContinueWith(t => { if (t.IsFaulted) socket.Abort(); });
 			else
 				socket.Abort();
 		}
