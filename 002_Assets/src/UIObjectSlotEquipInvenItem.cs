@@ -1,5 +1,4 @@
 using System;
-using UI.Battle.ResultUI;
 using UnityEngine;
 
 public class UIObjectSlotEquipInvenItem : UIReuseScrollViewCell

@@ -5,13 +5,10 @@ using System.Collections.Generic;
 
 using KakaoNative;
 
-using UITween;
 
 using RCommon;
 
-using WebSocket.Client;
 
-using WebSocket.Client.EnvDatas;
 using ZenvoNia.Client.BaseDatas;
 
 public class Title : MonoSingleton<Title> {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ClientCommon;
 
 public class SkillManager : Singleton<SkillManager>
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UniRx;
 using RCommon;
 using UniRx.Triggers;
-using XtsRanking;
 
 public class UIObjectRankingReward : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using UniRx;
 using RCommon;
 using UniRx.Triggers;
 using BaseCommon;
-using XtsRanking;
 
 public struct  RankingRewardItem
 {
