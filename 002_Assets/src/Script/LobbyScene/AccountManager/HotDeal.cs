@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using CommonDefine;
+using static CommonDefine;
 
 public class HotDeal : Singleton<HotDeal>
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Extensions;
 
-using Utility;
+using static Utility;
 
 
 public class AndroidBackEvent : MonoSingleton<AndroidBackEvent>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RCommon;
 using BaseCommon;
-using CommonDefine;
+using static CommonDefine;
 
 public class AccountActInfo
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BaseCommon;
-using CommonDefine;
+using static CommonDefine;
 using RCommon;
 using UnityEngine;
 

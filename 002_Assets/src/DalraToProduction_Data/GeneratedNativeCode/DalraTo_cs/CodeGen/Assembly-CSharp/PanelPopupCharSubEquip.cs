@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BaseCommon;
-using CommonDefine;
+using static CommonDefine;
 using RCommon;
 using UnityEngine;
 

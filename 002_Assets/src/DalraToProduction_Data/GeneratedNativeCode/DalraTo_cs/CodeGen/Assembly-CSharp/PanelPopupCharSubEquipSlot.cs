@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 using RCommon;
 using UnityEngine;
 

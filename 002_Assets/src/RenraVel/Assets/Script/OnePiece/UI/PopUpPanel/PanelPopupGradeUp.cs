@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using RCommon;
 using UnityEngine;
-using CommonDefine;
+using static CommonDefine;
 
 public class PanelPopupGradeUp : UIPopupPanel
 {
