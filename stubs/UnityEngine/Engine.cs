@@ -1,0 +1,830 @@
+// Ours, not Unity's: the player's part of the Unity engine stand-in. It keeps the live objects, runs the
+// message cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke,
+// frames and scene loading, and builds objects with their serialized references filled in (as a prefab has them).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		const int FillDepth = 4;		// how deep serialized references are filled in
+		const int FillCount = 5;		// elements of a filled array or list
+
+		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
+		public static List<string> ResourceFolders = new List<string>();
+
+		static string s_dataFolder;
+		public static string DataFolder
+		{
+			get { return s_dataFolder ?? (s_dataFolder = Path.Combine(Directory.GetCurrentDirectory(), "PlayerData")); }
+			set { s_dataFolder = value; }
+		}
+
+		internal static int s_building;		// > 0: new objects are inert (a prefab, or a tree being copied)
+		internal static string s_loadedLevel = "";
+		static string s_nextScene;
+		static readonly List<AsyncOperation> s_sceneOperations = new List<AsyncOperation>();
+
+		static readonly List<GameObject> s_objects = new List<GameObject>();
+		static readonly List<Component> s_components = new List<Component>();
+		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
+		static readonly List<Invocation> s_invokes = new List<Invocation>();
+		static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
+		static readonly Dictionary<string, MethodInfo[]> s_methods = new Dictionary<string, MethodInfo[]>();
+
+		class Invocation
+		{
+			public MonoBehaviour owner;
+			public string methodName;
+			public float at;
+			public float repeat;
+			public bool cancelled;
+		}
+
+		// ---- the start's side ----
+
+		public static IEnumerable<GameObject> AllObjects
+		{
+			get
+			{
+				List<GameObject> live = new List<GameObject>();
+				foreach (GameObject go in s_objects)
+				{
+					if (!go.m_destroyed)
+						live.Add(go);
+				}
+				return live;
+			}
+		}
+
+		// An active object by name (or by a path "a/b/c") anywhere.
+		public static GameObject Find(string name)
+		{
+			string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);
+			foreach (GameObject go in s_objects)
+			{
+				if (go.m_destroyed || go.name != path[0] || !go.activeInHierarchy)
+					continue;
+				if (path.Length == 1)
+					return go;
+				Transform t = go.transform.Find(path[1]);
+				if (t != null && t.gameObject.activeInHierarchy)
+					return t.gameObject;
+			}
+			return null;
+		}
+
+		public static T Create<T>(string name) where T : Component
+		{
+			return (T)Create(typeof(T), name);
+		}
+
+		// A new root object with the component, its serialized references filled in as for a prefab.
+		public static Component Create(Type type, string name)
+		{
+			GameObject go = BuildPrefab(type, name);
+			Wake(go);
+			return go.GetComponent(type);
+		}
+
+		public static void LoadScene(string name)
+		{
+			SwitchScene(name);
+		}
+
+		public static void Frame(float deltaTime)
+		{
+			if (s_nextScene != null)
+				SwitchScene(s_nextScene);
+			Time.Advance(deltaTime);
+			foreach (Component c in s_components.ToArray())
+			{
+				if (c.m_enabledNow && !c.m_started && !c.m_destroyed)
+				{
+					c.m_started = true;
+					Call(c, "Start", null, false);
+				}
+			}
+			Message("Update");
+			RunInvokes();
+			RunCoroutines(false);
+			Message("LateUpdate");
+			RunCoroutines(true);
+			RunDestroys();
+			if (s_nextScene != null)
+				SwitchScene(s_nextScene);
+		}
+
+		// Frames of `step` seconds, kept in pace with the clock.
+		public static void Run(float seconds, float step)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			float done = 0f;
+			while (done < seconds)
+			{
+				Frame(step);
+				done += step;
+				int ahead = (int)((done - clock.Elapsed.TotalSeconds) * 1000.0);
+				if (ahead > 0)
+					Thread.Sleep(ahead);
+			}
+		}
+
+		// Application.Quit was called: the start ends its run.
+		public static bool QuitRequested { get; private set; }
+
+		internal static void Quit()
+		{
+			SendToAll("OnApplicationQuit", null);
+			QuitRequested = true;
+		}
+
+		public static void Reset()
+		{
+			QuitRequested = false;
+			foreach (GameObject go in s_objects.ToArray())
+			{
+				if (!go.m_destroyed && go.transform.m_parent == null)
+					DestroyNow(go);
+			}
+			s_objects.Clear();
+			s_components.Clear();
+			s_coroutines.Clear();
+			s_invokes.Clear();
+			s_destroys.Clear();
+			s_sceneOperations.Clear();
+			Scenes.Clear();
+			s_nextScene = null;
+			s_loadedLevel = "";
+			Time.Clear();
+			Resources.ClearCache();
+		}
+
+		// ---- objects ----
+
+		internal static void Register(GameObject go)
+		{
+			if (!go.m_asset)
+				s_objects.Add(go);
+		}
+
+		internal static Component NewComponent(GameObject go, Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.m_gameObject = go;
+			go.m_components.Add(c);
+			if (!go.m_asset)
+				s_components.Add(c);
+			foreach (RequireComponent need in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				foreach (Type t in new[] { need.m_Type0, need.m_Type1, need.m_Type2 })
+				{
+					if (t != null && go.GetComponent(t) == null)
+						Refresh(NewComponent(go, t));
+				}
+			}
+			return c;
+		}
+
+		// Brings a component's messages up to date with its object's state: Awake once active, OnEnable/OnDisable.
+		internal static void Refresh(Component c)
+		{
+			GameObject go = c.m_gameObject;
+			if (go.m_asset || c.m_destroyed)
+				return;
+			if (!c.m_awake && go.activeInHierarchy)
+			{
+				c.m_awake = true;
+				Call(c, "Awake", null, false);
+			}
+			Behaviour b = c as Behaviour;
+			bool on = !c.m_destroyed && go.activeInHierarchy && (b == null || b.m_enabled);
+			if (on && !c.m_enabledNow)
+			{
+				c.m_enabledNow = true;
+				Call(c, "OnEnable", null, false);
+			}
+			else if (!on && c.m_enabledNow)
+			{
+				c.m_enabledNow = false;
+				Call(c, "OnDisable", null, false);
+			}
+			if (!go.activeInHierarchy && c is MonoBehaviour)
+				StopCoroutines((MonoBehaviour)c, null, null);
+		}
+
+		internal static void RefreshTree(GameObject go)
+		{
+			foreach (Transform t in Tree(go.transform))
+			{
+				foreach (Component c in t.m_gameObject.m_components.ToArray())
+					Refresh(c);
+			}
+		}
+
+		// The object and all below it, parents first.
+		internal static List<Transform> Tree(Transform root)
+		{
+			List<Transform> list = new List<Transform>();
+			list.Add(root);
+			for (int i = 0; i < list.Count; i++)
+				list.AddRange(list[i].m_children);
+			return list;
+		}
+
+		// An inert tree becomes live: registered, then Awake/OnEnable where active.
+		static void Wake(GameObject root)
+		{
+			foreach (Transform t in Tree(root.transform))
+			{
+				GameObject go = t.m_gameObject;
+				go.m_asset = false;
+				s_objects.Add(go);
+				s_components.AddRange(go.m_components);
+			}
+			RefreshTree(root);
+		}
+
+		internal static Object[] FindActive(Type type, bool first)
+		{
+			List<Object> found = new List<Object>();
+			if (type == typeof(GameObject))
+			{
+				foreach (GameObject go in s_objects)
+				{
+					if (!go.m_destroyed && go.activeInHierarchy)
+						found.Add(go);
+					if (first && found.Count > 0)
+						break;
+				}
+				return found.ToArray();
+			}
+			foreach (Component c in s_components)
+			{
+				if (!c.m_destroyed && type.IsInstanceOfType(c) && c.m_gameObject.activeInHierarchy)
+					found.Add(c);
+				if (first && found.Count > 0)
+					break;
+			}
+			return found.ToArray();
+		}
+
+		internal static void DestroyLater(Object obj, float delay)
+		{
+			s_destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+		}
+
+		static void RunDestroys()
+		{
+			foreach (KeyValuePair<Object, float> pair in s_destroys.ToArray())
+			{
+				if (pair.Value > Time.time)
+					continue;
+				s_destroys.Remove(pair);
+				if (pair.Key)
+					DestroyNow(pair.Key);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			GameObject go = obj as GameObject;
+			Component component = obj as Component;
+			if (go == null && component == null)
+			{
+				obj.m_destroyed = true;
+				return;
+			}
+			if (component is Transform)
+			{
+				Debug.LogError("Can't destroy Transform component of '" + component.name + "'.");
+				return;
+			}
+			List<Component> doomed = new List<Component>();
+			List<Transform> tree = go != null ? Tree(go.transform) : new List<Transform>();
+			if (go != null)
+			{
+				foreach (Transform t in tree)
+					doomed.AddRange(t.m_gameObject.m_components);
+			}
+			else
+			{
+				doomed.Add(component);
+			}
+			foreach (Component c in doomed)
+			{
+				if (c.m_enabledNow && !c.m_destroyed)
+				{
+					c.m_enabledNow = false;
+					Call(c, "OnDisable", null, false);
+				}
+			}
+			foreach (Component c in doomed)
+			{
+				if (c.m_awake && !c.m_destroyed)
+					Call(c, "OnDestroy", null, false);
+				c.m_destroyed = true;
+				s_components.Remove(c);
+			}
+			if (component != null)
+			{
+				component.m_gameObject.m_components.Remove(component);
+				return;
+			}
+			foreach (Transform t in tree)
+			{
+				t.m_gameObject.m_destroyed = true;
+				s_objects.Remove(t.m_gameObject);
+			}
+			if (go.transform.m_parent != null)
+				go.transform.m_parent.m_children.Remove(go.transform);
+			go.transform.m_parent = null;
+		}
+
+		// ---- scenes ----
+
+		internal static AsyncOperation RequestScene(string name)
+		{
+			s_nextScene = name;
+			AsyncOperation operation = new AsyncOperation();
+			s_sceneOperations.Add(operation);
+			return operation;
+		}
+
+		// The old scene's objects go (unless kept on load), then the new scene's root objects come from its table entry.
+		static void SwitchScene(string name)
+		{
+			s_nextScene = null;
+			foreach (GameObject go in s_objects.ToArray())
+			{
+				if (!go.m_destroyed && go.transform.m_parent == null && !go.m_keepOnLoad)
+					DestroyNow(go);
+			}
+			s_loadedLevel = name;
+			Action build;
+			if (Scenes.TryGetValue(name, out build))
+				build();
+			else
+				Debug.LogError("Level '" + name + "' couldn't be loaded because it is not in the scene table.");
+			foreach (AsyncOperation operation in s_sceneOperations)
+				operation.m_isDone = true;
+			s_sceneOperations.Clear();
+		}
+
+		// ---- messages ----
+
+		// The script's methods of that name (private ones too), most derived first; the engine's own types have none.
+		static MethodInfo[] Methods(Type type, string name)
+		{
+			string key = type.AssemblyQualifiedName + ":" + name;
+			MethodInfo[] methods;
+			if (s_methods.TryGetValue(key, out methods))
+				return methods;
+			List<MethodInfo> list = new List<MethodInfo>();
+			for (Type t = type; t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+			{
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1)
+						list.Add(m);
+				}
+			}
+			methods = list.ToArray();
+			s_methods[key] = methods;
+			return methods;
+		}
+
+		static MethodInfo Pick(Component c, string name, object value, bool hasValue)
+		{
+			MethodInfo none = null;
+			foreach (MethodInfo m in Methods(c.GetType(), name))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length == 0)
+				{
+					if (!hasValue)
+						return m;
+					none = none ?? m;
+				}
+				else if (hasValue && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
+				{
+					return m;
+				}
+				else if (!hasValue)
+				{
+					none = none ?? m;
+				}
+			}
+			return none;
+		}
+
+		// Calls the script's method; an IEnumerator result runs as a coroutine. False if it has no such method.
+		internal static bool Call(Component c, string name, object value, bool hasValue)
+		{
+			MethodInfo m = Pick(c, name, value, hasValue);
+			if (m == null)
+				return false;
+			object result = Invoke(c, m, value);
+			if (result is IEnumerator && c is MonoBehaviour && !c.m_destroyed)
+				StartCoroutine((MonoBehaviour)c, (IEnumerator)result, null);
+			return true;
+		}
+
+		static object Invoke(Component c, MethodInfo m, object value)
+		{
+			ParameterInfo[] ps = m.GetParameters();
+			object[] args = ps.Length == 0 ? null : new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+			try
+			{
+				return m.Invoke(c, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+				return null;
+			}
+		}
+
+		internal static bool SendToObject(GameObject go, string name, object value)
+		{
+			bool received = false;
+			foreach (Component c in go.m_components.ToArray())
+			{
+				if (!c.m_destroyed)
+					received |= Call(c, name, value, true);
+			}
+			return received;
+		}
+
+		// OnApplicationPause and the like: to every live script.
+		public static void SendToAll(string name, object value)
+		{
+			foreach (Component c in s_components.ToArray())
+			{
+				if (!c.m_destroyed && c.m_gameObject.activeInHierarchy)
+					Call(c, name, value, true);
+			}
+		}
+
+		static void Message(string name)
+		{
+			foreach (Component c in s_components.ToArray())
+			{
+				if (c.m_enabledNow && c.m_started && !c.m_destroyed)
+					Call(c, name, null, false);
+			}
+		}
+
+		// ---- coroutines ----
+
+		internal static IEnumerator CallForRoutine(MonoBehaviour owner, string name, object value)
+		{
+			MethodInfo m = Pick(owner, name, value, value != null);
+			if (m == null)
+				return null;
+			return Invoke(owner, m, value) as IEnumerator;
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		{
+			if (routine == null)
+				return null;
+			if (!owner.m_gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine();
+			co.m_owner = owner;
+			co.m_routine = routine;
+			co.m_methodName = methodName;
+			s_coroutines.Add(co);
+			Step(co);
+			return co;
+		}
+
+		static void Step(Coroutine co)
+		{
+			co.m_wait = null;
+			co.m_endOfFrame = false;
+			bool more;
+			try
+			{
+				more = co.m_routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				more = false;
+			}
+			if (!more || co.m_stopped)
+			{
+				co.m_done = true;
+				return;
+			}
+			object y = co.m_routine.Current;
+			co.m_frame = Time.frameCount;
+			if (y is WaitForSeconds)
+				co.m_until = Time.time + ((WaitForSeconds)y).m_seconds;
+			if (y is WaitForEndOfFrame)
+				co.m_endOfFrame = true;
+			else if (y is IEnumerator && !(y is CustomYieldInstruction))
+				co.m_wait = StartCoroutine(co.m_owner, (IEnumerator)y, null);
+			else
+				co.m_wait = y;
+		}
+
+		static bool Ready(Coroutine co, bool endOfFrame)
+		{
+			if (co.m_endOfFrame || endOfFrame)
+				return co.m_endOfFrame && endOfFrame;
+			if (co.m_frame == Time.frameCount)
+				return false;
+			object w = co.m_wait;
+			if (w is WaitForSeconds)
+				return Time.time >= co.m_until;
+			if (w is Coroutine)
+				return ((Coroutine)w).m_done;
+			if (w is CustomYieldInstruction)
+				return !((CustomYieldInstruction)w).keepWaiting;
+			if (w is AsyncOperation)
+				return ((AsyncOperation)w).isDone;
+			return true;
+		}
+
+		// A coroutine stops when its object is destroyed or deactivated.
+		static void RunCoroutines(bool endOfFrame)
+		{
+			foreach (Coroutine co in s_coroutines.ToArray())
+			{
+				if (co.m_stopped || co.m_done || co.m_owner.m_destroyed || !co.m_owner.m_gameObject.activeInHierarchy)
+					co.m_done = true;
+				else if (Ready(co, endOfFrame))
+					Step(co);
+				if (co.m_done)
+					s_coroutines.Remove(co);
+			}
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine)
+		{
+			foreach (Coroutine co in s_coroutines)
+			{
+				if (co.m_owner != owner)
+					continue;
+				if ((methodName == null && routine == null) || (methodName != null && co.m_methodName == methodName) || (routine != null && co.m_routine == routine))
+					co.m_stopped = true;
+			}
+		}
+
+		// ---- Invoke ----
+
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		{
+			Invocation inv = new Invocation();
+			inv.owner = owner;
+			inv.methodName = methodName;
+			inv.at = Time.time + time;
+			inv.repeat = repeatRate;
+			s_invokes.Add(inv);
+		}
+
+		static void RunInvokes()
+		{
+			foreach (Invocation inv in s_invokes.ToArray())
+			{
+				if (inv.cancelled || inv.owner.m_destroyed)
+				{
+					s_invokes.Remove(inv);
+					continue;
+				}
+				if (inv.at > Time.time)
+					continue;
+				if (inv.repeat > 0f)
+					inv.at += inv.repeat;
+				else
+					s_invokes.Remove(inv);
+				if (!Call(inv.owner, inv.methodName, null, false))
+					Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.methodName + " couldn't be called.");
+			}
+		}
+
+		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+		{
+			foreach (Invocation inv in s_invokes)
+			{
+				if (inv.owner == owner && (methodName == null || inv.methodName == methodName))
+					inv.cancelled = true;
+			}
+		}
+
+		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
+		{
+			foreach (Invocation inv in s_invokes)
+			{
+				if (!inv.cancelled && inv.owner == owner && (methodName == null || inv.methodName == methodName))
+					return true;
+			}
+			return false;
+		}
+
+		// ---- prefabs and copies ----
+
+		// An inert object with the component and its serialized references filled in (Resources keeps it as a prefab).
+		internal static GameObject BuildPrefab(Type type, string name)
+		{
+			s_building++;
+			try
+			{
+				GameObject go = new GameObject(name);
+				Fill(NewComponent(go, type), 0);
+				return go;
+			}
+			finally
+			{
+				s_building--;
+			}
+		}
+
+		static bool IsReference(Type t)
+		{
+			return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters);
+		}
+
+		// For each serialized field of a reference type left null by the field initializers: a child object named after it.
+		static void Fill(Component c, int depth)
+		{
+			if (depth >= FillDepth || c.GetType().Assembly == typeof(Engine).Assembly)
+				return;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				if (f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) != null)
+					continue;
+				Type ft = f.FieldType;
+				if (IsReference(ft))
+				{
+					f.SetValue(c, MakeChild(c, f.Name, ft, depth));
+				}
+				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
+				{
+					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);
+					for (int i = 0; i < FillCount; i++)
+						array.SetValue(MakeChild(c, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
+					f.SetValue(c, array);
+				}
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
+				{
+					IList list = (IList)Activator.CreateInstance(ft);
+					for (int i = 0; i < FillCount; i++)
+						list.Add(MakeChild(c, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
+					f.SetValue(c, list);
+				}
+			}
+		}
+
+		static Object MakeChild(Component owner, string name, Type type, int depth)
+		{
+			GameObject child = new GameObject(name);
+			child.transform.SetParent(owner.transform, false);
+			if (type == typeof(GameObject))
+				return child;
+			if (type == typeof(Transform))
+				return child.transform;
+			Component c = NewComponent(child, type);
+			Fill(c, depth + 1);
+			return c;
+		}
+
+		// Unity's serialized fields: public or [SerializeField], not static, readonly or [NonSerialized], base classes included.
+		static List<FieldInfo> SerializedFields(Type type)
+		{
+			List<FieldInfo> list = new List<FieldInfo>();
+			for (Type t = type; t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType))
+						list.Add(f);
+				}
+			}
+			return list;
+		}
+
+		static bool IsSerializable(Type t)
+		{
+			if (t.IsArray)
+				return t.GetArrayRank() == 1 && IsSerializable(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				return IsSerializable(t.GetGenericArguments()[0]);
+			if (t.IsGenericType || typeof(Delegate).IsAssignableFrom(t))
+				return false;
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == typeof(Engine).Assembly || (t.Attributes & TypeAttributes.Serializable) != 0;
+		}
+
+		// Unity's Instantiate: a copy of the whole tree; references inside the tree point into the copy.
+		internal static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		{
+			if (original == null)
+				throw new ArgumentException("The Object you want to instantiate is null.");
+			GameObject source = original as GameObject;
+			if (original is Component)
+				source = ((Component)original).m_gameObject;
+			if (source == null)
+			{
+				Object copy = original.CloneAsset();
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+			GameObject root;
+			s_building++;
+			try
+			{
+				root = CopyTree(source, map);
+				foreach (KeyValuePair<Object, Object> pair in map)
+				{
+					Component from = pair.Key as Component;
+					if (from == null)
+						continue;
+					Component to = (Component)pair.Value;
+					to.CopyState(from);
+					foreach (FieldInfo f in SerializedFields(from.GetType()))
+						f.SetValue(to, CopyValue(f.GetValue(from), map));
+				}
+			}
+			finally
+			{
+				s_building--;
+			}
+			root.name = source.name + "(Clone)";
+			if (parent != null)
+				root.transform.SetParent(parent, false);
+			if (placed)
+			{
+				root.transform.position = position;
+				root.transform.rotation = rotation;
+			}
+			Wake(root);
+			return map[original];
+		}
+
+		static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+		{
+			GameObject go = new GameObject(source.name);
+			go.m_activeSelf = source.m_activeSelf;
+			go.layer = source.layer;
+			go.tag = source.tag;
+			map[source] = go;
+			map[source.transform] = go.transform;
+			foreach (Component c in source.m_components)
+			{
+				if (c is Transform || c.m_destroyed)
+					continue;
+				Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+				copy.m_gameObject = go;
+				go.m_components.Add(copy);
+				map[c] = copy;
+			}
+			foreach (Transform child in source.transform.m_children)
+			{
+				Transform copy = CopyTree(child.m_gameObject, map).transform;
+				copy.m_parent = go.transform;
+				go.transform.m_children.Add(copy);
+			}
+			return go;
+		}
+
+		static object CopyValue(object value, Dictionary<Object, Object> map)
+		{
+			Object o = value as Object;
+			if (!ReferenceEquals(o, null))
+			{
+				Object mapped;
+				return map.TryGetValue(o, out mapped) ? mapped : o;
+			}
+			Array array = value as Array;
+			if (array != null)
+			{
+				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
+				for (int i = 0; i < array.Length; i++)
+					copy.SetValue(CopyValue(array.GetValue(i), map), i);
+				return copy;
+			}
+			IList list = value as IList;
+			if (list != null)
+			{
+				IList copy = (IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in list)
+					copy.Add(CopyValue(item, map));
+				return copy;
+			}
+			return value;
+		}
+	}
+}

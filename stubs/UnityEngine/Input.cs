@@ -1,0 +1,115 @@
+// Stands in for the Unity engine: Input, Touch, Random, LayerMask, AnimationCurve. There are no keys or touches
+// here (the player takes typed commands instead).
+using System;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		public static Touch[] touches { get { return new Touch[0]; } }
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return false;
+		}
+	}
+
+	public enum KeyCode
+	{
+		Escape = 27
+	}
+
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Random
+	{
+		static readonly System.Random s_random = new System.Random();
+
+		// max is excluded.
+		public static int Range(int min, int max)
+		{
+			return max > min ? s_random.Next(min, max) : min;
+		}
+
+		// max is included.
+		public static float Range(float min, float max)
+		{
+			return min + (float)s_random.NextDouble() * (max - min);
+		}
+	}
+
+	public struct LayerMask
+	{
+		static readonly string[] s_builtIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+		// Only Unity's built-in layers are named here; any other name is -1, as an unknown layer is in Unity.
+		public static int NameToLayer(string layerName)
+		{
+			int i = Array.IndexOf(s_builtIn, layerName);
+			return string.IsNullOrEmpty(layerName) ? -1 : i;
+		}
+	}
+
+	[Serializable]
+	public class AnimationCurve
+	{
+		float m_timeStart, m_valueStart, m_timeEnd, m_valueEnd;
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			AnimationCurve curve = new AnimationCurve();
+			curve.m_timeStart = timeStart;
+			curve.m_valueStart = valueStart;
+			curve.m_timeEnd = timeEnd;
+			curve.m_valueEnd = valueEnd;
+			return curve;
+		}
+
+		public float Evaluate(float time)
+		{
+			if (m_timeEnd <= m_timeStart)
+				return m_valueStart;
+			return Mathf.Lerp(m_valueStart, m_valueEnd, (time - m_timeStart) / (m_timeEnd - m_timeStart));
+		}
+	}
+
+	// No Android here: the Java side does nothing, and an object it would hand back is another such object.
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args)
+		{
+		}
+
+		static T Nothing<T>()
+		{
+			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T);
+		}
+
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return Nothing<T>(); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) { return Nothing<T>(); }
+		public T GetStatic<T>(string fieldName) { return Nothing<T>(); }
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className)
+		{
+		}
+	}
+}

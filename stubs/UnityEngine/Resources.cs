@@ -1,0 +1,185 @@
+// Stands in for the Unity engine: UnityEngine.Resources. Assets come from the Engine's resource folders:
+// a file "<folder>/<path>.<any extension>" (text and data as TextAsset, images as Texture2D, WAV as AudioClip),
+// a prefab built for the component class it holds (named after the file, or given in a folder's prefabs.txt
+// as "UI/PanelName = ClassName"), and a blank placeholder for missing art and audio.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
+		static Dictionary<string, string> s_prefabList;
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return Load(path, typeof(T)) as T;
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string key = path + "|" + systemTypeInstance.FullName;
+			Object asset;
+			if (s_loaded.TryGetValue(key, out asset) && asset != null)
+				return asset;
+			asset = Find(path, systemTypeInstance);
+			if (asset != null)
+				s_loaded[key] = asset;
+			return asset;
+		}
+
+		public static void UnloadAsset(Object assetToUnload)
+		{
+			foreach (KeyValuePair<string, Object> pair in new List<KeyValuePair<string, Object>>(s_loaded))
+			{
+				if (ReferenceEquals(pair.Value, assetToUnload))
+					s_loaded.Remove(pair.Key);
+			}
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation operation = new AsyncOperation();
+			operation.m_isDone = true;
+			return operation;
+		}
+
+		internal static void ClearCache()
+		{
+			s_loaded.Clear();
+			s_prefabList = null;
+		}
+
+		static Object Find(string path, Type type)
+		{
+			string name = Path.GetFileName(path);
+			if (type != typeof(GameObject))
+			{
+				foreach (string folder in Engine.ResourceFolders)
+				{
+					string dir = Path.Combine(folder, Path.GetDirectoryName(path) ?? "");
+					if (!Directory.Exists(dir))
+						continue;
+					foreach (string file in Directory.GetFiles(dir, name + ".*"))
+					{
+						if (Path.GetFileNameWithoutExtension(file) != name || file.EndsWith(".meta"))
+							continue;
+						Object asset = FromFile(name, Path.GetExtension(file), File.ReadAllBytes(file), type);
+						if (type.IsInstanceOfType(asset))
+							return asset;
+					}
+				}
+			}
+			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				Type holds = PrefabClass(path);
+				if (holds != null)
+				{
+					GameObject prefab = Engine.BuildPrefab(holds, name);
+					return type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+				}
+			}
+			// The scripts load art without a type too.
+			return Blank(name, type == typeof(Object) ? typeof(Texture2D) : type);
+		}
+
+		internal static Object FromFile(string name, string extension, byte[] data, Type type)
+		{
+			switch (extension.ToLowerInvariant())
+			{
+				case ".png":
+				case ".jpg":
+				case ".jpeg":
+				case ".tga":
+				case ".psd":
+					Texture2D texture = new Texture2D(1, 1);
+					texture.LoadImage(data);
+					texture.name = name;
+					if (type == typeof(Sprite))
+						return Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+					return texture;
+				case ".wav":
+				case ".ogg":
+				case ".mp3":
+					return AudioClip.FromFile(name, data);
+				default:
+					return new TextAsset(name, data);
+			}
+		}
+
+		// A placeholder for missing art and audio; other missing assets are null, as in Unity.
+		internal static Object Blank(string name, Type type)
+		{
+			Object blank;
+			if (type == typeof(Texture) || type == typeof(Texture2D))
+				blank = new Texture2D(1, 1);
+			else if (type == typeof(Sprite))
+				blank = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
+			else if (type == typeof(AudioClip))
+				blank = new AudioClip();
+			else if (type == typeof(Material))
+				blank = new Material(Shader.Find("Unlit/Texture"));
+			else if (type == typeof(AnimationClip))
+				blank = new AnimationClip();
+			else
+				return null;
+			blank.name = name;
+			return blank;
+		}
+
+		// The component class a prefab holds: from prefabs.txt, else the class named after the prefab's file.
+		static Type PrefabClass(string path)
+		{
+			if (s_prefabList == null)
+			{
+				s_prefabList = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+				foreach (string folder in Engine.ResourceFolders)
+				{
+					string list = Path.Combine(folder, "prefabs.txt");
+					if (!File.Exists(list))
+						continue;
+					foreach (string line in File.ReadAllLines(list))
+					{
+						int eq = line.IndexOf('=');
+						if (eq > 0 && !line.TrimStart().StartsWith("#"))
+							s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+					}
+				}
+			}
+			string className;
+			if (!s_prefabList.TryGetValue(path, out className))
+				className = Path.GetFileName(path);
+			return ComponentClass(className);
+		}
+
+		static Type ComponentClass(string className)
+		{
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = assembly.GetTypes();
+				}
+				catch (ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				foreach (Type t in types)
+				{
+					if (t != null && (t.Name == className || t.FullName == className) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
+						return t;
+				}
+			}
+			return null;
+		}
+	}
+}
