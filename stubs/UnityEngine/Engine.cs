@@ -709,7 +709,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType))
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType))
 						list.Add(f);
 				}
 			}
@@ -724,7 +724,7 @@ namespace UnityEngine
 				return IsSerializable(t.GetGenericArguments()[0]);
 			if (t.IsGenericType || typeof(Delegate).IsAssignableFrom(t))
 				return false;
-			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == typeof(Engine).Assembly || (t.Attributes & TypeAttributes.Serializable) != 0;
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == typeof(Engine).Assembly || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		// Unity's Instantiate: a copy of the whole tree; references inside the tree point into the copy.
