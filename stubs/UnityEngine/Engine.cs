@@ -36,7 +36,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<Invocation> s_invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, MethodInfo[]> s_methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> s_methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
 
 		class Invocation
 		{
@@ -382,7 +382,7 @@ namespace UnityEngine
 		// The script's methods of that name (private ones too), most derived first; the engine's own types have none.
 		static MethodInfo[] Methods(Type type, string name)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name;
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo[] methods;
 			if (s_methods.TryGetValue(key, out methods))
 				return methods;
@@ -451,13 +451,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool SendToObject(GameObject go, string name, object value)
+		internal static bool SendToObject(GameObject go, string name, object value, bool hasValue)
 		{
 			bool received = false;
 			foreach (Component c in go.m_components.ToArray())
 			{
 				if (!c.m_destroyed)
-					received |= Call(c, name, value, true);
+					received |= Call(c, name, value, hasValue);
 			}
 			return received;
 		}
@@ -535,7 +535,13 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame)
 				co.m_endOfFrame = true;
 			else if (y is IEnumerator && !(y is CustomYieldInstruction))
-				co.m_wait = StartCoroutine(co.m_owner, (IEnumerator)y, null);
+			{
+				// A yielded routine is part of this coroutine: it stops with it.
+				Coroutine inner = StartCoroutine(co.m_owner, (IEnumerator)y, null);
+				if (inner != null)
+					inner.m_parent = co;
+				co.m_wait = inner;
+			}
 			else
 				co.m_wait = y;
 		}
@@ -563,6 +569,8 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in s_coroutines.ToArray())
 			{
+				for (Coroutine p = co.m_parent; p != null; p = p.m_parent)
+					co.m_stopped |= p.m_stopped;
 				if (co.m_stopped || co.m_done || co.m_owner.m_destroyed || !co.m_owner.m_gameObject.activeInHierarchy)
 					co.m_done = true;
 				else if (Ready(co, endOfFrame))

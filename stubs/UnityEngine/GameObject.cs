@@ -137,42 +137,53 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+			Send(methodName, null, false, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value)
 		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+			Send(methodName, value, true, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			SendMessage(methodName, null, options);
+			Send(methodName, null, false, options);
 		}
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			if (!Engine.SendToObject(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+			Send(methodName, value, true, options);
+		}
+
+		void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
+		{
+			if (!Engine.SendToObject(this, methodName, value, hasValue) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public void BroadcastMessage(string methodName)
 		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+			Broadcast(methodName, null, false, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter)
 		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
+			Broadcast(methodName, parameter, true, SendMessageOptions.RequireReceiver);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			Broadcast(methodName, parameter, true, options);
+		}
+
+		// To this object and all below it that are active.
+		void Broadcast(string methodName, object parameter, bool hasValue, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (Transform t in Engine.Tree(m_transform))
 			{
 				if (t.m_gameObject.activeInHierarchy)
-					received |= Engine.SendToObject(t.m_gameObject, methodName, parameter);
+					received |= Engine.SendToObject(t.m_gameObject, methodName, parameter, hasValue);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");

@@ -32,6 +32,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_owner;
 		internal IEnumerator m_routine;
+		internal Coroutine m_parent;
 		internal string m_methodName;
 		internal object m_wait;
 		internal float m_until;
