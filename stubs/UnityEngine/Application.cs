@@ -29,16 +29,6 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get { return Engine.s_loadedLevel; } }
 
-		public static RuntimePlatform platform
-		{
-			get
-			{
-				if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
-					return RuntimePlatform.WindowsPlayer;
-				return RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
-			}
-		}
-
 		// From the culture's English name: "Korean (Korea)" is Korean.
 		public static SystemLanguage systemLanguage
 		{
@@ -175,11 +165,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Prefs.ints.ContainsKey(key) || Prefs.strings.ContainsKey(key);
-		}
-
 		public static void DeleteKey(string key)
 		{
 			Prefs.ints.Remove(key);
@@ -193,15 +178,6 @@ namespace UnityEngine
 			Prefs.strings.Clear();
 			Save();
 		}
-	}
-
-	public enum RuntimePlatform
-	{
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
 	}
 
 	public enum NetworkReachability

@@ -133,30 +133,9 @@ namespace UnityEngine
 			name = shader != null ? shader.name : "";
 		}
 
-		public Material(Material source)
-		{
-			shader = source.shader;
-			color = source.color;
-			name = source.name;
-			foreach (KeyValuePair<string, Texture> pair in source.m_textures)
-				m_textures[pair.Key] = pair.Value;
-		}
-
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public void SetTexture(string propertyName, Texture texture)
 		{
 			m_textures[propertyName] = texture;
-		}
-
-		public Texture GetTexture(string propertyName)
-		{
-			Texture texture;
-			return m_textures.TryGetValue(propertyName, out texture) ? texture : null;
 		}
 	}
 

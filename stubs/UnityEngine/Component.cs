@@ -13,7 +13,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject.transform; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public Collider collider { get { return m_gameObject.collider; } }
 		public Animation animation { get { return m_gameObject.animation; } }
 		public Renderer renderer { get { return m_gameObject.renderer; } }
@@ -61,8 +60,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return m_enabledNow; } }
-
 		internal override void CopyState(Component source)
 		{
 			m_enabled = ((Behaviour)source).m_enabled;
@@ -103,7 +100,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -282,7 +282,6 @@ namespace UnityEngine
 		}
 
 		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		// The first enabled camera tagged "MainCamera".
 		public static Camera main
@@ -291,7 +290,7 @@ namespace UnityEngine
 			{
 				foreach (Camera c in Object.FindObjectsOfType<Camera>())
 				{
-					if (c.enabled && c.tag == "MainCamera")
+					if (c.enabled && c.gameObject.tag == "MainCamera")
 						return c;
 				}
 				return null;
@@ -367,18 +366,11 @@ namespace UnityEngine
 		}
 	}
 
+	// No particles are drawn here.
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
-		}
-
-		public void Stop()
-		{
-			isPlaying = false;
 		}
 	}
 }

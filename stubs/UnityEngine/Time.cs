@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
 
@@ -20,7 +19,6 @@ namespace UnityEngine
 		internal static void Advance(float realDelta)
 		{
 			frameCount++;
-			unscaledDeltaTime = realDelta;
 			deltaTime = realDelta * s_timeScale;
 			time += deltaTime;
 			realtimeSinceStartup += realDelta;
@@ -30,7 +28,6 @@ namespace UnityEngine
 		{
 			time = 0f;
 			deltaTime = 0f;
-			unscaledDeltaTime = 0f;
 			realtimeSinceStartup = 0f;
 			frameCount = 0;
 			s_timeScale = 1f;
