@@ -129,6 +129,11 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void Forget()
+		{
+			s_store = null;
+		}
+
 		static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(s_file));

@@ -164,6 +164,7 @@ namespace UnityEngine
 			s_loadedLevel = "";
 			Time.Clear();
 			Resources.ClearCache();
+			PlayerPrefs.Forget();
 		}
 
 		// ---- objects ----
