@@ -252,6 +252,14 @@ namespace UnityEngine
 			RefreshTree(root);
 		}
 
+		// By reference: a destroyed Object equals null (and any other destroyed one), as in Unity.
+		internal static void RemoveRef<T>(List<T> list, T item) where T : class
+		{
+			int i = list.FindIndex(x => ReferenceEquals(x, item));
+			if (i >= 0)
+				list.RemoveAt(i);
+		}
+
 		internal static Object[] FindActive(Type type, bool first)
 		{
 			List<Object> found = new List<Object>();
@@ -283,13 +291,18 @@ namespace UnityEngine
 
 		static void RunDestroys()
 		{
-			foreach (KeyValuePair<Object, float> pair in s_destroys.ToArray())
+			List<Object> due = new List<Object>();
+			s_destroys.RemoveAll(pair =>
 			{
 				if (pair.Value > Time.time)
-					continue;
-				s_destroys.Remove(pair);
-				if (pair.Key)
-					DestroyNow(pair.Key);
+					return false;
+				due.Add(pair.Key);
+				return true;
+			});
+			foreach (Object obj in due)
+			{
+				if (obj)
+					DestroyNow(obj);
 			}
 		}
 
@@ -331,20 +344,20 @@ namespace UnityEngine
 				if (c.m_awake && !c.m_destroyed)
 					Call(c, "OnDestroy", null, false);
 				c.m_destroyed = true;
-				s_components.Remove(c);
+				RemoveRef(s_components, c);
 			}
 			if (component != null)
 			{
-				component.m_gameObject.m_components.Remove(component);
+				RemoveRef(component.m_gameObject.m_components, component);
 				return;
 			}
 			foreach (Transform t in tree)
 			{
 				t.m_gameObject.m_destroyed = true;
-				s_objects.Remove(t.m_gameObject);
+				RemoveRef(s_objects, t.m_gameObject);
 			}
 			if (go.transform.m_parent != null)
-				go.transform.m_parent.m_children.Remove(go.transform);
+				RemoveRef(go.transform.m_parent.m_children, go.transform);
 			go.transform.m_parent = null;
 		}
 
@@ -585,7 +598,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in s_coroutines)
 			{
-				if (co.m_owner != owner)
+				if (!ReferenceEquals(co.m_owner, owner))
 					continue;
 				if ((methodName == null && routine == null) || (methodName != null && co.m_methodName == methodName) || (routine != null && co.m_routine == routine))
 					co.m_stopped = true;
@@ -628,7 +641,7 @@ namespace UnityEngine
 		{
 			foreach (Invocation inv in s_invokes)
 			{
-				if (inv.owner == owner && (methodName == null || inv.methodName == methodName))
+				if (ReferenceEquals(inv.owner, owner) && (methodName == null || inv.methodName == methodName))
 					inv.cancelled = true;
 			}
 		}
@@ -637,7 +650,7 @@ namespace UnityEngine
 		{
 			foreach (Invocation inv in s_invokes)
 			{
-				if (!inv.cancelled && inv.owner == owner && (methodName == null || inv.methodName == methodName))
+				if (!inv.cancelled && ReferenceEquals(inv.owner, owner) && (methodName == null || inv.methodName == methodName))
 					return true;
 			}
 			return false;

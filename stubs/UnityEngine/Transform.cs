@@ -59,13 +59,13 @@ namespace UnityEngine
 
 		internal void SetParent(Transform parent, bool worldPositionStays)
 		{
-			if (parent == m_parent)
+			if (ReferenceEquals(parent, m_parent))
 				return;
 			Vector3 worldPosition = position;
 			Quaternion worldRotation = rotation;
 			bool wasActive = m_gameObject.activeInHierarchy;
 			if (m_parent != null)
-				m_parent.m_children.Remove(this);
+				Engine.RemoveRef(m_parent.m_children, this);
 			m_parent = parent;
 			if (parent != null)
 				parent.m_children.Add(this);
