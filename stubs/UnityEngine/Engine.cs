@@ -822,7 +822,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		static object CopyValue(object value, Dictionary<Object, Object> map)
+		// Unity's copy of a serialized value: Objects remapped into the copy, arrays, lists and [Serializable] classes by value.
+		static object CopyValue(object value, Dictionary<Object, Object> map, int depth = 0)
 		{
 			Object o = value as Object;
 			if (!ReferenceEquals(o, null))
@@ -830,23 +831,35 @@ namespace UnityEngine
 				Object mapped;
 				return map.TryGetValue(o, out mapped) ? mapped : o;
 			}
+			if (value == null || depth > 7)
+				return value;
 			Array array = value as Array;
 			if (array != null)
 			{
 				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; i++)
-					copy.SetValue(CopyValue(array.GetValue(i), map), i);
+					copy.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
 				return copy;
 			}
-			IList list = value as IList;
-			if (list != null)
+			Type type = value.GetType();
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
-				IList copy = (IList)Activator.CreateInstance(value.GetType());
-				foreach (object item in list)
-					copy.Add(CopyValue(item, map));
+				IList copy = (IList)Activator.CreateInstance(type);
+				foreach (object item in (IList)value)
+					copy.Add(CopyValue(item, map, depth + 1));
+				return copy;
+			}
+			if (type.IsClass && type != typeof(string) && type.Assembly != typeof(Engine).Assembly && type.IsDefined(typeof(SerializableAttribute), false))
+			{
+				object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+					? Activator.CreateInstance(type, true)
+					: System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+				foreach (FieldInfo f in SerializedFields(type))
+					f.SetValue(copy, CopyValue(f.GetValue(value), map, depth + 1));
 				return copy;
 			}
 			return value;
 		}
+
 	}
 }
