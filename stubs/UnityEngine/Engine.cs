@@ -126,7 +126,7 @@ namespace UnityEngine
 		{
 			Stopwatch clock = Stopwatch.StartNew();
 			float done = 0f;
-			while (done < seconds)
+			while (done < seconds && !QuitRequested)
 			{
 				Frame(step);
 				done += step;
