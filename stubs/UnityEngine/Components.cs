@@ -49,13 +49,28 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> m_states = new List<AnimationState>();
 		AnimationClip m_clip;
+		bool m_clipSet;
 
 		public bool playAutomatically = true;
 
+		// Until set, a blank clip named after the object (the art's clip is not here).
 		public AnimationClip clip
 		{
-			get { return m_clip; }
-			set { m_clip = value; }
+			get
+			{
+				if (!m_clipSet)
+				{
+					m_clip = new AnimationClip();
+					m_clip.name = name;
+					m_clipSet = true;
+				}
+				return m_clip;
+			}
+			set
+			{
+				m_clip = value;
+				m_clipSet = true;
+			}
 		}
 
 		// A clip the animation was not given is a blank one of that name (art is not here).
@@ -121,7 +136,7 @@ namespace UnityEngine
 
 		public bool Play()
 		{
-			return m_clip != null && Play(m_clip.name);
+			return clip != null && Play(clip.name);
 		}
 
 		public bool Play(string animation)
@@ -179,8 +194,8 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator()
 		{
-			if (m_clip != null)
-				State(m_clip.name);
+			if (clip != null)
+				State(clip.name);
 			return new List<AnimationState>(m_states).GetEnumerator();
 		}
 
@@ -189,6 +204,7 @@ namespace UnityEngine
 			base.CopyState(source);
 			Animation a = (Animation)source;
 			m_clip = a.m_clip;
+			m_clipSet = a.m_clipSet;
 			playAutomatically = a.playAutomatically;
 			foreach (AnimationState s in a.m_states)
 				AddState(s.m_clip, s.m_name).speed = s.speed;
@@ -346,7 +362,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
+		public Material material = new Material(Shader.Find("Unlit/Texture"));
 
 		internal override void CopyState(Component source)
 		{

@@ -46,9 +46,11 @@ namespace UnityEngine
 			}
 		}
 
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		// The prefabs here are built from the scripts' classes, without the art's own components: a shortcut that
+		// finds none adds a blank one, as the art would have had it.
+		public Collider collider { get { return GetComponent<Collider>() ?? AddComponent<BoxCollider>(); } }
+		public Animation animation { get { return GetComponent<Animation>() ?? AddComponent<Animation>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>() ?? AddComponent<Renderer>(); } }
 
 		public void SetActive(bool value)
 		{
