@@ -1,0 +1,116 @@
+// Stand-in for the Kakao SDK's KakaoNativeExtension (Kakao sign-in, profile, friends, messages): a plain local sign-in.
+// Login signs the one local user in (its token lives while the program runs), Logout and Unregister sign it out;
+// each call answers through the caller's complete or error delegate, as the SDK does. Calls that need a signed-in
+// user answer the error "-401" when no one is signed in. The message-block setting is asked in a NativeDialog.
+using System.Collections.Generic;
+
+public class KakaoNativeExtension
+{
+	public const string NotAuthorizedStatus = "-401";
+
+	public static readonly KakaoNativeExtension Instance = new KakaoNativeExtension();
+
+	private static bool s_hasToken;
+
+	private KakaoResponseHandler.CompleteDelegate m_onTokens;
+
+	public static bool hasValidTokenCache()
+	{
+		return s_hasToken;
+	}
+
+	public void Init(string clientId, string secretKey, KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.CompleteDelegate onTokens)
+	{
+		m_onTokens = onTokens;
+		onComplete();
+	}
+
+	public void Authorized(System.Action<bool> onAuthorized)
+	{
+		onAuthorized(s_hasToken);
+	}
+
+	public void Login(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		SetToken(true);
+		onComplete();
+	}
+
+	public void Logout(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		SetToken(false);
+		onComplete();
+	}
+
+	public void Unregister(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		if (!s_hasToken)
+		{
+			onError(NotAuthorizedStatus, "not logged in");
+			return;
+		}
+		SetToken(false);
+		onComplete();
+	}
+
+	public void LocalUser(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		if (!s_hasToken)
+		{
+			onError(NotAuthorizedStatus, "not logged in");
+			return;
+		}
+		KakaoLocalUser user = KakaoLocalUser.Instance;
+		user.userId = KakaoLocalUser.LocalUserId;
+		user.nickName = KakaoLocalUser.LocalNickName;
+		user.profileImageUrl = string.Empty;
+		user.countryIso = "KR";
+		onComplete();
+	}
+
+	public void Friends(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		if (!s_hasToken)
+		{
+			onError(NotAuthorizedStatus, "not logged in");
+			return;
+		}
+		KakaoFriends.Instance.appFriends = new List<KakaoFriends.Friend>(KakaoFriends.testAppFriends);
+		KakaoFriends.Instance.friends = new List<KakaoFriends.Friend>(KakaoFriends.testFriends);
+		onComplete();
+	}
+
+	// Kakao's own dialog: the player chooses whether game messages from friends are received or blocked.
+	public void ShowMessageBlockDialog(KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		if (!s_hasToken)
+		{
+			onError(NotAuthorizedStatus, "not logged in");
+			return;
+		}
+		NativeDialog.Open("KakaoTalk", "Game messages", new string[] { "Receive", "Block" }, delegate(int button)
+		{
+			KakaoLocalUser.Instance.messageBlocked = button == 1;
+			onComplete();
+		});
+	}
+
+	// Nothing leaves this machine: the message counts as sent.
+	public void SendLinkMessage(string templateId, string receiverId, string imagePath, string executeUrl, Dictionary<string, string> templateArgs,
+	                            KakaoResponseHandler.CompleteDelegate onComplete, KakaoResponseHandler.ErrorDelegate onError)
+	{
+		if (!s_hasToken)
+		{
+			onError(NotAuthorizedStatus, "not logged in");
+			return;
+		}
+		onComplete();
+	}
+
+	private void SetToken(bool hasToken)
+	{
+		s_hasToken = hasToken;
+		if (m_onTokens != null)
+			m_onTokens();
+	}
+}
