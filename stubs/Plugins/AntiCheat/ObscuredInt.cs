@@ -25,16 +25,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return value.m_value;
 		}
 
-		public static ObscuredInt operator ++(ObscuredInt value)
-		{
-			return new ObscuredInt(value.m_value + 1);
-		}
-
-		public static ObscuredInt operator --(ObscuredInt value)
-		{
-			return new ObscuredInt(value.m_value - 1);
-		}
-
 		public static int ToInt(bool value)
 		{
 			return value ? 1 : 0;
