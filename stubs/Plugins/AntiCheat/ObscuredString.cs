@@ -21,7 +21,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator string(ObscuredString value)
 		{
-			return value == null ? null : value.m_value;
+			return (object)value == null ? null : value.m_value;
 		}
 
 		public static bool operator ==(ObscuredString a, ObscuredString b)
