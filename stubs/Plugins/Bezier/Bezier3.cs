@@ -4,15 +4,15 @@ using UnityEngine;
 
 public class Bezier3
 {
-	public Vector3 start;
-	public Vector3 control;
-	public Vector3 end;
+	private Vector3 m_start;
+	private Vector3 m_control;
+	private Vector3 m_end;
 
 	public void Set(Vector3 start, Vector3 control, Vector3 end)
 	{
-		this.start = start;
-		this.control = control;
-		this.end = end;
+		m_start = start;
+		m_control = control;
+		m_end = end;
 	}
 
 	public void OnDrawGizmos()
