@@ -1,0 +1,26 @@
+// Stands in for NGUI's UIProgressBar, UISlider, UIScrollBar and UIInput: they keep their value; nothing is drawn.
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+	float m_value = 1f;
+
+	public float value
+	{
+		get { return m_value; }
+		set { m_value = Mathf.Clamp01(value); }
+	}
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIScrollBar : UISlider
+{
+}
+
+public class UIInput : MonoBehaviour
+{
+	public string value { get; set; } = string.Empty;
+}
