@@ -1,6 +1,7 @@
 // Stands in for NGUI's UIEventListener, UICamera and UIPlaySound. NGUI delivers input as messages to the touched
 // object (OnClick, OnPress(bool), and this project's OnFire); the listener hands them to its delegates. A click is
-// go.SendMessage("OnClick"). Sounds are not played.
+// go.SendMessage("OnClick"); UICamera.Click(go) sends the whole touch (OnPress true, OnPress false, OnClick).
+// Sounds are not played.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -41,10 +42,21 @@ public class UIEventListener : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-	// Input here is whole clicks sent as messages: no touch is ever held down.
+	static GameObject s_pressed;
+
+	// A touch on the object, delivered as NGUI does: pressed, released, then clicked.
+	public static void Click(GameObject go)
+	{
+		s_pressed = go;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		s_pressed = null;
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
 	public static bool IsPressed(GameObject go)
 	{
-		return false;
+		return s_pressed != null && s_pressed == go;
 	}
 }
 

@@ -8,13 +8,13 @@ public class UIPanel : UIRect
 
 	public OnClippingMoved onClipMove;
 
-	float m_alpha = 1f;
-	Vector2 m_clipOffset;
+	[SerializeField] float m_alpha = 1f;
+	[SerializeField] Vector2 m_clipOffset;
 
-	public int depth { get; set; }
+	[field: SerializeField] public int depth { get; set; }
 
 	// x, y: center; z, w: size.
-	public Vector4 baseClipRegion { get; set; }
+	[field: SerializeField] public Vector4 baseClipRegion { get; set; }
 
 	public override float alpha
 	{

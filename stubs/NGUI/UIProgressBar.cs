@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-	float m_value = 1f;
+	[SerializeField] float m_value = 1f;
 
 	public float value
 	{
@@ -22,5 +22,5 @@ public class UIScrollBar : UISlider
 
 public class UIInput : MonoBehaviour
 {
-	public string value { get; set; } = string.Empty;
+	[field: SerializeField] public string value { get; set; } = string.Empty;
 }

@@ -1,5 +1,6 @@
 // Stands in for NGUI's widgets: UIWidget, UIBasicSprite, UISprite, UITexture, UILabel and UIAtlas. They keep their
-// state (text, color, sprite name, texture, size, depth, fill); nothing is drawn.
+// state (text, color, sprite name, texture, size, depth, fill), serialized as in NGUI so that a copy keeps it;
+// nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -21,15 +22,15 @@ public class UIWidget : UIRect
 
 	public OnDimensionsChanged onChange;
 
-	Color m_color = Color.white;
-	int m_width = 100;
-	int m_height = 100;
+	[SerializeField] Color m_color = Color.white;
+	[SerializeField] int m_width = 100;
+	[SerializeField] int m_height = 100;
 
-	public int depth { get; set; }
+	[field: SerializeField] public int depth { get; set; }
 	public bool isChanged { get; set; }
-	public virtual Texture mainTexture { get; set; }
-	public Material material { get; set; }
-	public Shader shader { get; set; }
+	[field: SerializeField] public Texture mainTexture { get; set; }
+	[field: SerializeField] public Material material { get; set; }
+	[field: SerializeField] public Shader shader { get; set; }
 
 	public Color color
 	{
@@ -87,7 +88,7 @@ public class UIWidget : UIRect
 
 public class UIBasicSprite : UIWidget
 {
-	float m_fillAmount = 1f;
+	[SerializeField] float m_fillAmount = 1f;
 
 	public float fillAmount
 	{
@@ -103,7 +104,7 @@ public class UIAtlas : MonoBehaviour
 
 public class UISprite : UIBasicSprite
 {
-	string m_spriteName;
+	[SerializeField] string m_spriteName;
 
 	public UIAtlas atlas { get; set; }
 
@@ -133,12 +134,12 @@ public class UITexture : UIBasicSprite
 
 public class UILabel : UIWidget
 {
-	string m_text = string.Empty;
+	[SerializeField] string m_text = string.Empty;
 
-	public int fontSize { get; set; }
-	public bool applyGradient { get; set; }
-	public Color gradientTop { get; set; }
-	public Color gradientBottom { get; set; }
+	public int fontSize;
+	public bool applyGradient;
+	public Color gradientTop;
+	public Color gradientBottom;
 
 	public string text
 	{
