@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement
@@ -30,15 +31,13 @@ public class UIScrollView : MonoBehaviour
 		}
 	}
 
-	// NGUI requires a panel beside the scroll view; its first place is where the content starts.
+	// The content's first place is where it starts.
 	void Cache()
 	{
 		if (m_panel != null)
 			return;
 
 		m_panel = GetComponent<UIPanel>();
-		if (m_panel == null)
-			m_panel = gameObject.AddComponent<UIPanel>();
 		m_startPosition = transform.localPosition;
 	}
 
