@@ -13,7 +13,7 @@ public class LocalizationDownload : MonoSingleton<LocalizationDownload>
 
     IEnumerator startDownload(Action<byte[]> onComplete)
     {
-        string path = "https://cdn.rhythm-assets.example/Localization_encryption.txt";
+        string path = System.Environment.GetEnvironmentVariable("LOCALIZATION_URL") ?? "https://cdn.rhythm-assets.example/Localization_encryption.txt";
         string outputPath = Application.persistentDataPath + "/LS.txt";
 
         if (File.Exists(outputPath))

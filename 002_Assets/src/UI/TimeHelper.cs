@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// 게임 코드가 쓰는 시간 값을 한 곳에서 준다.
+/// </summary>
+public static class TimeHelper
+{
+	public static float time
+	{
+		get { return Time.time; }
+	}
+
+	public static float realtimeSinceStartup
+	{
+		get { return Time.realtimeSinceStartup; }
+	}
+
+	public static float fixedDeltaTime
+	{
+		get { return Time.fixedDeltaTime; }
+	}
+}
