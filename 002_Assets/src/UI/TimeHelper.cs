@@ -15,8 +15,9 @@ public static class TimeHelper
 		get { return Time.realtimeSinceStartup; }
 	}
 
+	// 프레임마다 더해 가는 시간(코루틴이 한 프레임씩 쓰는 값)
 	public static float fixedDeltaTime
 	{
-		get { return Time.fixedDeltaTime; }
+		get { return Time.deltaTime; }
 	}
 }
