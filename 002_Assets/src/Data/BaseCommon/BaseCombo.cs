@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace BaseCommon
+{
+    public class BaseCombo
+    {
+        [XmlAttribute]
+        public int ComboMin;
+        [XmlAttribute]
+        public int ComboMax;
+        [XmlAttribute]
+        public int BonusScore;
+    }
+}
