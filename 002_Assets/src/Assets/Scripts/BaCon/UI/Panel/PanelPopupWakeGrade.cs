@@ -32,7 +32,7 @@ public class PanelPopupWakeGrade : UIPopupPanel
     {
         slotCharacter.SetData(m_accountGameCharacter);
         labelName.text = m_accountGameCharacter.CharacterName;
-        MonoSingleton<QuavanoDataManager>.Instance.GetGradeUpgradeMoney(
+        MonoSingleton<XtsDataManager>.Instance.GetGradeUpgradeMoney(
             m_accountGameCharacter.BaseCharacterData.SoulNumKey,
             m_accountGameCharacter.GradeLevel,
             out m_moneyType, out m_moneyValue);

@@ -42,7 +42,7 @@ public class PanelPopupVIPInfoDefault : MonoBehaviour
         {
             spriteVipNext.spriteName = CommonDefine.VIP_GRADE_TYPE[m_CurrentvipGrade + 1];
            
-            baseVip = MonoSingleton<QuavanoDataManager>.Instance.GetVipID(m_CurrentvipGrade + 1);
+            baseVip = MonoSingleton<XtsDataManager>.Instance.GetVipID(m_CurrentvipGrade + 1);
 
             labelNextPoint.text = Localization.Get("UIObjectVIPBanner_NextAddPoint", baseVip.VipPoint - currentPoint);
             labelPointGuage.text = Localization.Get("NumberCurMax",currentPoint, baseVip.VipPoint);
@@ -53,7 +53,7 @@ public class PanelPopupVIPInfoDefault : MonoBehaviour
         {
             spriteVipNext.spriteName = CommonDefine.VIP_GRADE_TYPE[m_CurrentvipGrade];
            
-            baseVip = MonoSingleton<QuavanoDataManager>.Instance.GetVipID(m_CurrentvipGrade);
+            baseVip = MonoSingleton<XtsDataManager>.Instance.GetVipID(m_CurrentvipGrade);
             labelNextPoint.text = Localization.Get("MaxStamina");
             labelPointGuage.text = Localization.Get("MaxStamina");
             sliderPointGuage.value = 1;

@@ -28,8 +28,8 @@ public class PanelPopupVIPRewardInfo : MonoBehaviour
 
         Init();
 
-        BaseCommon.BaseVip baseVipData = MonoSingleton<QuavanoDataManager>.Instance.GetVipID(m_CurrentVipGrade);
-        int effectCount = MonoSingleton<QuavanoDataManager>.Instance.GetVipRewardBuffMaxCount();
+        BaseCommon.BaseVip baseVipData = MonoSingleton<XtsDataManager>.Instance.GetVipID(m_CurrentVipGrade);
+        int effectCount = MonoSingleton<XtsDataManager>.Instance.GetVipRewardBuffMaxCount();
         RefreshViplist(m_CurrentVipGrade);
     }
 
@@ -48,8 +48,8 @@ public class PanelPopupVIPRewardInfo : MonoBehaviour
     {
         spriteVIP.spriteName = CommonDefine.VIP_GRADE_TYPE[vipGrade];
 
-        List<QuavanoDataManager.VipInfo> lst;
-        if (MonoSingleton<QuavanoDataManager>.Instance.TryGetVipInfo(vipGrade, out lst))
+        List<XtsDataManager.VipInfo> lst;
+        if (MonoSingleton<XtsDataManager>.Instance.TryGetVipInfo(vipGrade, out lst))
         {
             if (m_listSlot.Count > 0)
             {

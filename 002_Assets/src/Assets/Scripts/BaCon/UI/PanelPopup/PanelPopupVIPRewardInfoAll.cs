@@ -22,8 +22,8 @@ public class PanelPopupVIPRewardInfoAll : MonoBehaviour
     }
     void SetVipAllHead()
     {
-        List<QuavanoDataManager.VipInfo> lst;
-        if (MonoSingleton<QuavanoDataManager>.Instance.TryGetVipInfo(m_DefaultVip, out lst))
+        List<XtsDataManager.VipInfo> lst;
+        if (MonoSingleton<XtsDataManager>.Instance.TryGetVipInfo(m_DefaultVip, out lst))
         {
             if(m_listUiObjectRewardAllHeade.Count > 0)
             {
@@ -47,12 +47,12 @@ public class PanelPopupVIPRewardInfoAll : MonoBehaviour
     void SetVipAllValue()
     {
         int VipMaxCount = 15;
-        List<QuavanoDataManager.VipInfo> lst;
+        List<XtsDataManager.VipInfo> lst;
         if (m_listUIObjectVipRewardAllValue.Count > 0)
         {
             for (int i = 0; i < VipMaxCount; i++)
             {
-                if (MonoSingleton<QuavanoDataManager>.Instance.TryGetVipInfo(i + 1, out lst))
+                if (MonoSingleton<XtsDataManager>.Instance.TryGetVipInfo(i + 1, out lst))
                 {
                     m_listUIObjectVipRewardAllValue[i].SetData(lst);
                 }
@@ -62,7 +62,7 @@ public class PanelPopupVIPRewardInfoAll : MonoBehaviour
         {
             for (int i = 0; i < VipMaxCount; i++)
             {
-                if (MonoSingleton<QuavanoDataManager>.Instance.TryGetVipInfo(i + 1, out lst))
+                if (MonoSingleton<XtsDataManager>.Instance.TryGetVipInfo(i + 1, out lst))
                 {
                     UIObjectVipRewardAllValue objReward = CrateUiobjRewardValue();
                     m_listUIObjectVipRewardAllValue.Add(objReward);

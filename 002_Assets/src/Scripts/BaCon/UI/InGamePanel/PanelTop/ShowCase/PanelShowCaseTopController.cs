@@ -38,7 +38,7 @@ public class PanelShowCaseTopController : PanelTopController
 
     public override void UpdateSong()
     {
-        if (MonoSingleton<QuavanoDataManager>.Instance.IsViewModeBG((int)MonoSingleton<InGamePlayer>.Instance.GetCurrBGMode()))
+        if (MonoSingleton<XtsDataManager>.Instance.IsViewModeBG((int)MonoSingleton<InGamePlayer>.Instance.GetCurrBGMode()))
         {
             m_panelAlbumPop.SetData();
             StartCoroutine("WaitCoursePop", m_panelAlbumPop.animation[m_panelAlbumPop.animation.clip.name].length);

@@ -17,8 +17,8 @@ public class PanelSingleRankingCourse : MonoBehaviour
 
     public void SetData()
     {
-        QuavanoDataManager.MusicInfo info;
-        if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
+        XtsDataManager.MusicInfo info;
+        if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
         {
             m_musicCover.mainTexture = MonoSingleton<ResourceManager>.Instance.GetAlbumIconDirect(info.strMusicCoverAsset);
             m_labelSongName.text = info.strMusicName;

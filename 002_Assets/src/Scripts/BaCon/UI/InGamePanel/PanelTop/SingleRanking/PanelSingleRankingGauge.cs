@@ -6,8 +6,8 @@ public class PanelSingleRankingGauge : PanelGaugeController
     {
         if (!Singleton<GlobalData>.Instance.IsCourse)
         {
-            QuavanoDataManager.MusicInfo info;
-            if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
+            XtsDataManager.MusicInfo info;
+            if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
             {
                 m_maxScore = (int)info.iMaxSingleRankViewScore;
             }
@@ -16,8 +16,8 @@ public class PanelSingleRankingGauge : PanelGaugeController
         {
             for (int i = 0; i < Singleton<GlobalData>.Instance.SelectCourseMusicKey.Count; i++)
             {
-                QuavanoDataManager.MusicInfo info;
-                if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectCourseMusicKey[i], out info))
+                XtsDataManager.MusicInfo info;
+                if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectCourseMusicKey[i], out info))
                 {
                     m_maxScore += (int)info.iMaxSingleRankViewScore;
                 }

@@ -27,8 +27,8 @@ public class PanelSingleRankingTopGrade : MonoBehaviour
         {
             for (int i = 0; i < Singleton<GlobalData>.Instance.SelectCourseMusicKey.Count; i++)
             {
-                QuavanoDataManager.MusicInfo info;
-                if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectCourseMusicKey[i], out info))
+                XtsDataManager.MusicInfo info;
+                if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectCourseMusicKey[i], out info))
                 {
                     totalMaxScore += (int)info.iMaxSingleRankViewScore;
                     totalBGradeScore += (int)info.iBGradeScore;
@@ -40,8 +40,8 @@ public class PanelSingleRankingTopGrade : MonoBehaviour
         }
         else
         {
-            QuavanoDataManager.MusicInfo info;
-            if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
+            XtsDataManager.MusicInfo info;
+            if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
             {
                 totalMaxScore = (int)info.iMaxSingleRankViewScore;
                 totalBGradeScore = (int)info.iBGradeScore;

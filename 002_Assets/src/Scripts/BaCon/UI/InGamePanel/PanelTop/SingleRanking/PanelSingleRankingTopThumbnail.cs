@@ -7,8 +7,8 @@ public class PanelSingleRankingTopThumbnail : MonoBehaviour
 
     public void SetData()
     {
-        QuavanoDataManager.MusicInfo info;
-        if (MonoSingleton<QuavanoDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
+        XtsDataManager.MusicInfo info;
+        if (MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo(Singleton<GlobalData>.Instance.SelectMusicKey, out info))
         {
             textureAlbum.mainTexture = MonoSingleton<ResourceManager>.Instance.GetAlbumIconDirect(info.strMusicCoverAsset);
             labelAlbum.text = string.Format("{0} - {1}", info.strMusicSinger, info.strMusicName);
