@@ -671,10 +671,10 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		return max > 0 ? Math.Min(1f, (float)hp / max) : 0f;
 	}
 
-	public float GetAttrValue01(int attribute, int value)
+	public float GetAttrValue01(CommonDefine.AddEquipType attribute, int value)
 	{
 		int max = 0;
-		m_baseDataManager.BaseCharacter_Grade_Effects.FindAll(x => x.AttrId == attribute).ForEach(x => max = Math.Max(max, x.AttrMax));
+		m_baseDataManager.BaseCharacter_Grade_Effects.FindAll(x => x.AttrId == (int)attribute).ForEach(x => max = Math.Max(max, x.AttrMax));
 		return max > 0 ? Math.Min(1f, (float)value / max) : 0f;
 	}
 	#endregion
