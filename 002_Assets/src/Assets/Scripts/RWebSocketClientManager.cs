@@ -140,7 +140,7 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
       {
          try
          {
-            ZenvoNia.Client.PnixProxyConnectionInfo info = new ZenvoNia.Client.PnixProxyConnectionInfo()
+            ZenvoNia.Client.GalnevexProxyConnectionInfo info = new ZenvoNia.Client.GalnevexProxyConnectionInfo()
             {
                Url = proxy,
                StoreType = "android",

@@ -73,7 +73,7 @@ public class RWebSocketClient : ZenvoNiaClient<RServer_RequestHandler, RServer_N
 		Utility.SafeInvoke(eventProxyServerError, notify);
 	}
 
-	private void OnProxyStateUpdate(PnixProxyStateInfo info)
+	private void OnProxyStateUpdate(GalnevexProxyStateInfo info)
 	{
 		switch(info.State)
 		{

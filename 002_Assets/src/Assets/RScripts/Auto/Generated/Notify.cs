@@ -398,7 +398,7 @@ namespace RCommon
             WebClient.AddExecutor("VipReward", this.OnVipReward, notify);
         }
 
-        public override void OnSessionSetting(PnixJsonWebSocket webSocket)
+        public override void OnSessionSetting(GalnevexJsonWebSocket webSocket)
         {
             webSocket.On<BaseDataPatchTempNotify>("BaseDataPatchTemp", this._BaseDataPatchTemp);
             webSocket.On<CharacterCreateTempNotify>("CharacterCreateTemp", this._CharacterCreateTemp);
