@@ -174,7 +174,7 @@ public class PanelPopupOptionAlarm : UIPopupPanel
     {
         bool pushOnOff = Singleton<LocalData>.Instance.LoadBool(LocalData.DataType.PushOnOff, true);
         bool pushNightOnOff = Singleton<LocalData>.Instance.LoadBool(LocalData.DataType.PushNightOnOff, true);
-        GCMManager.PushOnOff((pushOnOff == true) ? ePushOnOff.ON : ePushOnOff.OFF, (pushNightOnOff == true) ? ePushOnOff.ON : ePushOnOff.OFF);
+        GCMManager.PushOnOff((pushOnOff == true) ? ePushOnOff.ePushOnOff_ON : ePushOnOff.ePushOnOff_OFF, (pushNightOnOff == true) ? ePushOnOff.ePushOnOff_ON : ePushOnOff.ePushOnOff_OFF);
 
         MonoSingleton<RWebSocketClientManager>.Instance.Request_RefreshSetting();
     }

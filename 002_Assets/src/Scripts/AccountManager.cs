@@ -83,7 +83,7 @@ public class AccountManager : Singleton<AccountManager>
         m_isUserCreated = true;
         bool _isnotify = Singleton<LocalData>.Instance.LoadBool(LocalData.DataType.PushOnOff, true);
         bool _isNightPush = Singleton<LocalData>.Instance.LoadBool(LocalData.DataType.PushNightOnOff, true);
-        GCMManager.PushOnOff(_isnotify ? BraveRix.ePushOnOff.On : BraveRix.ePushOnOff.Off, _isNightPush ? BraveRix.ePushOnOff.On : BraveRix.ePushOnOff.Off);
+        GCMManager.PushOnOff(_isnotify ? BraveRix.ePushOnOff.ePushOnOff_ON : BraveRix.ePushOnOff.ePushOnOff_OFF, _isNightPush ? BraveRix.ePushOnOff.ePushOnOff_ON : BraveRix.ePushOnOff.ePushOnOff_OFF);
     }
     // ------------------------------------------------------------------------
     public void SetTutorialStep(int step)

@@ -716,7 +716,7 @@ public class AccountGameCharacter
 		m_accountGameCharacterItems[3].UpdateData(characterInfo.ItemEquip4, this);
 	}
 
-	public void Equip( bool isEquip, bool isLeader )
+	public void Equip( bool isEquip, bool isLeader = false )
 	{
 		m_isLeader = isEquip && isLeader;
 	}
@@ -944,7 +944,7 @@ public class AccountGameCharacter
 		return rVal;
 	}
 	
-	public int GetAddedStat(CommonDefine.AddEquipType type, CommonDefine.StatEffType apply_type, int costumeitem_id )
+	public int GetAddedStat(CommonDefine.AddEquipType type, CommonDefine.StatEffType apply_type, int costumeitem_id = 0 )
 	{
 		int totalStat = GetBaseStat( type );
 		

@@ -2375,7 +2375,7 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
 
    public bool IsSuccessNotify(BaseNotify notify)
    {
-      return notify.ErrorCode ==  (int)eErrorType.Success;
+      return notify.ErrorCode ==  (int)eErrorType.Successed;
    }
    IEnumerator WaitConnectAndEvent(System.Action<bool> eventConnect)
    {

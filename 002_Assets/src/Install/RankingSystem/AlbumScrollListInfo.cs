@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using ProtoBuf;
 
-public class AlbumListInfo
+public partial class AlbumListInfo
 {
 	public enum UnlockType
 	{

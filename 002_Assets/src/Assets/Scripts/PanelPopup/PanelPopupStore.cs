@@ -140,13 +140,13 @@ public class PanelPopupStore : UIPopupPanel
 
 		switch(m_SetStoreType)
 		{
-		case CommonDefine.StoreMenuType.Event:
+		case CommonDefine.StoreMenuType.Event: {
 			PanelPopupMsgBoxEvent popup = MonoSingleton<PopupUI>.Instance.GetPanel<PanelPopupMsgBoxEvent>("PanelPopupMsgBoxEvent");
 			popup.SetData(m_baseStore.StoreID, m_baseStore.StorePackageDesc,  m_baseStore.StoreAsset, (m_baseStore.StoreRetailPrice), (CommonDefine.MoneyType) m_baseStore.StorePriceType);
 			popup.eventOut			= null;
 			popup.eventResultOk		= CashStoreBuyOK;
 			UIPopupPanelManager.PlayPopup(popup);
-			break;
+			break; }
 
 		case CommonDefine.StoreMenuType.Cash:
 			CashStoreBuyOK(m_baseStore.StoreID);

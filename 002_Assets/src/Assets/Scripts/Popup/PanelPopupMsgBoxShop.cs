@@ -81,7 +81,7 @@ public class PanelPopupMsgBoxShop : UIPopupPanel
 		texturePreviewImage.material.SetTexture( "_AlphaTex", _texture );
 	}
 	
-	public void SetData( int buyId, string head, string text, string imageAsset, int cost, CommonDefine.MoneyType moneytype, BtnType btnType, ItemType itemType )
+	public void SetData( int buyId, string head, string text, string imageAsset, int cost, CommonDefine.MoneyType moneytype, BtnType btnType = BtnType.Ok, ItemType itemType = ItemType.Store )
 	{
 		m_buyId = buyId;
 

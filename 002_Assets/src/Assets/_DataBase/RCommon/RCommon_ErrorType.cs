@@ -3,6 +3,8 @@ namespace RCommon
 	public enum eErrorType
 	{
 		Successed = 0, 
+		Proxy_Timeout_Send = -59,	// GalnevexProxyClient: WebException (no answer)
+		Proxy_Timeout_Receive = -60,	// GalnevexProxyClient: WebExceptionStatus.Timeout
 
 		// type
 		TypeParseFailed = 1,

@@ -42,7 +42,7 @@ public class AccountStageInfo
 
     public BaseCommon.BaseStage baseStage;
 
-    public AccountStageInfo(StageInfo stageInfo)
+    public AccountStageInfo(RCommon.StageInfo stageInfo)
     {
         Refresh(stageInfo);
     }
@@ -52,7 +52,7 @@ public class AccountStageInfo
         get { return (starCount > 0); }
     }
 
-    public void Refresh(StageInfo stageInfo)
+    public void Refresh(RCommon.StageInfo stageInfo)
     {
         stageKey = stageInfo.StageKey;
         starCount = stageInfo.StarCount;
@@ -85,7 +85,7 @@ public class AccountCampaignManager : Singleton<AccountCampaignManager>
         return newInfo;
     }
 
-    private AccountStageInfo AddStageInfo(StageInfo stageInfo)
+    private AccountStageInfo AddStageInfo(RCommon.StageInfo stageInfo)
     {
         AccountStageInfo newInfo = new AccountStageInfo(stageInfo);
 
@@ -126,7 +126,7 @@ public class AccountCampaignManager : Singleton<AccountCampaignManager>
         m_lastRewardCount = 0;
     }
 
-    public void Login(CampaignInfo campaignInfo, List<ActInfo> vAct, List<StageInfo> vStage)
+    public void Login(CampaignInfo campaignInfo, List<ActInfo> vAct, List<RCommon.StageInfo> vStage)
     {
         Clear();
 
@@ -139,7 +139,7 @@ public class AccountCampaignManager : Singleton<AccountCampaignManager>
             AddActInfo(actInfo);
         }
 
-        foreach (StageInfo stageInfo in vStage)
+        foreach (RCommon.StageInfo stageInfo in vStage)
         {
             AddStageInfo(stageInfo);
         }
@@ -174,7 +174,7 @@ public class AccountCampaignManager : Singleton<AccountCampaignManager>
         }
     }
 
-    public void RefreshStageInfo(StageInfo stageInfo)
+    public void RefreshStageInfo(RCommon.StageInfo stageInfo)
     {
         if (stageInfo == null)
         {
@@ -194,7 +194,7 @@ public class AccountCampaignManager : Singleton<AccountCampaignManager>
     }
 
     // 채보 개방 정보를 최신화 해준다.
-    public void RefreshPlayerStageInfo(ActInfo actInfo, StageInfo stageInfo)
+    public void RefreshPlayerStageInfo(ActInfo actInfo, RCommon.StageInfo stageInfo)
     {
         if (actInfo == null || stageInfo == null || IsPlayerStageInfo(actInfo.ActKey, stageInfo.StageKey) == true)
         {

@@ -20,6 +20,7 @@ public enum INGAMESTATE
 	Continue,
 
 	SongEnd,
+	ReadyResult,
 	Clear,
 	Failed,
 	Scoring,

@@ -93,13 +93,13 @@ public class MessageBoxUI : MonoSingleton<MessageBoxUI> {
     {      
     }
 
-    public void OpenMessageBox(string text ,System.Action onOk , System.Action onCancel = null)
+    public void OpenMessageBox(string text ,System.Action onOk = null, System.Action onCancel = null)
     {
         m_qMessageBoxInfo.Enqueue(new MessageBoxInfo(text , onOk , onCancel));
         UpdateMessageBox();
     }
 
-    public void OpenMessageBox(string head , string text , PanelPopupMsgBox.BtnType btnType, System.Action onOk, System.Action onCancel = null) 
+    public void OpenMessageBox(string head , string text , PanelPopupMsgBox.BtnType btnType, System.Action onOk = null, System.Action onCancel = null) 
     {
         m_qMessageBoxInfo.Enqueue(new MessageBoxInfo(head, text, btnType, onOk, onCancel));
         UpdateMessageBox();

@@ -309,7 +309,7 @@ public class OpenPopupManager : Singleton<OpenPopupManager> {
             if(attendance_info.IsReward)
             {
                 PanelPopupDailyReward dailypopup;
-                if (attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.Continue || attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.SpecialBonus)
+                if (attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.Month || attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.quiescence)
                 {
                     dailypopup = PopupUI.Instance.GetPanel<PanelPopupDailyReward>("PanelPopupDailyRewardFirst");
                 }
@@ -338,7 +338,7 @@ public class OpenPopupManager : Singleton<OpenPopupManager> {
         if (attendance_info != null)
         {
             PanelPopupDailyReward dailypopup;
-            if (attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.Continue || attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.SpecialBonus)
+            if (attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.Month || attendance_info.AttendanceType == (int)PanelPopupDailyReward.RewardType.quiescence)
             {
                 dailypopup = PopupUI.Instance.GetPanel<PanelPopupDailyReward>("PanelPopupDailyRewardFirst");
             }

@@ -647,7 +647,7 @@ public class AccountRankingManager : Singleton<AccountRankingManager>
         }
     }
 
-    public void RefreshSingleScoreBeforeSeasonRankInfo(SingleHistInfo histInfo)
+    public void RefreshSingleScoreBeforeSeasonRankInfo(RCommon.SingleHistInfo histInfo)
     {
         if (histInfo == null)
             return;

@@ -123,7 +123,7 @@ public class PanelPopupCharacter : UIPopupPanel
 
     public void Show(eViewType type, long char_srl, bool enable_change_pos,
         eCharSelectType select_type, byte team_index,
-        Action<long> event_swap, Action<long> event_equip)
+        Action<long> event_swap = null, Action<long> event_equip = null)
     {
         Awaken();
 

@@ -625,7 +625,7 @@ public class PanelPopupTeam : UIPopupPanel
 				// 팀에 등록되어 있는 경우 - 상세정보
 				PanelPopupCharacter popup = MonoSingleton<PopupUI>.Instance.GetPanel<PanelPopupCharacter>("PanelPopupCharacter");
 				popup.Show(PanelPopupCharacter.eViewType.CharDefault, serial, true,
-					(slot_num >= 0) ? PanelPopupCharacter.eCharSelectType.OnlyTeam : PanelPopupCharacter.eCharSelectType.CharAndTeam,
+					(slot_num >= 0) ? PanelPopupCharacter.eCharSelectType.OnlyTeam : PanelPopupCharacter.eCharSelectType.All,
 					scriptSelectTeam.TeamIndex, OnEventSwap, OnEventEquip);
 			}
 		}

@@ -485,7 +485,7 @@ public class PanelPopupCampaignStagePlay : UIPopupPanel
         if (char_serial == 0)
             return;
         PanelPopupCharacter popup = MonoSingleton<PopupUI>.Instance.GetPanel<PanelPopupCharacter>("PanelPopupCharacter");
-        popup.Show(PanelPopupCharacter.eViewType.CharDefault, char_serial, false, equipSlot < 0 ? PanelPopupCharacter.eCharSelectType.Storage : PanelPopupCharacter.eCharSelectType.Equip, scriptSelectTeam.TeamIndex);
+        popup.Show(PanelPopupCharacter.eViewType.CharDefault, char_serial, false, equipSlot < 0 ? PanelPopupCharacter.eCharSelectType.All : PanelPopupCharacter.eCharSelectType.OnlyTeam, scriptSelectTeam.TeamIndex);
     }
 
     private void OnRefreshGold()
