@@ -1,5 +1,4 @@
 using System;
-using ZenvoNia.Common.Protocol;
 using UnityEngine;
 
 public class UIObjectSkillSlot : MonoBehaviour

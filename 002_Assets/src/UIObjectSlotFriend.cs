@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZenvoNia.Common.Protocol;
 using UnityEngine;
 
 public class UIObjectSlotFriend : MonoBehaviour

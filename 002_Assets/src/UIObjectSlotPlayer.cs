@@ -1,4 +1,3 @@
-using ZenvoNia.Common.Protocol;
 using UnityEngine;
 
 public class UIObjectSlotPlayer : MonoBehaviour

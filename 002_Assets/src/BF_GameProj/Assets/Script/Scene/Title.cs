@@ -9,9 +9,7 @@ using UITween;
 
 using RCommon;
 
-using WebSocket.Client;
 
-using WebSocket.Client.EnvDatas;
 using ZenvoNia.Client.BaseDatas;
 
 public class Title : MonoSingleton<Title> {

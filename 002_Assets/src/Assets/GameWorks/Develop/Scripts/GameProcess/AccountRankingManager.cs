@@ -1,4 +1,3 @@
-using Network;
 using RCommon;
 using System;
 using System.Collections.Generic;

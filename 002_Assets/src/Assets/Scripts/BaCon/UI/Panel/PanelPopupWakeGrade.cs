@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using RCommon;
-using RWebSocket;
 public class PanelPopupWakeGrade : UIPopupPanel
 {
     public UILabel labelName;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using BaseNetwork;
 using BaseCommon;
 
 public class UIObjectSlotTeamJoinCharacter : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BaseNetwork;
 using BaseCommon;
 using UnityEngine;
 

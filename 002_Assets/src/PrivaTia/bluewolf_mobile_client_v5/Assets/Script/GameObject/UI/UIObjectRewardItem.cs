@@ -1,6 +1,5 @@
 using UnityEngine;
 using RCommon;
-using RCommon.LogicData;
 
 using BaseCommon;
 
