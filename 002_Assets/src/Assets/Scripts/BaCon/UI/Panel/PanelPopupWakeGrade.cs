@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using RCommon;
-using RWebSocket;
 public class PanelPopupWakeGrade : UIPopupPanel
 {
     public UILabel labelName;
@@ -32,7 +31,7 @@ public class PanelPopupWakeGrade : UIPopupPanel
     {
         slotCharacter.SetData(m_accountGameCharacter);
         labelName.text = m_accountGameCharacter.CharacterName;
-        MonoSingleton<QuavanoDataManager>.Instance.GetGradeUpgradeMoney(
+        MonoSingleton<XtsDataManager>.Instance.GetGradeUpgradeMoney(
             m_accountGameCharacter.BaseCharacterData.SoulNumKey,
             m_accountGameCharacter.GradeLevel,
             out m_moneyType, out m_moneyValue);
