@@ -140,7 +140,7 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
       {
          try
          {
-            ZenvoNia.Client.PnixProxyConnectionInfo info = new ZenvoNia.Client.PnixProxyConnectionInfo()
+            ZenvoNia.Client.GalnevexProxyConnectionInfo info = new ZenvoNia.Client.GalnevexProxyConnectionInfo()
             {
                Url = proxy,
                StoreType = "android",
@@ -2375,7 +2375,7 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
 
    public bool IsSuccessNotify(BaseNotify notify)
    {
-      return notify.ErrorCode ==  (int)eErrorType.Success;
+      return notify.ErrorCode ==  (int)eErrorType.Successed;
    }
    IEnumerator WaitConnectAndEvent(System.Action<bool> eventConnect)
    {
