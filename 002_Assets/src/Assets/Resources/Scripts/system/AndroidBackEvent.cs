@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Utility;
+using static Utility;
 
 
 public class AndroidBackEvent : MonoSingleton<AndroidBackEvent>
