@@ -9,7 +9,7 @@ using RCommon;
 /// 포커스(OnFocus/OnLostFocus)와 강제 숨김(OnForceHide/OnRestoreForceHide)은 UIPopupPanelManager 가 준다.
 /// 애니메이션에 "In"/"Out" 클립이 있으면 재생하고, 끝나면 OnAniEnd 를 부른다(없으면 바로 부른다).
 /// </summary>
-public class UIPopupPanel : MonoBehaviour
+public class UIPopupPanel : MonoBehaviourObject
 {
 	const string ANI_IN = "In";
 	const string ANI_OUT = "Out";
