@@ -286,7 +286,7 @@ public static class CommonDefine
 	/// <summary>팀 별점과 권장 별점을 비교한 색.</summary>
 	public static Color GetStarColor(int current, int recommend)
 	{
-		return current >= recommend ? Color.white : Color.red;
+		return current >= recommend ? Color.white : new Color(1f, 0.3f, 0.3f);
 	}
 	#endregion
 

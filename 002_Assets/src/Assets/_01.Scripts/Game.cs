@@ -153,7 +153,7 @@ public class Game : MonoBehaviour
 			case RCommon.eGameMode.ShowCaseMode:
 				MonoSingleton<PatternPlayer>.Instance.Init( _pattern_text, _clip, _playTime, (int)Singleton<GlobalData>.Instance.SelectedStageInfo.musicSpeedAddValue * 0.01f );
 				MonoSingleton<InGamePlayer>.Instance.InitSongDeltaValue( (int)Singleton<GlobalData>.Instance.SelectedStageInfo.dmgAddValue );
-				MonoSingleton<PatternPlayer>.Instance.InitNoteAttr((CommonDefine.AddEquipType)Singleton<GlobalData>.Instance.SelectedStageInfo.attrib);
+				MonoSingleton<PatternPlayer>.Instance.InitNoteAttr((CommonDefine.AddEquipType)(int)Singleton<GlobalData>.Instance.SelectedStageInfo.attrib);
 			break;
 		}
 	}
