@@ -25,8 +25,9 @@ public static class CommonDefine
 
 	// 팀, 캐릭터
 	public const int team_character_count = 5;
+	// 팀 번호는 1 부터 (max_team_index - 1) 까지, 첫 팀이 마이룸 프리셋
 	public const int max_team_index = 6;
-	public const int myroom_preset_slot_index = 0;
+	public const int myroom_preset_slot_index = 1;
 	public const int character_leader_position = 0;
 	public const int default_character_level = 1;
 	public const int character_skill_default_grade = 1;

@@ -96,14 +96,19 @@ public static class Utility
 		child.localScale = localScale;
 	}
 
+	/// <summary>정수를 다른 정수형이나 열거형으로.</summary>
 	public static T ToType<T>(this int value)
 	{
+		if (typeof(T).IsEnum)
+		{
+			return (T)Enum.ToObject(typeof(T), value);
+		}
 		return (T)Convert.ChangeType(value, typeof(T));
 	}
 
 	public static T ToType<T>(this ObscuredInt value)
 	{
-		return (T)Convert.ChangeType((int)value, typeof(T));
+		return ((int)value).ToType<T>();
 	}
 
 	/// <summary>0 이 아니면 true.</summary>
