@@ -237,6 +237,11 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		return true;
 	}
 
+	public bool TryGetMusicInfo(int musicGroupKey, CommonDefine.SongDifficult difficult, out MusicInfo info)
+	{
+		return TryGetMusicInfoForGroupKey(musicGroupKey, difficult, out info);
+	}
+
 	public bool TryGetMusicInfoForGroupKey(int musicGroupKey, CommonDefine.SongDifficult difficult, out MusicInfo info)
 	{
 		return TryGetMusicInfo(TryGetMusicKeyForGroupKey(musicGroupKey, difficult), out info);
@@ -290,17 +295,34 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		return m_baseDataManager.BaseMusic_Groups;
 	}
 
-	// C below the B score, then B, A, S and SS by the music's grade scores
 	public CommonDefine.Grade GetCurrentMusicGrade(int musicKey, int score)
 	{
-		BaseMusic music;
-		if (!m_baseDataManager.BaseMusics_MusicKey.TryGetValue(musicKey, out music))
+		return GetCurrentMusicGrade(new List<int> { musicKey }, score, RCommon.eGameMode.SingleRankingMode);
+	}
+
+	// C below the B score, then B, A, S and SS; a course is graded against the sums of its songs' grade
+	// scores, the hardcore ranking against the master rank scores
+	public CommonDefine.Grade GetCurrentMusicGrade(List<int> musicKeys, int score, RCommon.eGameMode gameMode)
+	{
+		bool isMaster = gameMode == RCommon.eGameMode.HardcoreRankingMode;
+		int[] gradeScores = new int[4];
+		foreach (int musicKey in musicKeys)
+		{
+			BaseMusic music;
+			if (!m_baseDataManager.BaseMusics_MusicKey.TryGetValue(musicKey, out music))
+			{
+				return CommonDefine.Grade.None;
+			}
+			gradeScores[0] += isMaster ? music.MasterRankBGreadeScore : music.BGreadeScore;
+			gradeScores[1] += isMaster ? music.MasterRankAGreadeScore : music.AGradeScore;
+			gradeScores[2] += isMaster ? music.MasterRankSGreadeScore : music.SGradeScore;
+			gradeScores[3] += isMaster ? music.MasterRankSSGreadeScore : music.SSGradeScore;
+		}
+		if (musicKeys.Count == 0)
 		{
 			return CommonDefine.Grade.None;
 		}
-		int[] gradeScores = { music.BGreadeScore, music.AGradeScore, music.SGradeScore, music.SSGradeScore };
-		int below = Array.FindAll(gradeScores, x => score < x).Length;
-		return CommonDefine.Grade.SSGrade - below;
+		return CommonDefine.Grade.SSGrade - Array.FindAll(gradeScores, x => score < x).Length;
 	}
 
 	public CommonDefine.Grade GetcurrentMusicGradeForGroup(int musicGroupKey)
