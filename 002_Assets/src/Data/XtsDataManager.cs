@@ -30,6 +30,9 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		public int iStarScore2;
 		public int iStarScore3;
 		public int iBGradeScore;
+		public int iAGradeScore;
+		public int iSGradeScore;
+		public int iSSGradeScore;
 		public int iMaxViewScore;
 		public int iMaxSingleRankViewScore;
 		public int iDeltaValue;
@@ -227,6 +230,9 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		info.iStarScore2 = music.StarScore2;
 		info.iStarScore3 = music.StarScore3;
 		info.iBGradeScore = music.BGreadeScore;
+		info.iAGradeScore = music.AGradeScore;
+		info.iSGradeScore = music.SGradeScore;
+		info.iSSGradeScore = music.SSGradeScore;
 		info.iMaxViewScore = music.MaxScoreView;
 		info.iMaxSingleRankViewScore = music.SingleMaxScore;
 		info.iDeltaValue = music.DeltaValue;
