@@ -65,6 +65,12 @@ public class Timer : MonoSingleton<Timer>
 	private Dictionary<TIME_TYPE_REMAIN, DateTime> m_dicResetTime = new Dictionary<TIME_TYPE_REMAIN, DateTime>();
 	private DateTime m_lastUpdate = DateTime.MinValue;
 
+	// the counts live for the whole run, across scenes
+	protected override void OnAwake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public void InitTimer()
 	{
 		Clear();

@@ -64,6 +64,12 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 
 	private DataManager m_baseDataManager;
 
+	// the tables live for the whole run, across scenes
+	protected override void OnAwake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public DataManager BaseDataManager { get { return m_baseDataManager; } }
 
 	// the tables live where the resource patch keeps its files (XmlList.xts and bt_*.xts)
