@@ -1,0 +1,142 @@
+// Stand-in for the game's servers (the proxy web server, the download host and the game's WebSocket server),
+// which can't be had here: one small program on http://127.0.0.1:<port>/ that answers what the client asks,
+// built with the project's own protocol code (ZenvoNia.Common and RCommon) so that both ends speak one format.
+//   dotnet run --project stubs/GameServer -- <port> [<002_Assets folder>]
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+	public class Program
+	{
+		public static void Main(string[] args)
+		{
+			int port = int.Parse(args[0]);
+			string assets = args.Length > 1 ? args[1] : FindAssets();
+			using (var server = new Server(port, assets))
+			{
+				server.Start();
+				Console.WriteLine("GameServer on http://127.0.0.1:{0}/ with {1}", port, assets);
+				Thread.Sleep(Timeout.Infinite);
+			}
+		}
+
+		// 002_Assets of the working folder, or of a folder above the program
+		private static string FindAssets()
+		{
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			{
+				for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string assets = Path.Combine(dir.FullName, "002_Assets");
+					if (Directory.Exists(assets))
+						return assets;
+				}
+			}
+			throw new DirectoryNotFoundException("002_Assets");
+		}
+	}
+
+	/// <summary>
+	/// HttpListener on 127.0.0.1:port : proxy pages, the localization file and the WebSocket game server
+	/// </summary>
+	public class Server : IDisposable
+	{
+		private readonly HttpListener m_Listener = new HttpListener();
+		private readonly ProxyPages m_ProxyPages;
+		private readonly string m_Assets;
+
+		public int Port { get; private set; }
+		public GameAccount Account { get; private set; }
+
+		public Server(int port, string assets)
+		{
+			Port = port;
+			m_Assets = assets;
+			m_ProxyPages = new ProxyPages(Path.Combine(assets, "Tables"), port);
+			Account = new GameAccount(m_ProxyPages.LoadDataManager());
+			m_Listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+		}
+
+		public void Start()
+		{
+			m_Listener.Start();
+			Task.Run(_Accept);
+		}
+
+		public void Dispose()
+		{
+			m_Listener.Close();
+		}
+
+		private async Task _Accept()
+		{
+			while (m_Listener.IsListening)
+			{
+				HttpListenerContext ctx;
+				try
+				{
+					ctx = await m_Listener.GetContextAsync();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				_ = Task.Run(() => _Serve(ctx));
+			}
+		}
+
+		private async Task _Serve(HttpListenerContext ctx)
+		{
+			try
+			{
+				if (ctx.Request.IsWebSocketRequest)
+				{
+					var ws = await ctx.AcceptWebSocketAsync(null);
+					await new GameConnection(ws.WebSocket, Account).Run();
+					return;
+				}
+
+				string page = ctx.Request.Url.AbsolutePath;
+				string answer;
+				switch (page)
+				{
+					case "/FindServer.aspx":
+					case "/DataPatch.aspx":
+						string body = await new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEndAsync();
+						answer = m_ProxyPages.Answer(page, body);
+						break;
+					case "/Localization_encryption.txt":
+						// the localization the client downloads (LOCALIZATION_URL), encrypted as it decrypts it
+						answer = BraveRix.TS_APIEncryptor.Encrypt(File.ReadAllText(Path.Combine(m_Assets, "Localization.txt"), Encoding.UTF8));
+						break;
+					default:
+						ctx.Response.StatusCode = 404;
+						ctx.Response.Close();
+						return;
+				}
+				byte[] data = Encoding.UTF8.GetBytes(answer);
+				ctx.Response.ContentType = "text/plain; charset=utf-8";
+				ctx.Response.ContentLength64 = data.Length;
+				await ctx.Response.OutputStream.WriteAsync(data, 0, data.Length);
+				ctx.Response.Close();
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("GameServer -- {0} : {1}", ctx.Request.Url.AbsolutePath, e);
+				try
+				{
+					ctx.Response.StatusCode = 500;
+					ctx.Response.Close();
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+	}
+}
