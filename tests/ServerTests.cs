@@ -23,11 +23,17 @@ public class ServerTests : IDisposable
 		m_ClientData = Path.Combine(m_Assets, "client");
 		Directory.CreateDirectory(m_ClientData);
 		File.WriteAllText(Path.Combine(m_Assets, "Tables", "XmlList.xml"),
-			"<VersionDatas><VersionData Name=\"bt_game_config\" Version=\"2\" /><VersionData Name=\"bt_character\" Version=\"1\" /></VersionDatas>");
+			"<VersionDatas><VersionData Name=\"bt_game_config\" Version=\"2\" /><VersionData Name=\"bt_character\" Version=\"1\" />" +
+			"<VersionData Name=\"bt_reward_common\" Version=\"1\" /><VersionData Name=\"bt_monthlyreward\" Version=\"1\" /></VersionDatas>");
 		File.WriteAllText(Path.Combine(m_Assets, "Tables", "bt_game_config.xml"),
 			"<Root><BaseGame_Config Id=\"SingleStaminaMax\" ConfigValue=\"30\" /></Root>");
 		File.WriteAllText(Path.Combine(m_Assets, "Tables", "bt_character.xml"),
-			"<Root><BaseCharacter Id=\"7\" Name=\"Rin\" GradeMin=\"2\" /><BaseCharacter Id=\"9\" Name=\"Sol\" GradeMin=\"1\" /></Root>");
+			"<Root><BaseCharacter Id=\"7\" /><BaseCharacter Id=\"3\" /><BaseCharacter Id=\"9\" /><BaseCharacter Id=\"4\" /><BaseCharacter Id=\"5\" /><BaseCharacter Id=\"6\" /></Root>");
+		File.WriteAllText(Path.Combine(m_Assets, "Tables", "bt_reward_common.xml"),
+			"<Root><BaseReward_Common Id=\"1\" RewardType=\"2\" RewardCount=\"500\" /></Root>");
+		// day 1 of attendance: 100 gold (gift type User, sub type Gold) to the mailbox
+		File.WriteAllText(Path.Combine(m_Assets, "Tables", "bt_monthlyreward.xml"),
+			"<Root><BaseMonthlyreward ID=\"1\" MonthlyType=\"1\" DayCount=\"1\" RewardGiftType=\"1\" RewardGiftValue=\"3\" RewardCount=\"100\" /></Root>");
 		File.WriteAllText(Path.Combine(m_Assets, "Localization.txt"), "KEY,Korean\nProxyServer,http://127.0.0.1\n");
 
 		var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -73,14 +79,32 @@ public class ServerTests : IDisposable
 		Assert.Equal(0, login.ErrorCode);
 		Assert.Equal("Mina", login.User.Nick);
 		Assert.Equal(30, login.User.CampaignSta);
-		Assert.Equal(7, Assert.Single(login.Characters).CharacterKey);
-		Assert.Equal(login.Characters[0].CharacterSrl, Assert.Single(login.PresetCharacters).CharacterEquip1);
+		Assert.Equal(500, login.User.Gold);
+		Assert.Equal(new[] { 3, 4, 5, 6, 7 }, login.Characters.ConvertAll(x => x.CharacterKey));
+		Assert.Equal(5, login.PresetCharacters.Count);
+		Assert.Equal(login.Characters[4].CharacterSrl, login.PresetCharacters[0].CharacterEquip5);
 
 		RefreshSettingNotify setting = null;
 		client.Stub.OnRefreshSetting += notify => setting = notify;
 		client.Proxy.RefreshSetting(new RefreshSettingRequest { AllowNotify = 0, AllowMyInfo = 1 });
 		Assert.True(client.WaitFor(() => setting != null));
 		Assert.Equal(0, setting.RefreshAllowNotify);
+
+		// the attendance reward goes to the mailbox, receiving it adds to the account's gold
+		AttendanceCheckNotify attendance = null;
+		GiftListNotify giftList = null;
+		GiftReciveNotify giftRecive = null;
+		client.Stub.OnAttendanceCheck += notify => attendance = notify;
+		client.Stub.OnGiftList += notify => giftList = notify;
+		client.Stub.OnGiftRecive += notify => giftRecive = notify;
+		client.Proxy.AttendanceCheck(new AttendanceCheckRequest());
+		client.Proxy.GiftList(new GiftListRequest());
+		Assert.True(client.WaitFor(() => giftList != null));
+		Assert.True(attendance.Attendance.IsReward);
+		client.Proxy.GiftRecive(new GiftReciveRequest { ReciveType = eGiftReciveType.ReciveOne, GiftSrl = Assert.Single(giftList.GiftInfos).GiftSrl });
+		Assert.True(client.WaitFor(() => giftRecive != null));
+		Assert.Equal(600, giftRecive.RefreshGold);
+		Assert.Empty(giftRecive.RefreshGiftInfos);
 		client.Close();
 	}
 

@@ -19,7 +19,6 @@ namespace GameServer
 
 		// 계정 (UserCreate 로 생김, UserSignOut 으로 지움)
 		private UserInfo m_User;
-		private eLoginMode m_LoginMode;
 		private string m_PlatformProfileID;
 		private readonly List<CharacterInfo> m_Characters = new List<CharacterInfo>();
 		private readonly List<PresetCharacterInfo> m_Presets = new List<PresetCharacterInfo>();
@@ -30,6 +29,8 @@ namespace GameServer
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
+		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
+		private int m_SingleMusicKey;
 		private long m_NextSrl = 1;
 
 		public bool IsLogin { get; private set; }
@@ -52,30 +53,51 @@ namespace GameServer
 			var args = new object[] { Activator.CreateInstance(requestType), content };
 			typeof(RCommon.MiniJsonConvert).GetMethod("Deserialize_" + command + "Request").Invoke(null, args);
 
-			BaseNotify notify;
 			MethodInfo handler = GetType().GetMethod(command, new[] { requestType });
+			var json = new Dictionary<string, object>();
 			lock (m_Lock)
 			{
-				notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
+				var notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
+				_Complete(notify);
+				var serializeArgs = new object[] { notify, json };
+				typeof(RCommon.MiniJsonConvert).GetMethod("Serialize_" + command + "Notify", new[] { notifyType, typeof(Dictionary<string, object>).MakeByRefType() }).Invoke(null, serializeArgs);
 			}
-			// 클라이언트는 목록을 null 검사 없이 읽음
-			foreach (FieldInfo field in notifyType.GetFields())
-			{
-				if (field.GetValue(notify) == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
-					field.SetValue(notify, Activator.CreateInstance(field.FieldType));
-			}
-
-			var json = new object[] { notify, new Dictionary<string, object>() };
-			typeof(RCommon.MiniJsonConvert).GetMethod("Serialize_" + command + "Notify", new[] { notifyType, typeof(Dictionary<string, object>).MakeByRefType() }).Invoke(null, json);
-			return MiniJSON.Json.Serialize(json[1]);
+			return MiniJSON.Json.Serialize(json);
 		}
+
+		/// <summary>
+		/// 빈 목록은 빈 목록으로 (클라이언트는 null 검사 없이 읽음), Refresh<값> 은 계정의 지금 값 (RefreshGold = Gold ...)
+		/// </summary>
+		private void _Complete(BaseNotify notify)
+		{
+			foreach (FieldInfo field in notify.GetType().GetFields())
+			{
+				Type type = field.FieldType;
+				if (field.GetValue(notify) == null && type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(List<>) || type.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
+					field.SetValue(notify, Activator.CreateInstance(type));
+
+				if (notify.ErrorCode != 0 || m_User == null || type != typeof(int) || !field.Name.StartsWith("Refresh"))
+					continue;
+				string name = field.Name.Substring("Refresh".Length);
+				string alias;
+				if (s_UserAliases.TryGetValue(name, out alias))
+					name = alias;
+				FieldInfo userField = typeof(UserInfo).GetField(name);
+				if (userField != null && userField.FieldType == typeof(int))
+					field.SetValue(notify, userField.GetValue(m_User));
+			}
+		}
+
+		private static readonly Dictionary<string, string> s_UserAliases = new Dictionary<string, string>
+		{
+			{ "HonorPoint", "Honor" }, { "GachaTicket", "GachaTicketCount" }, { "GachaSpecialTicket", "GachaSpecialTicketCount" },
+		};
 
 		#region Login
 		public PlatformLoginNotify PlatformLogin(PlatformLoginRequest request)
 		{
 			// 모르는 플랫폼 ID 면 새 유저 (UserCreate 다음 Login)
 			m_PlatformProfileID = request.ProfileID;
-			m_LoginMode = request.LoginMode;
 			bool known = m_User != null && m_User.ProfileID == request.ProfileID;
 			return new PlatformLoginNotify { UID = known ? m_User.Uid : 0, IsUserCreate = !known, LoginMode = request.LoginMode };
 		}
@@ -103,23 +125,27 @@ namespace GameServer
 				AllowMyInfo = 1,
 				InducementPopups = new List<int>(),
 			};
-			m_LoginMode = request.LoginMode;
 			m_Characters.Clear();
 			m_Presets.Clear();
 			m_Items.Clear();
 			m_Gifts.Clear();
 			m_Stages.Clear();
+			m_MusicHists.Clear();
 			m_Campaign = new CampaignInfo();
 			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
 
-			// 첫 캐릭터 (bt_character 의 첫 줄) 가 마이룸 팀에 들어감
-			var preset = new PresetCharacterInfo { Slot = (byte)CommonDefine.myroom_preset_slot_index };
-			var first = m_Tables.BaseCharacters.OrderBy(x => x.Id).FirstOrDefault();
-			if (first != null)
-				preset.CharacterEquip1 = _AddCharacter(first.Id).CharacterSrl;
-			m_Presets.Add(preset);
+			// 가입 보상 (bt_reward_common 의 Gold, Cash : PanelPopupRewardRegister 가 보여줌)
+			var gold = m_Tables.BaseReward_Commons.Find(x => x.RewardType == (int)eRewardType.Gold);
+			var cash = m_Tables.BaseReward_Commons.Find(x => x.RewardType == (int)eRewardType.Cash);
+			m_User.Gold += gold != null ? gold.RewardCount : 0;
+			m_User.Cash += cash != null ? cash.RewardCount : 0;
+
+			// bt_character 의 앞 다섯 캐릭터로 시작, 모든 팀 (1 ~ max_team_index - 1) 이 그 다섯 (클라이언트는 팀의 다섯 자리를 모두 읽음)
+			var team = m_Tables.BaseCharacters.OrderBy(x => x.Id).Take(CommonDefine.team_character_count).Select(x => _AddCharacter(x.Id).CharacterSrl).ToList();
+			for (int slot = 1; slot < CommonDefine.max_team_index; slot++)
+				m_Presets.Add(_Preset((byte)slot, team));
 
 			return new UserCreateNotify { ProfileID = m_User.ProfileID, Nick = m_User.Nick };
 		}
@@ -178,7 +204,7 @@ namespace GameServer
 		public RefreshTutorialNotify RefreshTutorial(RefreshTutorialRequest request)
 		{
 			m_User.TutorialStep = request.TutorialStep;
-			return new RefreshTutorialNotify { RefreshTutorialStep = m_User.TutorialStep };
+			return new RefreshTutorialNotify();
 		}
 
 		public AttendanceCheckNotify AttendanceCheck(AttendanceCheckRequest request)
@@ -198,6 +224,20 @@ namespace GameServer
 			return new AttendanceCheckNotify { Attendance = m_Attendance };
 		}
 
+		public LevelRewardNotify LevelReward(LevelRewardRequest request)
+		{
+			// 받지 않은 다음 레벨 보상 (bt_levelreward 의 ID 가 레벨, 선물은 bt_levelrewardgift) 은 우편함으로
+			var reward = m_Tables.BaseLevelrewards.OrderBy(x => x.ID).FirstOrDefault(x => x.ID > m_User.LevelRewardStep && x.ID <= m_User.Level && x.LevelRewardGift > 0);
+			if (reward != null)
+			{
+				m_User.LevelRewardStep = reward.ID;
+				var gift = m_Tables.BaseLevelrewardgifts.Find(x => x.LevelRewardID == reward.LevelRewardGift);
+				if (gift != null)
+					_AddGift(eGiftCategoryType.None, (eGiftRewardType)gift.GiftType, gift.GiftValue, gift.LevelRewardItemCount);
+			}
+			return new LevelRewardNotify();
+		}
+
 		public CouponRegisterNotify CouponRegister(CouponRegisterRequest request)
 		{
 			// 이 서버에는 발행된 쿠폰이 없음
@@ -206,7 +246,7 @@ namespace GameServer
 
 		public GiftListNotify GiftList(GiftListRequest request)
 		{
-			return new GiftListNotify { GiftInfos = m_Gifts.ToList(), StorageInfos = new List<GiftInfo>() };
+			return new GiftListNotify { GiftInfos = m_Gifts.ToList() };
 		}
 
 		public GiftReciveNotify GiftRecive(GiftReciveRequest request)
@@ -225,18 +265,97 @@ namespace GameServer
 			}
 			notify.RefreshGiftInfos = m_Gifts.ToList();
 			notify.RefreshGiftCount = m_Gifts.Count;
-			notify.RefreshGold = m_User.Gold;
-			notify.RefreshCash = m_User.Cash;
-			notify.RefreshHonor = m_User.Honor;
-			notify.RefreshCampaignSta = m_User.CampaignSta;
-			notify.RefreshSingleRankingSta = m_User.SingleRankingSta;
 			notify.RefreshGachaTicket = m_User.GachaTicketCount;
 			notify.RefreshGachaSpecialTicket = m_User.GachaSpecialTicketCount;
 			return notify;
 		}
 		#endregion
 
-		#region Campaign
+		#region Team and items
+		public PresetCharacterEquipNotify PresetCharacterEquip(PresetCharacterEquipRequest request)
+		{
+			var team = new List<long> { request.CharacterEquip1, request.CharacterEquip2, request.CharacterEquip3, request.CharacterEquip4, request.CharacterEquip5 };
+			if (team.Exists(srl => !m_Characters.Exists(x => x.CharacterSrl == srl)))
+				return _Error(new PresetCharacterEquipNotify(), eErrorType.Equip_Character_NotFound);
+
+			m_Presets.RemoveAll(x => x.Slot == request.Slot);
+			var preset = _Preset(request.Slot, team);
+			m_Presets.Add(preset);
+			return new PresetCharacterEquipNotify { RefreshPresetCharacter = preset };
+		}
+
+		public ItemEquipNotify ItemEquip(ItemEquipRequest request)
+		{
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			var item = m_Items.Find(x => x.ItemSrl == request.ItemSrl);
+			if (character == null || item == null)
+				return _Error(new ItemEquipNotify(), eErrorType.Equip_Character_NotFound);
+
+			_SetEquip(character, request.Slot, item.ItemSrl);
+			item.EquipCharacterSrl = character.CharacterSrl;
+			return new ItemEquipNotify { RefreshCharacterInfo = character, RefreshItemInfo = item };
+		}
+
+		public ItemUnEquipNotify ItemUnEquip(ItemUnEquipRequest request)
+		{
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			if (character == null)
+				return _Error(new ItemUnEquipNotify(), eErrorType.Equip_Character_NotFound);
+
+			var item = m_Items.Find(x => x.EquipCharacterSrl == character.CharacterSrl && _GetEquip(character, request.Slot) == x.ItemSrl);
+			_SetEquip(character, request.Slot, 0);
+			if (item != null)
+				item.EquipCharacterSrl = 0;
+			return new ItemUnEquipNotify { RefreshCharacterInfo = character, RefreshItemInfo = item };
+		}
+
+		public ItemSaleNotify ItemSale(ItemSaleRequest request)
+		{
+			// 판 값은 bt_equip_list 의 SellCostValue
+			var sold = m_Items.FindAll(x => request.SaleItems.Contains(x.ItemSrl) && x.EquipCharacterSrl == 0);
+			foreach (var item in sold)
+			{
+				var equip = m_Tables.BaseEquip_Lists.Find(x => x.Id == item.ItemKey);
+				m_User.Gold += equip != null ? equip.SellCostValue : 0;
+				m_Items.Remove(item);
+			}
+			return new ItemSaleNotify { DeleteItems = sold.Select(x => x.ItemSrl).ToList() };
+		}
+		#endregion
+
+		#region Play
+		public CampaignMusicNotify CampaignMusic(CampaignMusicRequest request)
+		{
+			BaseCommon.BaseStage stage;
+			if (!m_Tables.BaseStages_ID.TryGetValue(request.StageKey, out stage))
+				return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_Is_Not_Found_StageInfo);
+
+			// 곡 뽑기 (슬롯머신) 는 처음이 아니면 값을 냄, 다시 뽑기 (IsCash) 는 따로
+			var info = m_Stages.Find(x => x.StageKey == stage.ID);
+			if (info != null)
+			{
+				string cost = request.IsCash ? "Campaign_ReSelect_Cost_" : "Campaign_SlotMachine_Cost_";
+				if (!_Pay(_Config(cost + "Type"), _Config(cost + "Num")))
+					return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_The_Money_Is_Low);
+			}
+			else
+			{
+				info = new StageInfo { StageKey = stage.ID };
+				m_Stages.Add(info);
+			}
+
+			var musics = m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey);
+			int pick = Random.Shared.Next(Math.Max(1, musics.Sum(x => x.Prob)));
+			foreach (var music in musics)
+			{
+				info.MusicGroupKey = music.MusicGroupKey;
+				pick -= music.Prob;
+				if (pick < 0)
+					break;
+			}
+			return new CampaignMusicNotify { RefreshStage = info };
+		}
+
 		public CampaignEnterNotify CampaignEnter(CampaignEnterRequest request)
 		{
 			BaseCommon.BaseStage stage;
@@ -248,7 +367,7 @@ namespace GameServer
 			m_Campaign.EnterStageKey = request.StageKey;
 			m_Campaign.EnterMusicKey = request.MusicKey;
 			m_Campaign.IsLeave = false;
-			return new CampaignEnterNotify { RefreshCampaign = m_Campaign, RefreshCampaignSta = m_User.CampaignSta, RefreshGold = m_User.Gold };
+			return new CampaignEnterNotify { RefreshCampaign = m_Campaign };
 		}
 
 		public CampaignLeaveNotify CampaignLeave(CampaignLeaveRequest request)
@@ -272,18 +391,45 @@ namespace GameServer
 				info.StarCount = Math.Max(info.StarCount, notify.StarCount);
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
-				m_User.Exp += stage.RewardExp;
+				_AddExp(stage.RewardExp);
 				notify.RefreshStage = info;
 			}
 			notify.RefreshCampaign = m_Campaign;
-			notify.RefreshLevel = m_User.Level;
-			notify.RefreshExp = m_User.Exp;
-			notify.RefreshGold = m_User.Gold;
-			notify.RefreshCash = m_User.Cash;
-			notify.RefreshHonor = m_User.Honor;
-			notify.RefreshSkillPoint = m_User.SkillPoint;
-			notify.RefreshCampaignSta = m_User.CampaignSta;
-			notify.RefreshSingleRankingSta = m_User.SingleRankingSta;
+			return notify;
+		}
+
+		public SingleEnterNotify SingleEnter(SingleEnterRequest request)
+		{
+			// 자유 곡이 아니면 랭킹 스태미나 하나
+			if (!request.IsFreePlay)
+			{
+				if (m_User.SingleRankingSta < 1)
+					return _Error(new SingleEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
+				m_User.SingleRankingSta--;
+			}
+			m_SingleMusicKey = request.MusicKey;
+			return new SingleEnterNotify { SingleRankingSta = m_User.SingleRankingSta };
+		}
+
+		public SingleLeaveNotify SingleLeave(SingleLeaveRequest request)
+		{
+			var notify = new SingleLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, CharacterPlusPoint = request.CharacterPlusPoint };
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie;
+			if (notify.IsClear)
+			{
+				// 곡마다 가장 높은 점수
+				BaseCommon.BaseMusic music;
+				int group = m_Tables.BaseMusics_MusicKey.TryGetValue(m_SingleMusicKey, out music) ? music.MusicGroupKey : m_SingleMusicKey;
+				var hist = m_MusicHists.Find(x => x.MusicGroup == group);
+				if (hist == null)
+				{
+					hist = new SingleMusicHistInfo { MusicGroup = group };
+					m_MusicHists.Add(hist);
+				}
+				hist.Score = Math.Max(hist.Score, request.Score);
+				hist.AllCombo |= request.IsAllCombo;
+				notify.MusicHist = hist;
+			}
 			return notify;
 		}
 		#endregion
@@ -306,6 +452,42 @@ namespace GameServer
 			return character;
 		}
 
+		private PresetCharacterInfo _Preset(byte slot, List<long> team)
+		{
+			return new PresetCharacterInfo
+			{
+				Slot = slot,
+				CharacterEquip1 = team.ElementAtOrDefault(0),
+				CharacterEquip2 = team.ElementAtOrDefault(1),
+				CharacterEquip3 = team.ElementAtOrDefault(2),
+				CharacterEquip4 = team.ElementAtOrDefault(3),
+				CharacterEquip5 = team.ElementAtOrDefault(4),
+			};
+		}
+
+		private static long _GetEquip(CharacterInfo character, int slot)
+		{
+			switch (slot)
+			{
+				case 1: return character.ItemEquip1;
+				case 2: return character.ItemEquip2;
+				case 3: return character.ItemEquip3;
+				case 4: return character.ItemEquip4;
+			}
+			return 0;
+		}
+
+		private static void _SetEquip(CharacterInfo character, int slot, long itemSrl)
+		{
+			switch (slot)
+			{
+				case 1: character.ItemEquip1 = itemSrl; break;
+				case 2: character.ItemEquip2 = itemSrl; break;
+				case 3: character.ItemEquip3 = itemSrl; break;
+				case 4: character.ItemEquip4 = itemSrl; break;
+			}
+		}
+
 		private ItemInfo _AddItem(int itemKey)
 		{
 			var item = new ItemInfo { ItemSrl = m_NextSrl++, ItemKey = itemKey, RegDate = _Now() };
@@ -325,6 +507,39 @@ namespace GameServer
 				case eGiftRewardSubUserType.GachaTicket: m_User.GachaTicketCount += count; break;
 				case eGiftRewardSubUserType.GachaSpecialTicket: m_User.GachaSpecialTicketCount += count; break;
 			}
+		}
+
+		private void _AddExp(int exp)
+		{
+			// 레벨 L 은 누적 경험치 ExpSum 까지 (bt_player_level_exp)
+			m_User.Exp += exp;
+			BaseCommon.BasePlayer_Level_Exp level;
+			while (m_Tables.BasePlayer_Level_Exps_Id.TryGetValue(m_User.Level, out level) && m_User.Exp >= level.ExpSum && m_Tables.BasePlayer_Level_Exps_Id.ContainsKey(m_User.Level + 1))
+				m_User.Level++;
+		}
+
+		// 값 치르기 (CommonDefine.MoneyType : 1 Cash, 2 Gold, 4 Honor)
+		private bool _Pay(int moneyType, int price)
+		{
+			switch (moneyType)
+			{
+				case 1:
+					if (m_User.Cash < price)
+						return false;
+					m_User.Cash -= price;
+					return true;
+				case 2:
+					if (m_User.Gold < price)
+						return false;
+					m_User.Gold -= price;
+					return true;
+				case 4:
+					if (m_User.Honor < price)
+						return false;
+					m_User.Honor -= price;
+					return true;
+			}
+			return price == 0;
 		}
 
 		private void _AddGift(eGiftCategoryType category, eGiftRewardType type, int value, int count)
