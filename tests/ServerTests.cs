@@ -54,27 +54,12 @@ public class ServerTests : IDisposable
 	public void ClientPatchesTablesConnectsAndCreatesItsAccount()
 	{
 		var tables = new BaseCommon.DataManager(m_ClientData);
-		var client = new ServerTestClient();
-		client.Open(new GalnevexProxyConnectionInfo { Url = "http://127.0.0.1:" + m_Server.Port, DataManager = tables, StoreType = "android", ClientVersion = "1.0.0" });
+		UserCreateNotify userCreate;
+		LoginNotify login;
+		var client = _Login(tables, out userCreate, out login);
 
-		Assert.True(client.WaitFor(() => client.Connected));
 		Assert.Equal("ws://127.0.0.1:" + m_Server.Port, client.Url);
 		Assert.Equal(30, tables.BaseGame_Configs_Id["SingleStaminaMax"].ConfigValue);
-
-		PlatformLoginNotify platformLogin = null;
-		client.Stub.OnPlatformLogin += notify => platformLogin = notify;
-		client.Proxy.PlatformLogin(new PlatformLoginRequest { ProfileID = "p-1", LoginMode = eLoginMode.GuestMode });
-		Assert.True(client.WaitFor(() => platformLogin != null));
-		Assert.True(platformLogin.IsUserCreate);
-
-		UserCreateNotify userCreate = null;
-		client.Stub.OnUserCreate += notify => userCreate = notify;
-		client.Proxy.UserCreate(new UserCreateRequest { ProfileID = "p-1", Nick = "Mina", LoginMode = eLoginMode.GuestMode });
-		LoginNotify login = null;
-		client.Stub.OnLogin += notify => login = notify;
-		client.Proxy.Login(new LoginRequest { Nick = "Mina", LoginMode = eLoginMode.GuestMode });
-		Assert.True(client.WaitFor(() => login != null));
-
 		Assert.Equal(0, userCreate.ErrorCode);
 		Assert.Equal(0, login.ErrorCode);
 		Assert.Equal("Mina", login.User.Nick);
@@ -109,6 +94,24 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
+	public void ReconnectionKeepsTheSession()
+	{
+		UserCreateNotify userCreate;
+		LoginNotify login;
+		var client = _Login(new BaseCommon.DataManager(m_ClientData), out userCreate, out login);
+
+		// the client drops its socket and reconnects with its session; the request sent meanwhile is answered
+		client.ReSend();
+		RefreshTutorialNotify tutorial = null;
+		client.Stub.OnRefreshTutorial += notify => tutorial = notify;
+		client.Proxy.RefreshTutorial(new RefreshTutorialRequest { TutorialStep = 3 });
+		Assert.True(client.WaitFor(() => tutorial != null));
+		Assert.Equal(3, tutorial.RefreshTutorialStep);
+		Assert.False(client.Closed);
+		client.Close();
+	}
+
+	[Fact]
 	public async Task LocalizationIsServedEncrypted()
 	{
 		using (var http = new HttpClient())
@@ -118,9 +121,35 @@ public class ServerTests : IDisposable
 		}
 	}
 
+	// FindServer -> DataPatch -> FindServer -> WebSocket, then PlatformLogin (new user) -> UserCreate -> Login
+	private ServerTestClient _Login(BaseCommon.DataManager tables, out UserCreateNotify userCreate, out LoginNotify login)
+	{
+		var client = new ServerTestClient();
+		client.Open(new GalnevexProxyConnectionInfo { Url = "http://127.0.0.1:" + m_Server.Port, DataManager = tables, StoreType = "android", ClientVersion = "1.0.0" });
+		Assert.True(client.WaitFor(() => client.Connected));
+
+		PlatformLoginNotify platformLogin = null;
+		client.Stub.OnPlatformLogin += notify => platformLogin = notify;
+		client.Proxy.PlatformLogin(new PlatformLoginRequest { ProfileID = "p-1", LoginMode = eLoginMode.GuestMode });
+		Assert.True(client.WaitFor(() => platformLogin != null));
+		Assert.True(platformLogin.IsUserCreate);
+
+		UserCreateNotify created = null;
+		LoginNotify loggedIn = null;
+		client.Stub.OnUserCreate += notify => created = notify;
+		client.Stub.OnLogin += notify => loggedIn = notify;
+		client.Proxy.UserCreate(new UserCreateRequest { ProfileID = "p-1", Nick = "Mina", LoginMode = eLoginMode.GuestMode });
+		client.Proxy.Login(new LoginRequest { Nick = "Mina", LoginMode = eLoginMode.GuestMode });
+		Assert.True(client.WaitFor(() => loggedIn != null));
+		userCreate = created;
+		login = loggedIn;
+		return client;
+	}
+
 	private class ServerTestClient : ZenvoNiaClient<RServer_RequestHandler, RServer_NotifyHandler>
 	{
 		public volatile bool Connected;
+		public volatile bool Closed;
 
 		public ServerTestClient()
 		{
@@ -133,7 +162,7 @@ public class ServerTests : IDisposable
 			SendProtocolEndEvent = data => { };
 			UnHappyNetworkBeginEvent = time => { };
 			UnHappyNetworkEndEvent = data => { };
-			ClosedEvent = notify => { };
+			ClosedEvent = notify => Closed = true;
 		}
 
 		public bool WaitFor(Func<bool> done)

@@ -144,15 +144,15 @@ namespace GameServer
 			m_Session.RecvSeed = pk.Seed;
 
 			string notify = m_Account.Answer(pk.Body.Name, content);
-			await _Send(new Packet(pk.Body.Name, notify, ++m_Session.SendSeed), m_Session.EncryptKey);
-
 			if (pk.Body.Name == "Login" && m_Account.IsLogin)
 			{
+				// 로그인 된 세션 (재접속 때 BUID, BTK 로 찾음) : 로그인 응답보다 먼저 알림
 				m_Session.UID = m_Account.UID;
 				m_Session.Token = Guid.NewGuid().ToString("N");
 				var login = new Dictionary<string, object> { { "U", m_Session.UID }, { "T", m_Session.Token } };
 				await _Send(new Packet("PrivateLoginSuccessed", MiniJSON.Json.Serialize(login), 0), m_Session.EncryptKey);
 			}
+			await _Send(new Packet(pk.Body.Name, notify, ++m_Session.SendSeed), m_Session.EncryptKey);
 		}
 
 		private async Task _Connected(Dictionary<string, object> request)
