@@ -258,10 +258,8 @@ namespace GameServer
 				m_Gifts.Remove(gift);
 				if (gift.RewardType == eGiftRewardType.User)
 					_AddUser((eGiftRewardSubUserType)gift.RewardValue, gift.RewardCount);
-				else if (gift.RewardType == eGiftRewardType.Character)
-					notify.RefreshCharacters.Add(_AddCharacter(gift.RewardValue));
-				else if (gift.RewardType == eGiftRewardType.Item)
-					notify.RefreshItems.Add(_AddItem(gift.RewardValue));
+				else if (gift.RewardType == eGiftRewardType.Character || gift.RewardType == eGiftRewardType.Item || gift.RewardType == eGiftRewardType.CharacterSoul)
+					_AddReward((eRewardType)(int)gift.RewardType, gift.RewardValue, gift.RewardCount, notify.RefreshCharacters, notify.RefreshItems); // 5, 6, 7 : eRewardType 와 같은 값
 			}
 			notify.RefreshGiftInfos = m_Gifts.ToList();
 			notify.RefreshGiftCount = m_Gifts.Count;
@@ -344,15 +342,8 @@ namespace GameServer
 				m_Stages.Add(info);
 			}
 
-			var musics = m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey);
-			int pick = Random.Shared.Next(Math.Max(1, musics.Sum(x => x.Prob)));
-			foreach (var music in musics)
-			{
-				info.MusicGroupKey = music.MusicGroupKey;
-				pick -= music.Prob;
-				if (pick < 0)
-					break;
-			}
+			var music = _Pick(m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey), x => x.Prob);
+			info.MusicGroupKey = music != null ? music.MusicGroupKey : 0;
 			return new CampaignMusicNotify { RefreshStage = info };
 		}
 
@@ -434,6 +425,90 @@ namespace GameServer
 		}
 		#endregion
 
+		#region Store
+		public StoreBuyNotify StoreBuy(StoreBuyRequest request)
+		{
+			// 게임 재화로 사는 상품 (bt_store) : 골드, 투어 스태미나, 가챠 (bt_store_gacha -> _prob -> _result). 현금 상품 (99) 은 StoreMoneyBuy
+			BaseCommon.BaseStore store;
+			if (!m_Tables.BaseStores_StoreID.TryGetValue(request.StoreKey, out store))
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+			if (store.StorePriceType == (int)CommonDefine.MoneyType.Real)
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Cash_Store_Is_Not_Here);
+
+			var rewards = new List<StoreItemReward>();
+			switch ((CommonDefine.StoreMenuType)store.StoreMenuType)
+			{
+				case CommonDefine.StoreMenuType.GameMoney:
+					rewards.Add(new StoreItemReward { Type = eRewardType.Gold, Count = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.CampaignStamina:
+					rewards.Add(new StoreItemReward { Type = eRewardType.CampaignSta, Count = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.Gacha:
+					BaseCommon.BaseStore_Gacha gacha;
+					if (!m_Tables.BaseStore_Gachas_GachaID.TryGetValue(store.StoreValue, out gacha))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+					if (!_PayGacha(request.GachaUseType, gacha, store))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
+					int group = request.GachaUseType == eStoreGachaUseType.Free ? gacha.GachaFreeGroupID : gacha.GachaGroupID;
+					for (int i = 0; i < gacha.GachaPlayCount; i++)
+					{
+						var prob = _Pick(m_Tables.BaseStore_Gacha_Probs.FindAll(x => x.GachaGroupId == group), x => x.Prob);
+						var result = prob != null ? _Pick(m_Tables.BaseStore_Gacha_Results.FindAll(x => x.ID == prob.ID), x => x.GachaItemProb) : null;
+						if (result != null)
+							rewards.Add(new StoreItemReward { Type = (eRewardType)result.GachaItemType, Value = result.GachaItemValue, Count = result.GachaItemCount });
+					}
+					break;
+				default:
+					return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+			}
+			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StorePrice))
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
+
+			var notify = new StoreBuyNotify { Rewards = rewards, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			foreach (var reward in rewards)
+				_AddReward(reward.Type, reward.Value, reward.Count, notify.RefreshCharacters, notify.RefreshItems);
+			notify.RereshFreeGachaCount = m_User.FreeGachaCount;
+			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
+			notify.GachaTicketCount = m_User.GachaTicketCount;
+			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			return notify;
+		}
+
+		// 가챠 값 : 무료 횟수 (GachaFreeType 1 보통, 2 고급), 티켓 (GachaTicketType 1 보통, 2 고급), 아니면 상품 값
+		private bool _PayGacha(eStoreGachaUseType useType, BaseCommon.BaseStore_Gacha gacha, BaseCommon.BaseStore store)
+		{
+			switch (useType)
+			{
+				case eStoreGachaUseType.Free:
+					if (gacha.GachaFreeType == 1 && m_User.FreeGachaCount > 0)
+						return m_User.FreeGachaCount-- > 0;
+					if (gacha.GachaFreeType == 2 && m_User.FreeGachaSpecialCount > 0)
+						return m_User.FreeGachaSpecialCount-- > 0;
+					return false;
+				case eStoreGachaUseType.Ticket:
+					if (gacha.GachaTicketType == 1 && m_User.GachaTicketCount > 0)
+						return m_User.GachaTicketCount-- > 0;
+					if (gacha.GachaTicketType == 2 && m_User.GachaSpecialTicketCount > 0)
+						return m_User.GachaSpecialTicketCount-- > 0;
+					return false;
+			}
+			return _Pay(store.StorePriceType, store.StorePrice);
+		}
+
+		private static T _Pick<T>(List<T> rows, Func<T, int> prob) where T : class
+		{
+			int pick = Random.Shared.Next(Math.Max(1, rows.Sum(prob)));
+			foreach (var row in rows)
+			{
+				pick -= prob(row);
+				if (pick < 0)
+					return row;
+			}
+			return rows.LastOrDefault();
+		}
+		#endregion
+
 		#region Account state
 		private CharacterInfo _AddCharacter(int characterKey)
 		{
@@ -495,6 +570,43 @@ namespace GameServer
 			return item;
 		}
 
+		// eRewardType 의 보상을 계정에 : 새 캐릭터, 아이템은 목록에
+		private void _AddReward(eRewardType type, int value, int count, List<CharacterInfo> characters, List<ItemInfo> items)
+		{
+			switch (type)
+			{
+				case eRewardType.Cash: m_User.Cash += count; break;
+				case eRewardType.Gold: m_User.Gold += count; break;
+				case eRewardType.SkillPoint: m_User.SkillPoint += count; break;
+				case eRewardType.HonorPoint: m_User.Honor += count; break;
+				case eRewardType.CampaignSta: m_User.CampaignSta += count; break;
+				case eRewardType.SingleRankingSta: m_User.SingleRankingSta += count; break;
+				case eRewardType.GachaTicket: m_User.GachaTicketCount += count; break;
+				case eRewardType.GachaSpecialTicket: m_User.GachaSpecialTicketCount += count; break;
+				case eRewardType.Character:
+					// 이미 가진 캐릭터는 그 캐릭터를 이루는 소울 수 (CharSoulCount) 만큼 소울로
+					var owned = m_Characters.Find(x => x.CharacterKey == value);
+					var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == value);
+					if (owned != null)
+						owned.Soul += baseCharacter != null ? baseCharacter.CharSoulCount : 0;
+					characters.Add(owned ?? _AddCharacter(value));
+					break;
+				case eRewardType.Item:
+					for (int i = 0; i < count; i++)
+						items.Add(_AddItem(value));
+					break;
+				case eRewardType.CharacterSoul:
+					// 가진 캐릭터의 소울
+					var character = m_Characters.Find(x => x.CharacterKey == value);
+					if (character != null)
+					{
+						character.Soul += count;
+						characters.Add(character);
+					}
+					break;
+			}
+		}
+
 		private void _AddUser(eGiftRewardSubUserType type, int count)
 		{
 			switch (type)
@@ -518,22 +630,22 @@ namespace GameServer
 				m_User.Level++;
 		}
 
-		// 값 치르기 (CommonDefine.MoneyType : 1 Cash, 2 Gold, 4 Honor)
+		// 값 치르기 (CommonDefine.MoneyType)
 		private bool _Pay(int moneyType, int price)
 		{
-			switch (moneyType)
+			switch ((CommonDefine.MoneyType)moneyType)
 			{
-				case 1:
+				case CommonDefine.MoneyType.Cash:
 					if (m_User.Cash < price)
 						return false;
 					m_User.Cash -= price;
 					return true;
-				case 2:
+				case CommonDefine.MoneyType.Gold:
 					if (m_User.Gold < price)
 						return false;
 					m_User.Gold -= price;
 					return true;
-				case 4:
+				case CommonDefine.MoneyType.Honor:
 					if (m_User.Honor < price)
 						return false;
 					m_User.Honor -= price;

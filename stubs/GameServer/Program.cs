@@ -42,7 +42,7 @@ namespace GameServer
 	}
 
 	/// <summary>
-	/// HttpListener on 127.0.0.1:port : proxy pages, the localization file and the WebSocket game server
+	/// HttpListener on 127.0.0.1:port : proxy pages, the localization file, the patch files and the WebSocket game server
 	/// </summary>
 	public class Server : IDisposable
 	{
@@ -102,6 +102,23 @@ namespace GameServer
 				}
 
 				string page = ctx.Request.Url.AbsolutePath;
+				if (page.StartsWith("/Patch/"))
+				{
+					// 리소스 패치 파일 (bt_game_server 의 ResouceTARGET_ADDRESS + /AOS/<버전>/<파일>)
+					string file = Path.Combine(m_Assets, Uri.UnescapeDataString(page.Substring(1)));
+					if (!File.Exists(file))
+					{
+						ctx.Response.StatusCode = 404;
+						ctx.Response.Close();
+						return;
+					}
+					byte[] bytes = File.ReadAllBytes(file);
+					ctx.Response.ContentLength64 = bytes.Length;
+					await ctx.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
+					ctx.Response.Close();
+					return;
+				}
+
 				string answer;
 				switch (page)
 				{
