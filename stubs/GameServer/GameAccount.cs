@@ -22,6 +22,8 @@ namespace GameServer
 		private string m_PlatformProfileID;
 		private readonly List<CharacterInfo> m_Characters = new List<CharacterInfo>();
 		private readonly List<PresetCharacterInfo> m_Presets = new List<PresetCharacterInfo>();
+		private readonly List<ScheduleInfo> m_Schedules = new List<ScheduleInfo>();
+		private readonly Dictionary<long, DateTime> m_ScheduleStarts = new Dictionary<long, DateTime>();
 		private readonly List<ItemInfo> m_Items = new List<ItemInfo>();
 		private readonly List<GiftInfo> m_Gifts = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
@@ -127,6 +129,8 @@ namespace GameServer
 			};
 			m_Characters.Clear();
 			m_Presets.Clear();
+			m_Schedules.Clear();
+			m_ScheduleStarts.Clear();
 			m_Items.Clear();
 			m_Gifts.Clear();
 			m_Stages.Clear();
@@ -146,6 +150,7 @@ namespace GameServer
 			var team = m_Tables.BaseCharacters.OrderBy(x => x.Id).Take(CommonDefine.team_character_count).Select(x => _AddCharacter(x.Id).CharacterSrl).ToList();
 			for (int slot = 1; slot < CommonDefine.max_team_index; slot++)
 				m_Presets.Add(_Preset((byte)slot, team));
+			_RefreshSchedules();
 
 			return new UserCreateNotify { ProfileID = m_User.ProfileID, Nick = m_User.Nick };
 		}
@@ -173,6 +178,7 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
+				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
 				TutorialStep = m_User.TutorialStep,
@@ -279,7 +285,37 @@ namespace GameServer
 			m_Presets.RemoveAll(x => x.Slot == request.Slot);
 			var preset = _Preset(request.Slot, team);
 			m_Presets.Add(preset);
-			return new PresetCharacterEquipNotify { RefreshPresetCharacter = preset };
+			var notify = new PresetCharacterEquipNotify { RefreshPresetCharacter = preset };
+			if (request.Slot == CommonDefine.myroom_preset_slot_index)
+			{
+				_RefreshSchedules();
+				notify.RefreshScheduleInfos = _Schedules();
+			}
+			return notify;
+		}
+
+		public ScheduleRewardNotify ScheduleReward(ScheduleRewardRequest request)
+		{
+			// 마이룸 캐릭터의 스케줄 : 지난 시간 (최대 ScheduleRewardMaxTime) 의 AddTimePeriod 마다 골드, 운이 좋으면 LuckyBonusValue 배
+			var schedule = m_Schedules.Find(x => x.Slot == request.Slot);
+			var character = schedule != null ? m_Characters.Find(x => x.CharacterSrl == schedule.CharacterSrl) : null;
+			BaseCommon.BaseSchedule_Reward reward;
+			if (character == null || !m_Tables.BaseSchedule_Rewards_ID.TryGetValue(character.Grade, out reward))
+				return _Error(new ScheduleRewardNotify(), eErrorType.Equip_Character_NotFound);
+
+			int elapse = Math.Min((int)(DateTime.Now - m_ScheduleStarts[schedule.CharacterSrl]).TotalSeconds, reward.ScheduleRewardMaxTime);
+			int periods = reward.ScheduleRewardAddTimePeriod > 0 ? elapse / reward.ScheduleRewardAddTimePeriod : 0;
+			int maxPeriods = reward.ScheduleRewardAddTimePeriod > 0 ? Math.Max(1, reward.ScheduleRewardMaxTime / reward.ScheduleRewardAddTimePeriod) : 1;
+			var notify = new ScheduleRewardNotify { RewardGold = reward.ScheduleMaxRewardValue * periods / maxPeriods };
+			if (Random.Shared.Next(100) < reward.LuckyBonusProb)
+				notify.BonusBold = notify.RewardGold * (reward.LuckyBonusValue - 1);
+			m_User.Gold += notify.RewardGold + notify.BonusBold;
+
+			// 새 스케줄
+			m_ScheduleStarts.Remove(schedule.CharacterSrl);
+			_RefreshSchedules();
+			notify.RefreshScheduleInfo = _Schedules().Find(x => x.Slot == request.Slot);
+			return notify;
 		}
 
 		public ItemEquipNotify ItemEquip(ItemEquipRequest request)
@@ -538,6 +574,38 @@ namespace GameServer
 				CharacterEquip4 = team.ElementAtOrDefault(3),
 				CharacterEquip5 = team.ElementAtOrDefault(4),
 			};
+		}
+
+		// 마이룸 팀 (myroom_preset_slot_index) 의 자리마다 스케줄 하나 : 팀에 남은 캐릭터는 이어서, 새 캐릭터는 새로 (bt_schedule_type_list 에서 등급으로)
+		private void _RefreshSchedules()
+		{
+			var preset = m_Presets.Find(x => x.Slot == CommonDefine.myroom_preset_slot_index);
+			var team = new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 };
+			var schedules = new List<ScheduleInfo>();
+			for (int i = 0; i < team.Length; i++)
+			{
+				var character = m_Characters.Find(x => x.CharacterSrl == team[i]);
+				if (character == null)
+					continue;
+				var schedule = m_Schedules.Find(x => x.CharacterSrl == character.CharacterSrl && m_ScheduleStarts.ContainsKey(x.CharacterSrl));
+				if (schedule == null)
+				{
+					var type = _Pick(m_Tables.BaseSchedule_Type_Lists.FindAll(x => x.CharGrade == character.Grade), x => x.ScheduleTypeProb);
+					schedule = new ScheduleInfo { CharacterSrl = character.CharacterSrl, ScheduleKey = type != null ? type.ID : 0 };
+					m_ScheduleStarts[character.CharacterSrl] = DateTime.Now;
+				}
+				schedule.Slot = (byte)(i + 1);
+				schedules.Add(schedule);
+			}
+			m_Schedules.Clear();
+			m_Schedules.AddRange(schedules);
+		}
+
+		private List<ScheduleInfo> _Schedules()
+		{
+			foreach (var schedule in m_Schedules)
+				schedule.ElapseSecond = (int)(DateTime.Now - m_ScheduleStarts[schedule.CharacterSrl]).TotalSeconds;
+			return m_Schedules.ToList();
 		}
 
 		private static long _GetEquip(CharacterInfo character, int slot)
