@@ -1,8 +1,11 @@
-// Stand-in for the game server's account logic: one account kept in memory (user, characters, team, items,
-// gifts, attendance, campaign), so that each answer follows from the requests before it. Requests are read and
-// answers written with the game's own RCommon.MiniJsonConvert (Deserialize_<Command>Request /
-// Serialize_<Command>Notify); a command without a method here gets its notify with ErrorCode 0 and nothing else.
-// Starting values come from the server's tables (bt_game_config, bt_character, bt_stage, bt_monthlyreward).
+// Stand-in for the game server's account logic: one account kept in memory (user, characters, teams, schedules,
+// items, gifts, attendance, campaign, best scores), so that each answer follows from the requests before it.
+// Requests are read and answers written with the game's own RCommon.MiniJsonConvert (Deserialize_<Command>Request,
+// Serialize_<Command>Notify). A command without a method here gets its notify with ErrorCode 0, empty lists and
+// the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
+// Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
+// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
+// bt_equip_list).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +62,11 @@ namespace GameServer
 			var json = new Dictionary<string, object>();
 			lock (m_Lock)
 			{
-				var notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
+				BaseNotify notify;
+				if (handler != null && m_User == null && !s_LoginCommands.Contains(command))
+					notify = _Error((BaseNotify)Activator.CreateInstance(notifyType), eErrorType.Login_UserNotFound);
+				else
+					notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
 				_Complete(notify);
 				var serializeArgs = new object[] { notify, json };
 				typeof(RCommon.MiniJsonConvert).GetMethod("Serialize_" + command + "Notify", new[] { notifyType, typeof(Dictionary<string, object>).MakeByRefType() }).Invoke(null, serializeArgs);
@@ -89,6 +96,9 @@ namespace GameServer
 					field.SetValue(notify, userField.GetValue(m_User));
 			}
 		}
+
+		// 계정 없이 답하는 명령
+		private static readonly HashSet<string> s_LoginCommands = new HashSet<string> { "PlatformLogin", "UserCreate", "Login" };
 
 		private static readonly Dictionary<string, string> s_UserAliases = new Dictionary<string, string>
 		{

@@ -102,7 +102,15 @@ namespace GameServer
 
 				string text = Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length);
 				message.SetLength(0);
-				await _OnMessage(text);
+				try
+				{
+					await _OnMessage(text);
+				}
+				catch (Exception e)
+				{
+					// 요청 하나가 잘못되어도 연결은 그대로 (클라이언트는 시간이 지나면 다시 보냄)
+					Console.WriteLine("GameServer -- {0}", e);
+				}
 			}
 			m_Socket.Dispose();
 		}
