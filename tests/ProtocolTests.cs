@@ -69,7 +69,7 @@ public class ProtocolTests
 			IsClear = true,
 			RefreshExp = 120,
 			RefreshLevel = 7,
-			RefreshStage = new StageInfo { StageKey = 1203, StarCount = 3, ClearCount = 1, IsAllCombo = true },
+			RefreshStage = new RCommon.StageInfo { StageKey = 1203, StarCount = 3, ClearCount = 1, IsAllCombo = true },
 		}, ref json);
 		var notify = NotifyRoundTrip<CampaignLeaveNotify>(json);
 		Assert.True(notify.IsClear);

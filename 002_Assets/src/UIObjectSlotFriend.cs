@@ -52,7 +52,7 @@ public class UIObjectSlotFriend : MonoBehaviour
 		{
 			return;
 		}
-		AccountKakaoPlayer getkakaoMainPlayer = Singleton<AccountManager>.Instance.GetkakaoMainPlayer;
+		AccountKaKaoUserData getkakaoMainPlayer = Singleton<AccountManager>.Instance.GetkakaoMainPlayer;
 		string imageUrl= getkakaoMainPlayer.GetImageUrl;
 		if (!string.IsNullOrEmpty(imageUrl))
 		{

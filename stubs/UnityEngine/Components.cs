@@ -154,6 +154,11 @@ namespace UnityEngine
 			Play(animation);
 		}
 
+		public void CrossFade(string animation, float fadeLength)
+		{
+			Play(animation);
+		}
+
 		public AnimationState PlayQueued(string animation)
 		{
 			Play(animation);
