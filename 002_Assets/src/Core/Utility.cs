@@ -84,7 +84,7 @@ public static class Utility
 	}
 
 	/// <summary>부모를 바꾸되 자식의 로컬 위치, 회전, 크기는 그대로 둔다.</summary>
-	public static void SetParentSaveChildLocalTranform(Transform parent, Transform child)
+	public static void SetParentSaveChildLocalTranform(this Transform parent, Transform child)
 	{
 		Vector3 localPosition = child.localPosition;
 		Quaternion localRotation = child.localRotation;
@@ -94,6 +94,24 @@ public static class Utility
 		child.localPosition = localPosition;
 		child.localRotation = localRotation;
 		child.localScale = localScale;
+	}
+
+	/// <summary>x 를 바꾼 벡터.</summary>
+	public static Vector3 sX(this Vector3 v, float x)
+	{
+		return new Vector3(x, v.y, v.z);
+	}
+
+	/// <summary>x, z 를 바꾼 벡터.</summary>
+	public static Vector3 sXZ(this Vector3 v, float x, float z)
+	{
+		return new Vector3(x, v.y, z);
+	}
+
+	/// <summary>y 에 더한 벡터.</summary>
+	public static Vector3 pY(this Vector3 v, float y)
+	{
+		return new Vector3(v.x, v.y + y, v.z);
 	}
 
 	/// <summary>정수를 다른 정수형이나 열거형으로.</summary>

@@ -34,7 +34,7 @@ public class UIObjectSlotTeamJoinCharacter : MonoBehaviour
 			spriteGrade.spriteName = CommonDefine.CHAR_GRADE_ICON_NAMES[(int)accoutcharacter.GradeLevel];
 			spriteGrade.MakePixelPerfect();
 
-			if(accoutcharacter.Attribute != ATTRIBUTE.NONE)
+			if(accoutcharacter.Attribute != CommonDefine.AddEquipType.NONE)
 			{
 				spriteAttrs.gameObject.SetActive(true);
 				spriteAttrs.spriteName = CommonDefine.ATTRIB_SMALL_ICON_NAMES[CommonDefine.GetAttributeImageIndex(accoutcharacter.Attribute)];
