@@ -99,23 +99,19 @@ public static class Utility
 	/// <summary>x 를 바꾼 벡터.</summary>
 	public static Vector3 sX(this Vector3 v, float x)
 	{
-		v.x = x;
-		return v;
+		return new Vector3(x, v.y, v.z);
 	}
 
-	/// <summary>x 와 z 를 바꾼 벡터.</summary>
+	/// <summary>x, z 를 바꾼 벡터.</summary>
 	public static Vector3 sXZ(this Vector3 v, float x, float z)
 	{
-		v.x = x;
-		v.z = z;
-		return v;
+		return new Vector3(x, v.y, z);
 	}
 
 	/// <summary>y 에 더한 벡터.</summary>
 	public static Vector3 pY(this Vector3 v, float y)
 	{
-		v.y += y;
-		return v;
+		return new Vector3(v.x, v.y + y, v.z);
 	}
 
 	/// <summary>정수를 다른 정수형이나 열거형으로.</summary>
