@@ -1,8 +1,8 @@
 namespace BaseCommon
 {
-    // the StageType column of bt_stage (None 0, Normal 1, Hidden 2, SubBoss 3, Boss 4, as CommonDefine.StageType reads it)
+    // the StageType column of bt_stage, the same values as CommonDefine.StageType
     public enum StageType
     {
-        HIDDEN = 2,
+        HIDDEN = (int)CommonDefine.StageType.Hidden,
     }
 }
