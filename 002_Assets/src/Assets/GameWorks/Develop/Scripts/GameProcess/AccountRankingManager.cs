@@ -1,4 +1,3 @@
-using Network;
 using RCommon;
 using System;
 using System.Collections.Generic;
@@ -647,7 +646,7 @@ public class AccountRankingManager : Singleton<AccountRankingManager>
         }
     }
 
-    public void RefreshSingleScoreBeforeSeasonRankInfo(SingleHistInfo histInfo)
+    public void RefreshSingleScoreBeforeSeasonRankInfo(RCommon.SingleHistInfo histInfo)
     {
         if (histInfo == null)
             return;
