@@ -46,7 +46,7 @@ public class UIObjectSlotEquipInvenItem : UIReuseScrollViewCell
         spriteSelect.SetActive(false);
         m_itemInfo = gameItemInfo;
         XtsDataManager instance = MonoSingleton<XtsDataManager>.Instance;
-        string itemKey = m_itemInfo.ItemKey;
+        int itemKey = m_itemInfo.ItemKey;
         instance.TryGetItem(itemKey, out m_baseEquipList);
         m_itemCount = m_panelItemSellData.m_itemNum;
         labelNumEquip.text = m_itemCount.ToString();
