@@ -177,9 +177,10 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 		return GetIngameConfigValue("JudgmentAddPercent" + judgment) * 0.01f;
 	}
 
+	// the judgment window in seconds, kept in milliseconds
 	public float GetJudgmentTimeRate(CommonDefine.Judgment judgment)
 	{
-		return GetIngameConfigValue("JudgmentTimeRate" + judgment) * 0.01f;
+		return GetIngameConfigValue("JudgmentTime" + judgment) * 0.001f;
 	}
 
 	public float GetAttriAddPercent(int attrValue)
