@@ -1,6 +1,6 @@
 // Stands in for NGUI's Localization: strings by key for the chosen language, loaded from a CSV text (first row
 // "KEY,<language>,<language>...", then one row per key; quoted cells may hold commas, "" and line breaks; a "\n"
-// in a cell is a line break). A missing key reads as the key itself. The project adds its own part
+// in a cell is a line break). A missing key reads as the key itself, no key as null. The project adds its own part
 // (DownloadLocalization) in the same static class.
 using System.Collections.Generic;
 using System.Text;
@@ -86,6 +86,9 @@ public static partial class Localization
 
 	public static string Get(string key, params object[] args)
 	{
+		if (string.IsNullOrEmpty(key))
+			return null;
+
 		string[] values;
 		string text = key;
 		if (m_dictionary.TryGetValue(key, out values) && m_languageIndex < values.Length)
