@@ -1,0 +1,159 @@
+// The start: does the Unity player's part and no more. It loads the scene Initialize and runs frames; each scene
+// is its root objects, made from the table below. Typed lines stand in for touches:
+//   click <object>   type <object> <text>   answer <button>   wait <seconds>   show   quit
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+	const float Step = 1f / 30f;
+
+	// scene name → the components its root objects hold
+	static readonly Dictionary<string, Type[]> s_scenes = new Dictionary<string, Type[]>
+	{
+		{ "Initialize",		new[] { typeof(Initialize) } },
+		{ "InitTutorial",	new[] { typeof(InitTutoGame) } },
+		{ "Title",			new[] { typeof(Title) } },
+		{ "Mainmenu",		new[] { typeof(Mainmenu) } },
+		{ "Game",			new[] { typeof(Game), typeof(GameUI) } },
+	};
+
+	public static void Setup(string root)
+	{
+		Engine.ResourceFolders.Add(Path.Combine(root, "002_Assets", "Resources"));
+		foreach (KeyValuePair<string, Type[]> scene in s_scenes)
+		{
+			Type[] types = scene.Value;
+			Engine.Scenes[scene.Key] = () =>
+			{
+				Transform uiRoot = new GameObject("UIRoot").AddComponent<UIRoot>().transform;
+				new GameObject("Camera").AddComponent<Camera>().transform.parent = uiRoot;
+				foreach (Type type in types)
+					Engine.Create(type, type.Name);
+			};
+		}
+	}
+
+	public static int Main(string[] args)
+	{
+		Setup(args.Length > 0 ? args[0] : FindRoot());
+		Engine.LoadScene("Initialize");
+
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		new Thread(() =>
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+				lines.Add(line);
+			lines.CompleteAdding();
+		}) { IsBackground = true }.Start();
+
+		float waitUntil = 0f;
+		while (!Engine.QuitRequested)
+		{
+			Engine.Run(Step, Step);
+			if (Time.realtimeSinceStartup < waitUntil)
+				continue;
+			string line;
+			if (!lines.TryTake(out line))
+			{
+				if (lines.IsCompleted)
+					break;
+				continue;
+			}
+			string[] word = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (word.Length == 0)
+				continue;
+			Console.WriteLine("> " + line.Trim());
+			if (!Do(word, ref waitUntil))
+				break;
+		}
+		return 0;
+	}
+
+	static bool Do(string[] word, ref float waitUntil)
+	{
+		GameObject target = word.Length > 1 ? Find(word[1]) : null;
+		switch (word[0])
+		{
+			case "click":
+				if (target == null)
+					Console.WriteLine("no active object " + (word.Length > 1 ? word[1] : ""));
+				else
+					UICamera.Click(target);
+				break;
+			case "type":
+				UIInput input = target != null ? target.GetComponent<UIInput>() : null;
+				if (input == null)
+					Console.WriteLine("no input " + (word.Length > 1 ? word[1] : ""));
+				else
+					input.value = word.Length > 2 ? word[2] : "";
+				break;
+			case "answer":
+				NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
+				break;
+			case "wait":
+				waitUntil = Time.realtimeSinceStartup + (word.Length > 1 ? float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+				break;
+			case "show":
+				Show();
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("click <object> | type <object> <text> | answer <button> | wait <seconds> | show | quit");
+				break;
+		}
+		return true;
+	}
+
+	// The screen: the active panels, each with its active labels' text, and any open native dialog.
+	public static void Show()
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName);
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			UIPopupPanel panel = go.GetComponent<UIPopupPanel>();
+			if (!go.activeInHierarchy || (panel == null && go.GetComponent<UIPanel>() == null) || (panel != null && panel.IsHide))
+				continue;
+			Console.WriteLine("[" + go.name + "]");
+			List<string> buttons = new List<string>();
+			foreach (Transform child in go.GetComponentsInChildren<Transform>())
+			{
+				UILabel label = child.GetComponent<UILabel>();
+				if (label != null && !string.IsNullOrEmpty(label.text))
+					Console.WriteLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
+				if (child.GetComponent<UIEventListener>() != null)
+					buttons.Add(child.name);
+			}
+			if (buttons.Count > 0)
+				Console.WriteLine("  buttons: " + string.Join(", ", buttons));
+		}
+		if (NativeDialog.Current != null)
+			Console.WriteLine("[dialog] " + NativeDialog.Current.title + ": " + NativeDialog.Current.message + " (" + string.Join(" | ", NativeDialog.Current.buttons) + ")");
+	}
+
+	// The newest active object of that name (the popup on top), else a path "a/b".
+	static GameObject Find(string name)
+	{
+		List<GameObject> all = new List<GameObject>(Engine.AllObjects);
+		for (int i = all.Count - 1; i >= 0; i--)
+		{
+			if (all[i].name == name && all[i].activeInHierarchy)
+				return all[i];
+		}
+		return Engine.Find(name);
+	}
+
+	static string FindRoot()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (dir != null && !File.Exists(Path.Combine(dir, "ZenvoNia.sln")))
+			dir = Path.GetDirectoryName(dir);
+		return dir ?? Directory.GetCurrentDirectory();
+	}
+}
