@@ -12,28 +12,37 @@ public static class Player
 {
 	const float Step = 1f / 30f;
 
-	// scene name → the components its root objects hold
-	static readonly Dictionary<string, Type[]> s_scenes = new Dictionary<string, Type[]>
+	// scene name → its root objects, each the components it holds (the object is named after the first); the
+	// managers that live through every scene sit in Initialize under the game's DontDestroyOnLoad component
+	static readonly Dictionary<string, Type[][]> s_scenes = new Dictionary<string, Type[][]>
 	{
-		{ "Initialize",		new[] { typeof(Initialize) } },
-		{ "InitTutorial",	new[] { typeof(InitTutoGame) } },
-		{ "Title",			new[] { typeof(Title) } },
-		{ "Mainmenu",		new[] { typeof(Mainmenu) } },
-		{ "Game",			new[] { typeof(Game), typeof(GameUI) } },
+		{ "Initialize", new[] {
+			new[] { typeof(Initialize) },
+			new[] { typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad) },
+			new[] { typeof(BGMManager), typeof(DontDestroyOnLoad) },
+			new[] { typeof(EyeCatchManager), typeof(DontDestroyOnLoad) } } },
+		{ "InitTutorial",	new[] { new[] { typeof(InitTutoGame) } } },
+		{ "Title",			new[] { new[] { typeof(Title) } } },
+		{ "Mainmenu",		new[] { new[] { typeof(Mainmenu) } } },
+		{ "Game",			new[] { new[] { typeof(Game) }, new[] { typeof(GameUI) } } },
 	};
 
 	public static void Setup(string root)
 	{
 		Engine.ResourceFolders.Add(Path.Combine(root, "002_Assets", "Resources"));
-		foreach (KeyValuePair<string, Type[]> scene in s_scenes)
+		foreach (KeyValuePair<string, Type[][]> scene in s_scenes)
 		{
-			Type[] types = scene.Value;
+			Type[][] roots = scene.Value;
 			Engine.Scenes[scene.Key] = () =>
 			{
 				Transform uiRoot = new GameObject("UIRoot").AddComponent<UIRoot>().transform;
 				new GameObject("Camera").AddComponent<Camera>().transform.parent = uiRoot;
-				foreach (Type type in types)
-					Engine.Create(type, type.Name);
+				foreach (Type[] types in roots)
+				{
+					GameObject go = Engine.Create(types[0], types[0].Name).gameObject;
+					for (int i = 1; i < types.Length; i++)
+						go.AddComponent(types[i]);
+				}
 			};
 		}
 	}
