@@ -36,7 +36,9 @@ public static class Player
 			Engine.Scenes[scene.Key] = () =>
 			{
 				Transform uiRoot = new GameObject("UIRoot").AddComponent<UIRoot>().transform;
-				new GameObject("Camera").AddComponent<Camera>().transform.parent = uiRoot;
+				GameObject camera = new GameObject("Camera");
+				camera.tag = "MainCamera";
+				camera.AddComponent<Camera>().transform.parent = uiRoot;
 				foreach (Type[] types in roots)
 				{
 					GameObject go = Engine.Create(types[0], types[0].Name).gameObject;
