@@ -15,6 +15,9 @@ public class PanelPopupResultFailed : UIPopupPanel
 	public GameObject btnNextStage;
 	public GameObject btnShop;
 
+	public UIObjectFailScore scrFailScore;
+	public UIObjectFailMission scrFailMission;
+
 	public Action<eGameMode> eventTeam;
 	public Action eventMainmenu;
 	public Action<eGameMode> eventRestart;
@@ -42,22 +45,17 @@ public class PanelPopupResultFailed : UIPopupPanel
 	{
 		bool isMissionFailed = !MonoSingleton<InGamePlayer>.Instance.Gamedata.isMissionComplete.ToBoolean();
 
-		UIObjectFailType[] failTypes = GetComponentsInChildren<UIObjectFailType>(true);
-		for (int i = 0; i < failTypes.Length; i++)
+		// 팀(캐릭터) 안내는 모드별 패널이 가진다.
+		foreach (UIObjectFailCharacter failCharacter in GetComponentsInChildren<UIObjectFailCharacter>(true))
 		{
-			bool enable;
-			if (failTypes[i] is UIObjectFailCharacter)
-				enable = m_isAllDie;
-			else if (failTypes[i] is UIObjectFailMission)
-				enable = !m_isAllDie && isMissionFailed;
-			else
-				enable = !m_isAllDie && !isMissionFailed;
+			failCharacter.SetEnable(m_isAllDie);
+		}
+		scrFailMission.SetEnable(!m_isAllDie && isMissionFailed);
+		scrFailScore.SetEnable(!m_isAllDie && !isMissionFailed);
 
-			failTypes[i].SetEnable(enable);
-
-			UIObjectFailScore failScore = failTypes[i] as UIObjectFailScore;
-			if (enable && failScore != null)
-				failScore.StartGaugeAni();
+		if (scrFailScore.IsActivated())
+		{
+			scrFailScore.StartGaugeAni();
 		}
 	}
 
