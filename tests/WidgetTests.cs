@@ -7,7 +7,7 @@ using ZenvoNia.Client.BaseDatas;
 // failed result with the reason), and the reusing grid shows a longer list through its few cells.
 public class WidgetTests
 {
-	class Item : IReuseCellData
+	public class Item : IReuseCellData
 	{
 		public int Index { get; set; }
 	}
