@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 획득한 별(0~3) 표시. 인게임 상단과 실패 결과창에서 쓴다.
+/// 획득한 별(0~3) 표시. 인게임 상단과 실패 결과창에서 쓴다. 쇼케이스는 스테이지의 별 점수로 센다.
 /// </summary>
 public class PanelGameTopStar : MonoBehaviour
 {
@@ -20,7 +20,7 @@ public class PanelGameTopStar : MonoBehaviour
 
 	public void UpdateScore()
 	{
-		int starCount = MonoSingleton<InGamePlayer>.Instance.StarCount;
+		int starCount = GetStarCount();
 
 		for (int i = 0; i < goStarOn.Length; i++)
 		{
@@ -36,5 +36,22 @@ public class PanelGameTopStar : MonoBehaviour
 		}
 
 		m_starCount = starCount;
+	}
+
+	int GetStarCount()
+	{
+		if (Singleton<GlobalData>.Instance.GameMode != RCommon.eGameMode.ShowCaseMode)
+			return MonoSingleton<InGamePlayer>.Instance.StarCount;
+
+		// 쇼케이스는 스테이지의 별 점수로 센다.
+		StageInfo stage = Singleton<GlobalData>.Instance.SelectedStageInfo;
+		int score = MonoSingleton<InGamePlayer>.Instance.Score;
+		if (score >= (int)stage.star3Score)
+			return 3;
+		if (score >= (int)stage.star2Score)
+			return 2;
+		if (score >= (int)stage.star1Score)
+			return 1;
+		return 0;
 	}
 }
