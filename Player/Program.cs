@@ -24,7 +24,7 @@ public static class Player
 		{ "InitTutorial",	new[] { new[] { typeof(InitTutoGame) } } },
 		{ "Title",			new[] { new[] { typeof(Title) } } },
 		{ "Mainmenu",		new[] { new[] { typeof(Mainmenu) } } },
-		{ "Game",			new[] { new[] { typeof(Game) }, new[] { typeof(GameUI) } } },
+		{ "Game",			new[] { new[] { typeof(Game) }, new[] { typeof(GameUI) }, new[] { typeof(InGameCharacterObjects) } } },
 	};
 
 	public static void Setup(string root)
