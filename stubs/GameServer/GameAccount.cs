@@ -15,6 +15,9 @@ using ZenvoNia.Common;
 
 namespace GameServer
 {
+	// not the showcase's StageInfo of the global namespace
+	using StageInfo = RCommon.StageInfo;
+
 	public class GameAccount
 	{
 		private readonly object m_Lock = new object();
