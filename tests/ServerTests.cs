@@ -132,7 +132,7 @@ public class ServerTests : IDisposable
 		client.Stub.OnPlatformLogin += notify => platformLogin = notify;
 		client.Proxy.PlatformLogin(new PlatformLoginRequest { ProfileID = "p-1", LoginMode = eLoginMode.GuestMode });
 		Assert.True(client.WaitFor(() => platformLogin != null));
-		Assert.True(platformLogin.IsUserCreate);
+		Assert.False(platformLogin.IsUserCreate);
 
 		UserCreateNotify created = null;
 		LoginNotify loggedIn = null;

@@ -111,10 +111,10 @@ namespace GameServer
 		#region Login
 		public PlatformLoginNotify PlatformLogin(PlatformLoginRequest request)
 		{
-			// 모르는 플랫폼 ID 면 새 유저 (UserCreate 다음 Login)
+			// IsUserCreate : 이미 만든 유저인가 (AccountManager.IsResistration). 모르는 플랫폼 ID 면 Title 이 UserCreate 다음 Login
 			m_PlatformProfileID = request.ProfileID;
-			bool known = m_User != null && m_User.ProfileID == request.ProfileID;
-			return new PlatformLoginNotify { UID = known ? m_User.Uid : 0, IsUserCreate = !known, LoginMode = request.LoginMode };
+			bool created = m_User != null && m_User.ProfileID == request.ProfileID;
+			return new PlatformLoginNotify { UID = created ? m_User.Uid : 0, IsUserCreate = created, LoginMode = request.LoginMode };
 		}
 
 		public UserCreateNotify UserCreate(UserCreateRequest request)

@@ -152,6 +152,7 @@ namespace GameServer
 			m_Session.RecvSeed = pk.Seed;
 
 			string notify = m_Account.Answer(pk.Body.Name, content);
+			Console.WriteLine("GameServer -- {0} {1} -> {2}", pk.Body.Name, pk.Body.Content, notify.Length > 200 ? notify.Substring(0, 200) + "..." : notify);
 			if (pk.Body.Name == "Login" && m_Account.IsLogin)
 			{
 				// 로그인 된 세션 (재접속 때 BUID, BTK 로 찾음) : 로그인 응답보다 먼저 알림

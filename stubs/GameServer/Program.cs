@@ -102,6 +102,7 @@ namespace GameServer
 				}
 
 				string page = ctx.Request.Url.AbsolutePath;
+				Console.WriteLine("GameServer -- {0} {1}", ctx.Request.HttpMethod, page);
 				if (page.StartsWith("/Patch/"))
 				{
 					// 리소스 패치 파일 (bt_game_server 의 ResouceTARGET_ADDRESS + /AOS/<버전>/<파일>)
