@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -118,6 +119,26 @@ public class ServerTests : IDisposable
 		{
 			string text = await http.GetStringAsync("http://127.0.0.1:" + m_Server.Port + "/Localization_encryption.txt");
 			Assert.Equal(File.ReadAllText(Path.Combine(m_Assets, "Localization.txt")), BraveRix.TS_APIEncryptor.Decrypt(text));
+		}
+	}
+
+	[Fact]
+	public async Task PushSettingsNeedARegisteredUser()
+	{
+		Assert.Equal(1, await _Push("PushOnOff.aspx", "{\"guid\":\"7\",\"pushOnOff\":0,\"pushOnOff2\":1}"));
+		Assert.Equal(0, await _Push("PushRegister.aspx", "{\"guid\":\"7\",\"pushId\":\"token\",\"pushOnOff\":1,\"pushOnOff2\":1}"));
+		Assert.Equal(0, await _Push("PushOnOff.aspx", "{\"guid\":\"7\",\"pushOnOff\":0,\"pushOnOff2\":1}"));
+	}
+
+	// the push pages as WWWManager calls them: a form whose data is encrypted json, an encrypted { "result" } back
+	private async Task<int> _Push(string page, string json)
+	{
+		using (var http = new HttpClient())
+		{
+			var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "data", BraveRix.TS_APIEncryptor.Encrypt(json) }, { "secretKey", "key" } });
+			var response = await http.PostAsync("http://127.0.0.1:" + m_Server.Port + "/" + page, form);
+			var answer = (Dictionary<string, object>)MiniJSON.Json.Deserialize(BraveRix.TS_APIEncryptor.Decrypt(await response.Content.ReadAsStringAsync()));
+			return Convert.ToInt32(answer["result"]);
 		}
 	}
 

@@ -1,13 +1,15 @@
-// Stand-in for the game's servers (the proxy web server, the download host and the game's WebSocket server),
+// Stand-in for the game's servers (the proxy web server, the push server, the download host and the game's WebSocket server),
 // which can't be had here: one small program on http://127.0.0.1:<port>/ that answers what the client asks,
 // built with the project's own protocol code (ZenvoNia.Common and RCommon) so that both ends speak one format.
 //   dotnet run --project stubs/GameServer -- <port> [<002_Assets folder>]
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Web;
 
 namespace GameServer
 {
@@ -42,13 +44,14 @@ namespace GameServer
 	}
 
 	/// <summary>
-	/// HttpListener on 127.0.0.1:port : proxy pages, the localization file, the patch files and the WebSocket game server
+	/// HttpListener on 127.0.0.1:port : proxy pages, push pages, the localization file, the patch files and the WebSocket game server
 	/// </summary>
 	public class Server : IDisposable
 	{
 		private readonly HttpListener m_Listener = new HttpListener();
 		private readonly ProxyPages m_ProxyPages;
 		private readonly string m_Assets;
+		private readonly Dictionary<string, Dictionary<string, object>> m_PushUsers = new Dictionary<string, Dictionary<string, object>>();
 
 		public int Port { get; private set; }
 		public GameAccount Account { get; private set; }
@@ -90,6 +93,30 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// 푸시 서버 (bt_game_server 의 ADDRESS_REGISTER, ADDRESS_ONOFF) : form 의 data 는 TS_APIEncryptor 로 암호화한 json,
+		/// 답 { "result" : 0 } 도 같게. 등록한 guid 의 푸시 설정 (pushOnOff, pushOnOff2) 을 들고 있음
+		/// </summary>
+		private string _Push(string page, string data)
+		{
+			var request = (Dictionary<string, object>)MiniJSON.Json.Deserialize(BraveRix.TS_APIEncryptor.Decrypt(data));
+			string guid = request["guid"].ToString();
+			int result = 0;
+			lock (m_PushUsers)
+			{
+				if (page == "/PushRegister.aspx")
+					m_PushUsers[guid] = request;
+				else if (m_PushUsers.ContainsKey(guid))
+				{
+					m_PushUsers[guid]["pushOnOff"] = request["pushOnOff"];
+					m_PushUsers[guid]["pushOnOff2"] = request["pushOnOff2"];
+				}
+				else
+					result = 1;
+			}
+			return BraveRix.TS_APIEncryptor.Encrypt(MiniJSON.Json.Serialize(new Dictionary<string, object> { { "result", result } }));
+		}
+
 		private async Task _Serve(HttpListenerContext ctx)
 		{
 			try
@@ -127,6 +154,11 @@ namespace GameServer
 					case "/DataPatch.aspx":
 						string body = await new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEndAsync();
 						answer = m_ProxyPages.Answer(page, body);
+						break;
+					case "/PushRegister.aspx":
+					case "/PushOnOff.aspx":
+						string form = await new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEndAsync();
+						answer = _Push(page, HttpUtility.ParseQueryString(form)["data"]);
 						break;
 					case "/Localization_encryption.txt":
 						// the localization the client downloads (LOCALIZATION_URL), encrypted as it decrypts it
