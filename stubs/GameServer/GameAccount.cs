@@ -33,6 +33,8 @@ namespace GameServer
 		private readonly List<ItemInfo> m_Items = new List<ItemInfo>();
 		private readonly List<GiftInfo> m_Gifts = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
+		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
+		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
 		private CampaignInfo m_Campaign;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
@@ -147,6 +149,7 @@ namespace GameServer
 			m_Items.Clear();
 			m_Gifts.Clear();
 			m_Stages.Clear();
+			m_Acts.Clear();
 			m_MusicHists.Clear();
 			m_Campaign = new CampaignInfo();
 			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
@@ -191,6 +194,7 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
+				Acts = m_Acts,
 				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
@@ -370,6 +374,107 @@ namespace GameServer
 		}
 		#endregion
 
+		#region Characters
+		public CharacterUpgradeNotify CharacterUpgrade(CharacterUpgradeRequest request)
+		{
+			// 등급 올리기 : bt_character_soul (캐릭터의 SoulNumKey, 지금 등급) 의 소울과 값
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			var baseCharacter = character != null ? m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey) : null;
+			if (baseCharacter == null)
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_Character_NotFound);
+			var soul = m_Tables.BaseCharacter_Souls.Find(x => x.Id == baseCharacter.SoulNumKey && x.Grade == character.Grade);
+			if (soul == null || character.Grade >= baseCharacter.GradeMax || character.Soul < soul.Soulnum)
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_CharacterUpdate_Failed);
+			if (!_Pay(soul.MoneyType, soul.MoneyValue))
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			character.Soul -= soul.Soulnum;
+			character.Grade++;
+			return new CharacterUpgradeNotify { RefreshCharacterInfo = character, RefreshScheduleInfo = _Schedules().Find(x => x.CharacterSrl == character.CharacterSrl) };
+		}
+
+		public CharacterRandomLevelUpNotify CharacterRandomLevelUp(CharacterRandomLevelUpRequest request)
+		{
+			// 값 (bt_character_level_exp 의 RandLvCost 골드) 을 내고 bt_character_random_level_up 의 한 줄만큼 경험치
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			BaseCommon.BaseCharacter_Level_Exp level;
+			if (character == null || !m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level))
+				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_Character_NotFound);
+			if (!_Pay((int)CommonDefine.MoneyType.Gold, level.RandLvCost))
+				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var exp = _Pick(m_Tables.BaseCharacter_Random_Level_Ups, x => 1);
+			character.Exp += exp != null ? exp.Exp : 0;
+			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
+			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
+				character.Level++;
+			return new CharacterRandomLevelUpNotify { RefreshCharacterInfo = character };
+		}
+
+		public CharacterSkillUpgradeNotify CharacterSkillUpgrade(CharacterSkillUpgradeRequest request)
+		{
+			// 스킬 포인트 하나와 bt_skill_levelup_cost 의 골드
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			BaseCommon.BaseSkill_Levelup_Cost cost;
+			if (character == null || !m_Tables.BaseSkill_Levelup_Costs_Id.TryGetValue(character.SkillGrade, out cost))
+				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_Character_NotFound);
+			if (m_User.SkillPoint < 1 || m_User.Gold < cost.SkillLevelUpGameMoneyValue)
+				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			m_User.SkillPoint--;
+			m_User.Gold -= cost.SkillLevelUpGameMoneyValue;
+			character.SkillGrade++;
+			return new CharacterSkillUpgradeNotify { RefreshCharacterInfo = character };
+		}
+
+		public BuySkillPointNotify BuySkillPoint(BuySkillPointRequest request)
+		{
+			// SkillPointMoneyValue 캐시로 SkillPointValue 포인트
+			if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("SkillPointMoneyValue")))
+				return _Error(new BuySkillPointNotify(), eErrorType.BuySkillPoint_The_Cache_Is_Low);
+			m_User.SkillPoint += _Config("SkillPointValue");
+			return new BuySkillPointNotify();
+		}
+
+		public CharacterSoulSaleNotify CharacterSoulSale(CharacterSoulSaleRequest request)
+		{
+			// 소울 하나에 SoulSellGold
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			if (character == null || request.Count < 1 || character.Soul < request.Count)
+				return _Error(new CharacterSoulSaleNotify(), eErrorType.DB_Character_NotFound);
+			character.Soul -= request.Count;
+			m_User.Gold += request.Count * _Config("SoulSellGold");
+			return new CharacterSoulSaleNotify { RefreshCharacterInfo = character };
+		}
+
+		public CharacterSoulGachaNotify CharacterSoulGacha(CharacterSoulGachaRequest request)
+		{
+			// 등급의 소울 상점 (bt_store_soulshop) 값을 내고 bt_store_soulrate 에서 소울 수를 뽑음
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			var shop = character != null ? m_Tables.BaseStore_Soulshops.Find(x => x.ID == character.Grade) : null;
+			if (shop == null)
+				return _Error(new CharacterSoulGachaNotify(), eErrorType.DB_Character_NotFound);
+			if (!_Pay(shop.SoulBuyType, shop.SoulBuyValue))
+				return _Error(new CharacterSoulGachaNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var rate = _Pick(m_Tables.BaseStore_Soulrates.FindAll(x => x.ID == shop.SoulRateGroupKey), x => x.SoulRate);
+			int count = rate != null ? rate.SoulCount : 0;
+			character.Soul += count;
+			return new CharacterSoulGachaNotify { RewardGachaCount = count, RefreshCharacterInfo = character };
+		}
+
+		public BuyItemSlotNotify BuyItemSlot(BuyItemSlotRequest request)
+		{
+			// 가방 늘리기 : (등급 + 1) * InventoryIncreaseMoneySeed 캐시, InventoryMaxGrade 까지 (AccountManager.GetNextInvenSlotCost)
+			if (m_User.ItemSlotGrade >= _Config("InventoryMaxGrade"))
+				return _Error(new BuyItemSlotNotify(), eErrorType.BuyItemSlot_No_Longer_Extension);
+			if (!_Pay((int)CommonDefine.MoneyType.Cash, (m_User.ItemSlotGrade + 1) * _Config("InventoryIncreaseMoneySeed")))
+				return _Error(new BuyItemSlotNotify(), eErrorType.BuyItemSlot_The_Cache_Is_Low);
+			m_User.ItemSlotGrade++;
+			return new BuyItemSlotNotify { RefreshItemSlotGrade = (byte)m_User.ItemSlotGrade };
+		}
+		#endregion
+
 		#region Play
 		public CampaignMusicNotify CampaignMusic(CampaignMusicRequest request)
 		{
@@ -377,20 +482,10 @@ namespace GameServer
 			if (!m_Tables.BaseStages_ID.TryGetValue(request.StageKey, out stage))
 				return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_Is_Not_Found_StageInfo);
 
-			// 곡 뽑기 (슬롯머신) 는 처음이 아니면 값을 냄, 다시 뽑기 (IsCash) 는 따로
-			var info = m_Stages.Find(x => x.StageKey == stage.ID);
-			if (info != null)
-			{
-				string cost = request.IsCash ? "Campaign_ReSelect_Cost_" : "Campaign_SlotMachine_Cost_";
-				if (!_Pay(_Config(cost + "Type"), _Config(cost + "Num")))
-					return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_The_Money_Is_Low);
-			}
-			else
-			{
-				info = new StageInfo { StageKey = stage.ID };
-				m_Stages.Add(info);
-			}
-
+			// 슬롯머신 : 처음 돌리기는 그냥, 다시 돌리기 (IsCash) 는 Campaign_SlotMachine_Cost
+			if (request.IsCash && !_Pay(_Config("Campaign_SlotMachine_Cost_Type"), _Config("Campaign_SlotMachine_Cost_Num")))
+				return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_The_Money_Is_Low);
+			var info = _Stage(stage);
 			var music = _Pick(m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey), x => x.Prob);
 			info.MusicGroupKey = music != null ? music.MusicGroupKey : 0;
 			return new CampaignMusicNotify { RefreshStage = info };
@@ -417,25 +512,74 @@ namespace GameServer
 			m_Campaign.IsLeave = true;
 
 			BaseCommon.BaseStage stage;
+			m_Campaign.RewardCount = 0;
+			m_CampaignRewards = new List<CampaignReward>();
 			if (notify.IsClear && m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage))
 			{
 				// 별 : 클리어 1, 미션 달성 2, 올콤보 3
 				notify.StarCount = request.IsAllCombo ? 3 : request.IsMissionComplete ? 2 : 1;
-				var info = m_Stages.Find(x => x.StageKey == stage.ID);
-				if (info == null)
-				{
-					info = new StageInfo { StageKey = stage.ID, MusicGroupKey = stage.StageMusicGroupKey };
-					m_Stages.Add(info);
-				}
+				var info = _Stage(stage);
 				info.ClearCount++;
 				info.StarCount = Math.Max(info.StarCount, notify.StarCount);
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
 				_AddExp(stage.RewardExp);
 				notify.RefreshStage = info;
+				notify.RefreshAct = _Act(stage.ActKey);
+
+				// 보상 상자 둘 (bt_stage_reward_group, 스테이지의 RewardItemKey) : 첫째는 지금, 둘째는 CampaignBonus 로
+				var rewards = m_Tables.BaseStage_Reward_Groups.FindAll(x => x.ID == stage.RewardItemKey);
+				for (int number = 1; number <= 2 && rewards.Count > 0; number++)
+				{
+					var reward = _Pick(rewards, x => x.Prob);
+					m_CampaignRewards.Add(new CampaignReward { Number = number, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount });
+				}
+				notify.RefreshCharacters = new List<CharacterInfo>();
+				notify.RefreshItems = new List<ItemInfo>();
+				if (m_CampaignRewards.Count > 0)
+				{
+					_AddReward(m_CampaignRewards[0].Type, m_CampaignRewards[0].Value, m_CampaignRewards[0].Count, notify.RefreshCharacters, notify.RefreshItems);
+					m_Campaign.RewardCount = 1;
+				}
+				notify.Rewards = m_CampaignRewards;
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
+		}
+
+		public CampaignBonusNotify CampaignBonus(CampaignBonusRequest request)
+		{
+			// 다음 보상 상자를 값 (Campaign_ReSelect_Cost) 을 내고
+			if (m_Campaign.RewardCount >= m_CampaignRewards.Count)
+				return _Error(new CampaignBonusNotify(), eErrorType.DB_Update_Failed);
+			if (!_Pay(_Config("Campaign_ReSelect_Cost_Type"), _Config("Campaign_ReSelect_Cost_Num")))
+				return _Error(new CampaignBonusNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var reward = m_CampaignRewards[m_Campaign.RewardCount++];
+			var characters = new List<CharacterInfo>();
+			var items = new List<ItemInfo>();
+			_AddReward(reward.Type, reward.Value, reward.Count, characters, items);
+			return new CampaignBonusNotify { Reward = reward, RefreshCampaign = m_Campaign, RefreshCharacter = characters.FirstOrDefault(), RefreshItem = items.FirstOrDefault() };
+		}
+
+		public CampaignActRewardNotify CampaignActReward(CampaignActRewardRequest request)
+		{
+			// 막의 별 보상 (bt_act_star_reward) : 막의 스테이지 별을 모아서 한 번
+			var reward = m_Tables.BaseAct_Star_Rewards.Find(x => x.ID == request.ActKey);
+			if (reward == null)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_Is_Not_Found_ActRewardInfo);
+			var act = _Act(request.ActKey);
+			if (act.RewardStarCount >= reward.StarCount)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_Already_Receive_ActReward);
+			int stars = m_Stages.FindAll(x => m_Tables.BaseStages_ID.ContainsKey(x.StageKey) && m_Tables.BaseStages_ID[x.StageKey].ActKey == request.ActKey).Sum(x => x.StarCount);
+			if (stars < reward.StarCount)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_The_Star_Is_Low);
+
+			act.RewardStarCount = reward.StarCount;
+			var characters = new List<CharacterInfo>();
+			var items = new List<ItemInfo>();
+			_AddReward((eRewardType)reward.RewardType, reward.RewardValue, reward.RewardCount, characters, items);
+			return new CampaignActRewardNotify { RefreshAct = act, RefreshCharacter = characters.FirstOrDefault(), RefreshItem = items.FirstOrDefault() };
 		}
 
 		public SingleEnterNotify SingleEnter(SingleEnterRequest request)
@@ -574,6 +718,31 @@ namespace GameServer
 			};
 			m_Characters.Add(character);
 			return character;
+		}
+
+		private StageInfo _Stage(BaseCommon.BaseStage stage)
+		{
+			var info = m_Stages.Find(x => x.StageKey == stage.ID);
+			if (info == null)
+			{
+				info = new StageInfo { StageKey = stage.ID };
+				m_Stages.Add(info);
+			}
+			return info;
+		}
+
+		// 막 : 마지막 스테이지 (bt_act 의 EndStage) 를 깨면 IsClear
+		private ActInfo _Act(int actKey)
+		{
+			var act = m_Acts.Find(x => x.ActKey == actKey);
+			if (act == null)
+			{
+				act = new ActInfo { ActKey = actKey };
+				m_Acts.Add(act);
+			}
+			BaseCommon.BaseAct baseAct;
+			act.IsClear = m_Tables.BaseActs_ID.TryGetValue(actKey, out baseAct) && m_Stages.Exists(x => x.StageKey == baseAct.EndStage && x.ClearCount > 0);
+			return act;
 		}
 
 		private PresetCharacterInfo _Preset(byte slot, List<long> team)
