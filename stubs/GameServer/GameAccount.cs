@@ -35,6 +35,9 @@ namespace GameServer
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
 		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
 		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
+		private readonly List<int> m_EventBoughts = new List<int>();
+		private readonly List<StorePeriodInfo> m_Periods = new List<StorePeriodInfo>();
+		private readonly Dictionary<string, int> m_Purchases = new Dictionary<string, int>();
 		private CampaignInfo m_Campaign;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
@@ -150,6 +153,8 @@ namespace GameServer
 			m_Gifts.Clear();
 			m_Stages.Clear();
 			m_Acts.Clear();
+			m_EventBoughts.Clear();
+			m_Periods.Clear();
 			m_MusicHists.Clear();
 			m_Campaign = new CampaignInfo();
 			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
@@ -198,6 +203,8 @@ namespace GameServer
 				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
+				StoreEventBoughts = m_EventBoughts,
+				Periods = m_Periods,
 				TutorialStep = m_User.TutorialStep,
 				Showcase = new ShowcaseInfo(),
 			};
@@ -618,6 +625,74 @@ namespace GameServer
 		}
 		#endregion
 
+		#region Friends
+		public FriendListSyncNotify FriendListSync(FriendListSyncRequest request)
+		{
+			// 카카오 친구 목록 : 이 서버가 아는 것 (보낸 시간들) 을 붙여서. 이 서버의 유저는 하나뿐이라 친구의 UID 는 0
+			var friends = new List<FriendListInfo>();
+			foreach (var friend in request.FriendList)
+			{
+				var known = m_Friend.FriendList.Find(x => x.ProfileID == friend.ProfileID);
+				friends.Add(known ?? new FriendListInfo { ProfileID = friend.ProfileID });
+			}
+			m_Friend.FriendList = friends;
+			return new FriendListSyncNotify { FriendList = friends };
+		}
+
+		public FriendInviteNotify FriendInvite(FriendInviteRequest request)
+		{
+			// 초대 수가 bt_friends_invite_reward 의 InviteCount 에 닿으면 그 보상을 우편함으로
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendInviteNotify(), eErrorType.Community_Friend_NotFound);
+			// 초대는 하루 메시지 수에 세지 않음
+			m_Friend.InviteCount++;
+			friend.InviteLastTime = _Now();
+			var notify = new FriendInviteNotify { targetProfileID = friend.ProfileID, InviteCount = m_Friend.InviteCount, InviteLastTime = friend.InviteLastTime };
+			var reward = m_Tables.BaseFriends_Invite_Rewards.Find(x => x.InviteCount == m_Friend.InviteCount);
+			if (reward != null)
+			{
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)reward.InviteRewardGiftType, reward.InviteRewardGiftValue, reward.InviteRewardGiftCount);
+				notify.IsInviteFriendReward = 1;
+			}
+			return notify;
+		}
+
+		public FriendGiftSendNotify FriendGiftSend(FriendGiftSendRequest request)
+		{
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendGiftSendNotify(), eErrorType.Community_Friend_NotFound);
+			_DailyRefresh();
+			m_Friend.DaillyMessageCount++;
+			friend.GiftSendLastTime = _Now();
+			return new FriendGiftSendNotify { targetProfileID = friend.ProfileID, DaillyMessageCount = m_Friend.DaillyMessageCount, GiftSendLastTime = friend.GiftSendLastTime, DailyRefreshDate = m_Friend.DailyRefreshDate };
+		}
+
+		public FriendBoastSendNotify FriendBoastSend(FriendBoastSendRequest request)
+		{
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendBoastSendNotify(), eErrorType.Community_Friend_NotFound);
+			_DailyRefresh();
+			m_Friend.DaillyMessageCount++;
+			m_Friend.DaillyBoastCount++;
+			friend.BoastSendLastTime = _Now();
+			return new FriendBoastSendNotify { targetProfileID = friend.ProfileID, DaillyBoastCount = m_Friend.DaillyBoastCount, DaillyMessageCount = m_Friend.DaillyMessageCount, BoastSendLastTime = friend.BoastSendLastTime, DailyRefreshDate = m_Friend.DailyRefreshDate };
+		}
+
+		// 하루 메시지 수는 날이 바뀌면 처음부터 (DailyRefreshDate : 그날 첫 메시지의 UTC 초, AccountManager.IsKakaoDaliyMsgMax)
+		private void _DailyRefresh()
+		{
+			if (DateTimeOffset.FromUnixTimeSeconds(m_Friend.DailyRefreshDate).LocalDateTime.Date != DateTime.Today)
+			{
+				m_Friend.DailyRefreshDate = _Now();
+				m_Friend.DaillyMessageCount = 0;
+				m_Friend.DaillyBoastCount = 0;
+			}
+		}
+		#endregion
+
 		#region Store
 		public StoreBuyNotify StoreBuy(StoreBuyRequest request)
 		{
@@ -655,7 +730,7 @@ namespace GameServer
 				default:
 					return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
 			}
-			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StorePrice))
+			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StoreRetailPrice))
 				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
 
 			var notify = new StoreBuyNotify { Rewards = rewards, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
@@ -665,7 +740,80 @@ namespace GameServer
 			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
 			notify.GachaTicketCount = m_User.GachaTicketCount;
 			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			notify.RefreshEventBoughts = m_EventBoughts;
 			return notify;
+		}
+
+		public StoreMoneyBuyStartNotify StoreMoneyBuyStart(StoreMoneyBuyStartRequest request)
+		{
+			// 현금 상품 (StorePriceType 99) : 구매 토큰을 주고, 결제가 끝나면 StoreMoneyBuyEnd 가 그 토큰으로 상품을 받음
+			BaseCommon.BaseStore store;
+			if (!m_Tables.BaseStores_StoreID.TryGetValue(request.StoreKey, out store) || store.StorePriceType != (int)CommonDefine.MoneyType.Real)
+				return _Error(new StoreMoneyBuyStartNotify(), eErrorType.StoreMoneyBuyStart_Is_Not_Found_BaseStoreInfo);
+			if (m_EventBoughts.Contains(store.StoreID))
+				return _Error(new StoreMoneyBuyStartNotify(), eErrorType.StoreMoneyBuyStart_Already_Bought_StoreItem);
+
+			string token = Guid.NewGuid().ToString("N");
+			m_Purchases[token] = store.StoreID;
+			var info = new StoreMoneyInfo { StoryKey = store.StoreID, Items = _MoneyStoreItems(store), Value = store.StoreRetailPrice, IsMonthly = store.StoreMenuType == (int)CommonDefine.StoreMenuType.Vip };
+			return new StoreMoneyBuyStartNotify { PurchaseToken = token, StoreInfo = info };
+		}
+
+		public StoreMoneyBuyEndNotify StoreMoneyBuyEnd(StoreMoneyBuyEndRequest request)
+		{
+			int storeID;
+			if (request.PurchaseToken == null || !m_Purchases.TryGetValue(request.PurchaseToken, out storeID))
+				return _Error(new StoreMoneyBuyEndNotify(), eErrorType.StoreMoneyBuyEnd_Is_Not_Found_BaseStoreInfo);
+			m_Purchases.Remove(request.PurchaseToken);
+
+			var store = m_Tables.BaseStores_StoreID[storeID];
+			var notify = new StoreMoneyBuyEndNotify { Rewards = _MoneyStoreItems(store), RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			foreach (var item in notify.Rewards)
+				_AddReward(item.Type, item.Value, item.Count, notify.RefreshCharacters, notify.RefreshItems);
+			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Event)
+				m_EventBoughts.Add(store.StoreID);
+			BaseCommon.BaseStore_Monthly monthly;
+			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Vip && m_Tables.BaseStore_Monthlys_MonthlyID.TryGetValue(store.StoreValue, out monthly))
+			{
+				m_Periods.RemoveAll(x => x.PeriodKey == store.StoreValue);
+				m_Periods.Add(new StorePeriodInfo { PeriodKey = store.StoreValue, RemainDay = monthly.MonthlyPackageDaily });
+			}
+			notify.RereshFreeGachaCount = m_User.FreeGachaCount;
+			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
+			notify.GachaTicketCount = m_User.GachaTicketCount;
+			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			notify.RefreshEventBoughts = m_EventBoughts;
+			notify.RefreshStorePeriods = m_Periods;
+			return notify;
+		}
+
+		// 현금 상품의 내용 : 캐시 (StoreValue 만큼), 이벤트 패키지 (bt_store_event 의 PackageId -> bt_store_package), 월정액 (bt_store_monthly 의 바로 받는 것)
+		private List<StoreItemInfo> _MoneyStoreItems(BaseCommon.BaseStore store)
+		{
+			var items = new List<StoreItemInfo>();
+			BaseCommon.BaseStore_Event storeEvent;
+			BaseCommon.BaseStore_Monthly monthly;
+			switch ((CommonDefine.StoreMenuType)store.StoreMenuType)
+			{
+				case CommonDefine.StoreMenuType.Cash:
+					items.Add(new StoreItemInfo { Type = eRewardType.Cash, Count = store.StoreValue, GiftType = eGiftRewardType.User, GiftValue = (int)eGiftRewardSubUserType.Cash, GiftCount = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.Event:
+					if (m_Tables.BaseStore_Events_EventID.TryGetValue(store.StoreValue, out storeEvent))
+					{
+						foreach (var package in m_Tables.BaseStore_Packages.FindAll(x => x.PackageID == storeEvent.PackageId))
+						{
+							int count = package.PackageItemCount + package.PackageItemBonusCount;
+							items.Add(new StoreItemInfo { Type = (eRewardType)package.PackageItemType, Value = package.PackageItemValue, Count = count, GiftType = (eGiftRewardType)package.GiftType, GiftValue = package.GiftValue, GiftCount = count });
+						}
+					}
+					break;
+				case CommonDefine.StoreMenuType.Vip:
+					if (m_Tables.BaseStore_Monthlys_MonthlyID.TryGetValue(store.StoreValue, out monthly))
+						items.Add(new StoreItemInfo { Type = (eRewardType)monthly.MonthlyPackageItemType, Value = monthly.MonthlyPackageItemValue, Count = monthly.MonthlyPackageItemCount, GiftType = (eGiftRewardType)monthly.MonthlyGiftType, GiftValue = monthly.MonthlyGiftValue, GiftCount = monthly.MonthlyPackageItemCount });
+					break;
+			}
+			return items;
 		}
 
 		// 가챠 값 : 무료 횟수 (GachaFreeType 1 보통, 2 고급), 티켓 (GachaTicketType 1 보통, 2 고급), 아니면 상품 값
@@ -686,7 +834,7 @@ namespace GameServer
 						return m_User.GachaSpecialTicketCount-- > 0;
 					return false;
 			}
-			return _Pay(store.StorePriceType, store.StorePrice);
+			return _Pay(store.StorePriceType, store.StoreRetailPrice);
 		}
 
 		private static T _Pick<T>(List<T> rows, Func<T, int> prob) where T : class
