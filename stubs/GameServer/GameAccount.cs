@@ -15,8 +15,9 @@ using ZenvoNia.Common;
 
 namespace GameServer
 {
-	// not the showcase's StageInfo of the global namespace
+	// not the showcase's StageInfo and the SingleHistInfo of the global namespace
 	using StageInfo = RCommon.StageInfo;
+	using SingleHistInfo = RCommon.SingleHistInfo;
 
 	public class GameAccount
 	{
@@ -44,6 +45,9 @@ namespace GameServer
 		private FriendInfo m_Friend;
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
+		private int m_SinglePoint;
+		private ShowcaseInfo m_Showcase;
+		private int m_ShowcaseFloor;
 		private long m_NextSrl = 1;
 
 		public bool IsLogin { get; private set; }
@@ -156,6 +160,8 @@ namespace GameServer
 			m_EventBoughts.Clear();
 			m_Periods.Clear();
 			m_MusicHists.Clear();
+			m_SinglePoint = 0;
+			m_Showcase = new ShowcaseInfo { Season = 1 };
 			m_Campaign = new CampaignInfo();
 			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
 			m_AttendanceDate = DateTime.MinValue;
@@ -206,7 +212,7 @@ namespace GameServer
 				StoreEventBoughts = m_EventBoughts,
 				Periods = m_Periods,
 				TutorialStep = m_User.TutorialStep,
-				Showcase = new ShowcaseInfo(),
+				Showcase = m_Showcase,
 			};
 		}
 
@@ -617,10 +623,167 @@ namespace GameServer
 					hist = new SingleMusicHistInfo { MusicGroup = group };
 					m_MusicHists.Add(hist);
 				}
+				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
+				m_SinglePoint += request.CharacterPlusPoint;
 				notify.MusicHist = hist;
+				notify.PreMyMusicRank = before;
+				notify.RecentMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
+				notify.MusicLeaderboard = new List<RankInfo> { notify.RecentMyMusicRank };
+				notify.RecentMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
+				notify.ScoreLeaderboard = new List<RankInfo> { notify.RecentMyScoreRank };
+				notify.RecentMyPointRank = _MyRank(m_SinglePoint, 0, 0);
+				notify.PointLeaderboard = new List<RankInfo> { notify.RecentMyPointRank };
 			}
+			return notify;
+		}
+		#endregion
+
+		#region Ranking (the one account is the only player on the boards)
+		public ModeInfoSingleRankNotify ModeInfoSingleRank(ModeInfoSingleRankRequest request)
+		{
+			var season = _SingleSeason();
+			var notify = new ModeInfoSingleRankNotify { IsSimple = request.IsSimple, SeasonIndex = season != null ? season.ID : 0 };
+			if (season != null)
+				notify.SingleRankingRemainTime = (int)Math.Max(0, (DateTime.Parse(season.SingleRankingEndTime) - DateTime.Now).TotalSeconds);
+			notify.SingleMusicRanks = m_MusicHists.ConvertAll(x => _MyRank(x.Score, x.MusicGroup, 0));
+			return notify;
+		}
+
+		public SingleMusicRankNotify SingleMusicRank(SingleMusicRankRequest request)
+		{
+			var hist = m_MusicHists.Find(x => x.MusicGroup == request.MusicGroupKey) ?? new SingleMusicHistInfo { MusicGroup = request.MusicGroupKey };
+			var notify = new SingleMusicRankNotify { MusicHist = hist, MyMusicRank = _MyRank(hist.Score, request.MusicGroupKey, request.MusicKey) };
+			if (hist.Score > 0)
+				notify.MusicLeaderboard = new List<RankInfo> { notify.MyMusicRank };
+			return notify;
+		}
+
+		public SingleMusicRankTopNotify SingleMusicRankTop(SingleMusicRankTopRequest request)
+		{
+			int score;
+			switch (request.RankType)
+			{
+				case eRankType.SingleMatchScoreRank: score = m_MusicHists.Sum(x => x.Score); break;
+				case eRankType.SingleMatchPointRank: score = m_SinglePoint; break;
+				default:
+					var hist = m_MusicHists.Find(x => x.MusicGroup == request.MusicGroupKey);
+					score = hist != null ? hist.Score : 0;
+					break;
+			}
+			var notify = new SingleMusicRankTopNotify { RankType = request.RankType };
+			if (score > 0 && request.RankTopCount > 0)
+				notify.Leaderboard = new List<RankInfo> { _MyRank(score, request.MusicGroupKey, request.MusicKey) };
+			return notify;
+		}
+
+		public SingleScoreRankNotify SingleScoreRank(SingleScoreRankRequest request)
+		{
+			// 시즌 점수 : 곡마다 가장 높은 점수의 합
+			int score = m_MusicHists.Sum(x => x.Score);
+			var season = _SingleSeason();
+			var notify = new SingleScoreRankNotify { MyScoreRank = _MyRank(score, 0, 0) };
+			notify.MyScoreHistory = new SingleHistInfo { SeasonNum = season != null ? season.ID : 0, Rank = notify.MyScoreRank.Ranking, Score = score };
+			if (score > 0)
+				notify.ScoreLeaderboard = new List<RankInfo> { notify.MyScoreRank };
+			return notify;
+		}
+
+		public SinglePointRankNotify SinglePointRank(SinglePointRankRequest request)
+		{
+			// 포인트 : 싱글 플레이의 CharacterPlusPoint 합
+			var notify = new SinglePointRankNotify { MyPointRank = _MyRank(m_SinglePoint, 0, 0) };
+			if (m_SinglePoint > 0)
+				notify.PointLeaderboard = new List<RankInfo> { notify.MyPointRank };
+			return notify;
+		}
+
+		public SingleScoreWeeklyTopNotify SingleScoreWeeklyTop(SingleScoreWeeklyTopRequest request)
+		{
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new SingleScoreWeeklyTopNotify(), eErrorType.Community_Friend_NotFound);
+			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup }).ToList();
+			return new SingleScoreWeeklyTopNotify { Level = m_User.Level, ScoreWeeklyTop5 = top };
+		}
+
+		public SingleScoreTopSquadNotify SingleScoreTopSquad(SingleScoreTopSquadRequest request)
+		{
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new SingleScoreTopSquadNotify(), eErrorType.Community_Friend_Preset_NotFound);
+			return new SingleScoreTopSquadNotify { CharacterPresets = _TeamPresets() };
+		}
+
+		public FindPresetCharacterInfoNotify FindPresetCharacterInfo(FindPresetCharacterInfoRequest request)
+		{
+			// 이 서버의 팀은 이 계정의 것뿐
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new FindPresetCharacterInfoNotify(), eErrorType.Community_Friend_NotFound);
+			return new FindPresetCharacterInfoNotify { ProfileID = m_User.ProfileID, CharacterPresets = _TeamPresets() };
+		}
+
+		private RankInfo _MyRank(int score, int musicGroupKey, int musicKey)
+		{
+			return new RankInfo
+			{
+				UID = m_User.Uid, ProfileID = m_User.ProfileID, ProfileImg = m_User.ProfileImg, Nick = m_User.Nick, AllowInfo = m_User.AllowMyInfo,
+				Ranking = score > 0 ? 1 : 0, Score = score, MusicGroupKey = musicGroupKey, MusicKey = musicKey,
+			};
+		}
+
+		private List<CharacterPresetInfo> _TeamPresets()
+		{
+			var preset = m_Presets.Find(x => x.Slot == CommonDefine.myroom_preset_slot_index);
+			var team = new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 };
+			return m_Characters.FindAll(x => team.Contains(x.CharacterSrl)).ConvertAll(x => new CharacterPresetInfo { CharacterKey = x.CharacterKey, Level = x.Level, Grade = x.Grade });
+		}
+
+		// 지금의 싱글 시즌 (bt_single_season)
+		private BaseCommon.BaseSingle_Season _SingleSeason()
+		{
+			return m_Tables.BaseSingle_Seasons.Find(x => DateTime.Parse(x.SingleRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.SingleRankingEndTime));
+		}
+		#endregion
+
+		#region Showcase
+		public ShowcaseEnterNotify ShowcaseEnter(ShowcaseEnterRequest request)
+		{
+			// 층 (bt_showcase) 은 깬 층의 다음까지, 값은 PlayPriceCount 쇼케이스 스태미나
+			BaseCommon.BaseShowcase floor;
+			if (!m_Tables.BaseShowcases_ID.TryGetValue(request.PlayFloor, out floor))
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_Is_Not_Found_FloorInfo);
+			if (request.PlayFloor > m_Showcase.BestFloor + 1)
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_Is_Not_Floor);
+			if (m_User.ShowcaseSta < floor.PlayPriceCount)
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_ShowcaseSta_Is_lack);
+
+			m_User.ShowcaseSta -= floor.PlayPriceCount;
+			m_ShowcaseFloor = floor.ID;
+			return new ShowcaseEnterNotify { ShowcaseSta = m_User.ShowcaseSta, RefreshShowcase = m_Showcase };
+		}
+
+		public ShowcaseLeaveNotify ShowcaseLeave(ShowcaseLeaveRequest request)
+		{
+			BaseCommon.BaseShowcase floor;
+			if (m_ShowcaseFloor == 0 || !m_Tables.BaseShowcases_ID.TryGetValue(m_ShowcaseFloor, out floor))
+				return _Error(new ShowcaseLeaveNotify(), eErrorType.Showcase_Is_Not_Playing);
+			m_ShowcaseFloor = 0;
+
+			// 깨면 (MusicClearBaseScore 이상) 처음은 FirstClearReward, 다시는 ClearReward
+			var notify = new ShowcaseLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, IsMissionComplete = request.IsMissionComplete, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && request.Score >= floor.MusicClearBaseScore;
+			if (notify.IsClear)
+			{
+				bool first = floor.ID > m_Showcase.BestFloor;
+				var reward = first
+					? new CampaignReward { Number = 1, Type = (eRewardType)floor.FirstClearRewardType, Value = floor.FirstClearRewardValue, Count = floor.FirstClearRewardCount }
+					: new CampaignReward { Number = 1, Type = (eRewardType)floor.ClearRewardType, Value = floor.ClearRewardValue, Count = floor.ClearRewardCount };
+				_AddReward(reward.Type, reward.Value, reward.Count, notify.RefreshCharacters, notify.RefreshItems);
+				notify.Rewards = new List<CampaignReward> { reward };
+				m_Showcase.BestFloor = Math.Max(m_Showcase.BestFloor, floor.ID);
+				_AddExp(floor.RewardExp);
+			}
+			notify.RefreshShowcase = m_Showcase;
 			return notify;
 		}
 		#endregion
