@@ -163,7 +163,7 @@ namespace GameServer
 			m_SinglePoint = 0;
 			m_Showcase = new ShowcaseInfo { Season = 1 };
 			m_Campaign = new CampaignInfo();
-			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
+			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
 
@@ -245,19 +245,29 @@ namespace GameServer
 
 		public AttendanceCheckNotify AttendanceCheck(AttendanceCheckRequest request)
 		{
-			// 하루에 한 번 : 출석 보상 (bt_monthlyreward) 은 우편함으로
+			// 하루에 한 번 : 출석 보상 (bt_monthlyreward 의 ID = AttendanceType, MonthlyType = AttendanceRewardStep 차례,
+			// DayCount = AttendanceStackCount 날; PanelPopupDailyReward 가 같게 읽음) 은 우편함으로. 차례의 날을 다 채우면 다음 차례 (없으면 처음)
 			m_Attendance.IsReward = m_AttendanceDate != DateTime.Today;
 			if (m_Attendance.IsReward)
 			{
 				m_AttendanceDate = DateTime.Today;
-				m_Attendance.AttendanceStackCount++;
 				m_Attendance.AttendanceTotalCount++;
-				m_Attendance.AttendanceRewardStep = m_Attendance.AttendanceStackCount;
-				var reward = m_Tables.BaseMonthlyrewards.Find(x => x.MonthlyType == m_Attendance.AttendanceType && x.DayCount == m_Attendance.AttendanceRewardStep);
+				m_Attendance.AttendanceStackCount++;
+				if (!_AttendanceRewards(m_Attendance.AttendanceRewardStep).Exists(x => x.DayCount >= m_Attendance.AttendanceStackCount))
+				{
+					m_Attendance.AttendanceRewardStep = _AttendanceRewards(m_Attendance.AttendanceRewardStep + 1).Count > 0 ? m_Attendance.AttendanceRewardStep + 1 : 1;
+					m_Attendance.AttendanceStackCount = 1;
+				}
+				var reward = _AttendanceRewards(m_Attendance.AttendanceRewardStep).Find(x => x.DayCount == m_Attendance.AttendanceStackCount);
 				if (reward != null)
 					_AddGift(eGiftCategoryType.AttendanceReward, (eGiftRewardType)reward.RewardGiftType, reward.RewardGiftValue, reward.RewardCount);
 			}
 			return new AttendanceCheckNotify { Attendance = m_Attendance };
+		}
+
+		private List<BaseCommon.BaseMonthlyreward> _AttendanceRewards(int step)
+		{
+			return m_Tables.BaseMonthlyrewards.FindAll(x => x.ID == m_Attendance.AttendanceType && x.MonthlyType == step);
 		}
 
 		public LevelRewardNotify LevelReward(LevelRewardRequest request)
@@ -272,6 +282,15 @@ namespace GameServer
 					_AddGift(eGiftCategoryType.None, (eGiftRewardType)gift.GiftType, gift.GiftValue, gift.LevelRewardItemCount);
 			}
 			return new LevelRewardNotify();
+		}
+
+		public InducementPopupNotify InducementPopup(InducementPopupRequest request)
+		{
+			// 권유 팝업 (페이스북 좋아요) 은 한 번 : 받은 것은 UserInfo.InducementPopups 에
+			if (m_User.InducementPopups.Contains((int)request.Type))
+				return _Error(new InducementPopupNotify(), eErrorType.InducementPopup_Already_Receive_Reward);
+			m_User.InducementPopups.Add((int)request.Type);
+			return new InducementPopupNotify();
 		}
 
 		public CouponRegisterNotify CouponRegister(CouponRegisterRequest request)
