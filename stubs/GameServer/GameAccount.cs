@@ -46,6 +46,9 @@ namespace GameServer
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
 		private int m_SinglePoint;
+		private readonly Dictionary<int, long> m_ChallengeScores = new Dictionary<int, long>();
+		private int m_ChallengeWeek;
+		private int m_ChallengeDayKey;
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
 		private long m_NextSrl = 1;
@@ -161,6 +164,7 @@ namespace GameServer
 			m_Periods.Clear();
 			m_MusicHists.Clear();
 			m_SinglePoint = 0;
+			m_ChallengeScores.Clear();
 			m_Showcase = new ShowcaseInfo { Season = 1 };
 			m_Campaign = new CampaignInfo();
 			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
@@ -213,6 +217,7 @@ namespace GameServer
 				Periods = m_Periods,
 				TutorialStep = m_User.TutorialStep,
 				Showcase = m_Showcase,
+				DailyChallengeLeagueType = _MyLeague().League,
 			};
 		}
 
@@ -761,6 +766,101 @@ namespace GameServer
 		private BaseCommon.BaseSingle_Season _SingleSeason()
 		{
 			return m_Tables.BaseSingle_Seasons.Find(x => DateTime.Parse(x.SingleRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.SingleRankingEndTime));
+		}
+		#endregion
+
+		#region Daily challenge (a week of courses, bt_dailychallenge_season; DayKey 1..7 from the weekly reset day)
+		public RefreshLeagueInfoNotify RefreshLeagueInfo(RefreshLeagueInfoRequest request)
+		{
+			return new RefreshLeagueInfoNotify { DayKey = _ChallengeDayKey() };
+		}
+
+		public ModeInfoDailyChallengeRankNotify ModeInfoDailyChallengeRank(ModeInfoDailyChallengeRankRequest request)
+		{
+			int dayKey = _ChallengeDayKey();
+			return new ModeInfoDailyChallengeRankNotify
+			{
+				SeasonIndex = m_ChallengeWeek, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
+				MyDayInfos = m_ChallengeScores.Select(x => new DailyChallengeDayInfo { DayKey = x.Key, Score = x.Value }).ToList(),
+			};
+		}
+
+		public DailyChallengeRankNotify DailyChallengeRank(DailyChallengeRankRequest request)
+		{
+			var notify = new DailyChallengeRankNotify { MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime() };
+			if (notify.MyLeagueInfo.Score > 0)
+				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.MyLeagueInfo.Score, 0, 0) };
+			return notify;
+		}
+
+		public DailyChallengeEnterNotify DailyChallengeEnter(DailyChallengeEnterRequest request)
+		{
+			// 오늘 코스는 랭킹 스태미나 하나, 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
+			int today = _ChallengeDayKey();
+			if (request.DayKey > today || request.DayKey < 1)
+				return _Error(new DailyChallengeEnterNotify(), eErrorType.DailyChallenge_NextDays);
+			if (request.DayKey == today)
+			{
+				if (m_User.SingleRankingSta < 1)
+					return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
+				m_User.SingleRankingSta--;
+			}
+			else if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("DailyRankEnterCash") * (today - request.DayKey)))
+				return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Cash_is_Lack);
+			m_ChallengeDayKey = request.DayKey;
+			return new DailyChallengeEnterNotify { RankSta = m_User.SingleRankingSta };
+		}
+
+		public DailyChallengeLeaveNotify DailyChallengeLeave(DailyChallengeLeaveRequest request)
+		{
+			if (m_ChallengeDayKey == 0)
+				return _Error(new DailyChallengeLeaveNotify(), eErrorType.DailyChallenge_LeaveFailed);
+			var notify = new DailyChallengeLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, PlayDayKey = m_ChallengeDayKey, CurDayKey = _ChallengeDayKey() };
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie;
+			notify.PreMyRank = _MyLeague();
+			if (notify.IsClear)
+			{
+				// 날마다 가장 높은 점수
+				long best;
+				m_ChallengeScores.TryGetValue(m_ChallengeDayKey, out best);
+				m_ChallengeScores[m_ChallengeDayKey] = Math.Max(best, request.Score);
+				notify.Score = request.Score;
+			}
+			m_ChallengeDayKey = 0;
+			notify.SeasonIndex = m_ChallengeWeek;
+			notify.RecentMyRank = _MyLeague();
+			if (notify.RecentMyRank.Score > 0)
+				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.RecentMyRank.Score, 0, 0) };
+			notify.RankSta = m_User.SingleRankingSta;
+			notify.RemainTime = _ChallengeRemainTime();
+			return notify;
+		}
+
+		// 이번 주의 날 (1 부터) : 시즌 시작부터 주 단위, 주는 WeeklyScoreResetDay (DayOfWeek) 에 시작. 새 주면 점수는 처음부터
+		private int _ChallengeDayKey()
+		{
+			var season = m_Tables.BaseDailychallenge_Seasons.Find(x => DateTime.Parse(x.WeeklyRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.WeeklyRankingEndTime));
+			if (season == null)
+				return 0;
+			int dayKey = ((int)DateTime.Today.DayOfWeek - season.WeeklyScoreResetDay + 7) % 7 + 1;
+			int week = (DateTime.Today.AddDays(1 - dayKey) - DateTime.Parse(season.WeeklyRankingStartTime).Date).Days / 7 + 1;
+			if (week != m_ChallengeWeek)
+			{
+				m_ChallengeWeek = week;
+				m_ChallengeScores.Clear();
+			}
+			return dayKey;
+		}
+
+		private int _ChallengeRemainTime()
+		{
+			return (int)(DateTime.Today.AddDays(8 - _ChallengeDayKey()) - DateTime.Now).TotalSeconds;
+		}
+
+		private DailyChallengeLeagueInfo _MyLeague()
+		{
+			long score = m_ChallengeScores.Values.Sum();
+			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeWeek, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
 		}
 		#endregion
 
