@@ -411,7 +411,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region Characters
+		#region Characters and equipment
 		public CharacterUpgradeNotify CharacterUpgrade(CharacterUpgradeRequest request)
 		{
 			// 등급 올리기 : bt_character_soul (캐릭터의 SoulNumKey, 지금 등급) 의 소울과 값
@@ -509,6 +509,62 @@ namespace GameServer
 				return _Error(new BuyItemSlotNotify(), eErrorType.BuyItemSlot_The_Cache_Is_Low);
 			m_User.ItemSlotGrade++;
 			return new BuyItemSlotNotify { RefreshItemSlotGrade = (byte)m_User.ItemSlotGrade };
+		}
+
+		public ItemEnchantNotify ItemEnchant(ItemEnchantRequest request)
+		{
+			// 재료마다 경험치 EquipExp + 재료 경험치 * 0.8, 값 CostValue * (CostRate + 재료 강화 * 0.2) 골드 (AccountItemManager.GetItemCost)
+			var item = m_Items.Find(x => x.ItemSrl == request.ItemSrl);
+			var baseItem = item != null ? m_Tables.BaseEquip_Lists.Find(x => x.Id == item.ItemKey) : null;
+			var materials = m_Items.FindAll(x => request.Materials.Contains(x.ItemSrl) && x.ItemSrl != request.ItemSrl && x.EquipCharacterSrl == 0);
+			if (baseItem == null || materials.Count == 0)
+				return _Error(new ItemEnchantNotify(), eErrorType.DB_Equip_NotFound);
+			int exp = 0;
+			int cost = 0;
+			foreach (var material in materials)
+			{
+				var baseMaterial = m_Tables.BaseEquip_Lists.Find(x => x.Id == material.ItemKey);
+				if (baseMaterial == null || baseMaterial.CostType != (int)CommonDefine.MoneyType.Gold)
+					continue;
+				exp += (int)(baseMaterial.EquipExp + material.Exp * 0.8f);
+				cost += (int)(baseMaterial.CostValue * (baseMaterial.CostRate + material.Enchant * 0.2f));
+			}
+			if (!_Pay((int)CommonDefine.MoneyType.Gold, cost))
+				return _Error(new ItemEnchantNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			materials.ForEach(x => m_Items.Remove(x));
+			item.Exp += exp;
+			// 강화 단계 : bt_equip_effect (EquipEnchantKey) 의 누적 경험치 EquipExpSum 에 아직 닿지 않은 첫 단계, 다 닿으면 EquipEnchantMax (AccountItemManager.GetExpValues)
+			item.Enchant = (byte)baseItem.EquipEnchantMax;
+			for (int i = 0; i < baseItem.EquipEnchantMax; i++)
+			{
+				var effect = m_Tables.BaseEquip_Effects.Find(x => x.Id == baseItem.EquipEnchantKey && x.EquipEnchant == i);
+				if (effect != null && item.Exp < effect.EquipExpSum)
+				{
+					item.Enchant = (byte)i;
+					break;
+				}
+			}
+			return new ItemEnchantNotify { RefreshItemInfo = item, DeleteItems = materials.ConvertAll(x => x.ItemSrl) };
+		}
+
+		public ItemCombineNotify ItemCombine(ItemCombineRequest request)
+		{
+			// 다 강화한 (Enchant = EquipEnchantMax) 두 아이템을 bt_equip_mix (주 아이템의 EquipMixGroupID) 의 결과 하나로, 값은 EquipMixCost
+			var main = m_Items.Find(x => x.ItemSrl == request.CombineItemMain);
+			var second = m_Items.Find(x => x.ItemSrl == request.CombineItemSecond);
+			var baseMain = main != null ? m_Tables.BaseEquip_Lists.Find(x => x.Id == main.ItemKey) : null;
+			if (baseMain == null || second == null || main == second || main.EquipCharacterSrl != 0 || second.EquipCharacterSrl != 0)
+				return _Error(new ItemCombineNotify(), eErrorType.DB_Equip_NotFound);
+			var mix = _Pick(m_Tables.BaseEquip_Mixs.FindAll(x => x.Id == baseMain.EquipMixGroupID), x => x.EquipMixResultRate);
+			if (mix == null || main.Enchant != baseMain.EquipEnchantMax || second.Enchant != baseMain.EquipEnchantMax)
+				return _Error(new ItemCombineNotify(), eErrorType.DB_Equip_Update_Failed);
+			if (!_Pay(baseMain.EquipMixCostType, baseMain.EquipMixCostValue))
+				return _Error(new ItemCombineNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			m_Items.Remove(main);
+			m_Items.Remove(second);
+			return new ItemCombineNotify { RefreshItemInfo = _AddItem(mix.EquipMixResultID), DeleteItemMain = main.ItemSrl, DeleteItemSecond = second.ItemSrl };
 		}
 		#endregion
 
