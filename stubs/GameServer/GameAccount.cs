@@ -1110,6 +1110,8 @@ namespace GameServer
 				_AddReward(item.Type, item.Value, item.Count, notify.RefreshCharacters, notify.RefreshItems);
 			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Event)
 				m_EventBoughts.Add(store.StoreID);
+			// VIP 포인트 : 이 서버에서는 값 100 마다 1
+			m_User.VipPoint += store.StoreRetailPrice / 100;
 			BaseCommon.BaseStore_Monthly monthly;
 			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Vip && m_Tables.BaseStore_Monthlys_MonthlyID.TryGetValue(store.StoreValue, out monthly))
 			{
@@ -1123,6 +1125,18 @@ namespace GameServer
 			notify.RefreshEventBoughts = m_EventBoughts;
 			notify.RefreshStorePeriods = m_Periods;
 			return notify;
+		}
+
+		public VipRewardNotify VipReward(VipRewardRequest request)
+		{
+			// 다음 VIP 등급 (bt_vip) 의 포인트에 닿으면 등급을 올리고 그 등급의 보상 (bt_vip_reward) 을 우편함으로
+			var next = m_Tables.BaseVips.Find(x => x.ID == m_User.VipGrade + 1);
+			if (next == null || m_User.VipPoint < next.VipPoint)
+				return _Error(new VipRewardNotify(), eErrorType.DB_User_Info_Update_Failed);
+			m_User.VipGrade = next.ID;
+			foreach (var reward in m_Tables.BaseVip_Rewards.FindAll(x => x.VipRewardID == next.ID))
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)reward.GiftType, reward.GiftValue, reward.VipRewardItemCount);
+			return new VipRewardNotify();
 		}
 
 		// 현금 상품의 내용 : 캐시 (StoreValue 만큼), 이벤트 패키지 (bt_store_event 의 PackageId -> bt_store_package), 월정액 (bt_store_monthly 의 바로 받는 것)
