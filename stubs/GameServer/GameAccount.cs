@@ -39,6 +39,8 @@ namespace GameServer
 		private readonly List<int> m_EventBoughts = new List<int>();
 		private readonly List<StorePeriodInfo> m_Periods = new List<StorePeriodInfo>();
 		private readonly Dictionary<string, int> m_Purchases = new Dictionary<string, int>();
+		private List<StoreHonorItemInfo> m_HonorList;
+		private readonly List<int> m_HonorBoughts = new List<int>();
 		private CampaignInfo m_Campaign;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
@@ -162,6 +164,8 @@ namespace GameServer
 			m_Acts.Clear();
 			m_EventBoughts.Clear();
 			m_Periods.Clear();
+			m_HonorList = null;
+			m_HonorBoughts.Clear();
 			m_MusicHists.Clear();
 			m_SinglePoint = 0;
 			m_ChallengeScores.Clear();
@@ -1065,10 +1069,22 @@ namespace GameServer
 							rewards.Add(new StoreItemReward { Type = (eRewardType)result.GachaItemType, Value = result.GachaItemValue, Count = result.GachaItemCount });
 					}
 					break;
+				case CommonDefine.StoreMenuType.Honor:
+					// 명예 상점 : StoreHonorRefresh 가 늘어놓은 상품, 한 번씩
+					var honor = m_HonorList != null ? m_HonorList.Find(x => x.StoreID == store.StoreID) : null;
+					if (honor == null)
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+					if (m_HonorBoughts.Contains(store.StoreID))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Already_Bought_StoreItem);
+					if (!_Pay((int)CommonDefine.MoneyType.Honor, honor.Price))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
+					m_HonorBoughts.Add(store.StoreID);
+					rewards.Add(new StoreItemReward { Type = honor.Type, Value = honor.Value, Count = honor.Count });
+					break;
 				default:
 					return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
 			}
-			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StoreRetailPrice))
+			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && store.StoreMenuType != (int)CommonDefine.StoreMenuType.Honor && !_Pay(store.StorePriceType, store.StoreRetailPrice))
 				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
 
 			var notify = new StoreBuyNotify { Rewards = rewards, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
@@ -1079,7 +1095,27 @@ namespace GameServer
 			notify.GachaTicketCount = m_User.GachaTicketCount;
 			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
 			notify.RefreshEventBoughts = m_EventBoughts;
+			notify.RefreshHonorBoughts = m_HonorBoughts;
 			return notify;
+		}
+
+		public StoreHonorRefreshNotify StoreHonorRefresh(StoreHonorRefreshRequest request)
+		{
+			// 명예 상점의 칸 (bt_store 의 Honor 메뉴) 마다 bt_store_honor 에서 하나. 처음에 늘어놓고, 캐시 (HonorResetCash) 로 새로
+			if (request.RefreshType == eHonorRefreshType.Cash && !_Pay(_Config("HonorResetCashType"), _Config("HonorResetCashCount")))
+				return _Error(new StoreHonorRefreshNotify(), eErrorType.DB_GameMoney_Update_Failed);
+			if (m_HonorList == null || request.RefreshType == eHonorRefreshType.Cash)
+			{
+				m_HonorList = new List<StoreHonorItemInfo>();
+				m_HonorBoughts.Clear();
+				foreach (var store in m_Tables.BaseStores.FindAll(x => x.StoreMenuType == (int)CommonDefine.StoreMenuType.Honor))
+				{
+					var honor = _Pick(m_Tables.BaseStore_Honors, x => x.HonorItemProb);
+					if (honor != null)
+						m_HonorList.Add(new StoreHonorItemInfo { StoreID = store.StoreID, Type = (eRewardType)honor.HonorItemType, Value = honor.HonorItemValue, Count = honor.HonorItemCount, Price = honor.HonorItemSalesCount });
+				}
+			}
+			return new StoreHonorRefreshNotify { HonorLists = m_HonorList, HonorBoughts = m_HonorBoughts };
 		}
 
 		public StoreMoneyBuyStartNotify StoreMoneyBuyStart(StoreMoneyBuyStartRequest request)
