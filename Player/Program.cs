@@ -5,6 +5,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -12,41 +13,64 @@ public static class Player
 {
 	const float Step = 1f / 30f;
 
-	// scene name → its root objects, each the components it holds (the object is named after the first); the
-	// managers that live through every scene sit in Initialize under the game's DontDestroyOnLoad component
-	static readonly Dictionary<string, Type[][]> s_scenes = new Dictionary<string, Type[][]>
+	// scene name → its root objects; the managers that live through every scene sit in Initialize under the
+	// game's DontDestroyOnLoad component
+	static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>
 	{
-		{ "Initialize", new[] {
-			new[] { typeof(Initialize) },
-			new[] { typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad) },
-			new[] { typeof(BGMManager), typeof(DontDestroyOnLoad) },
-			new[] { typeof(EyeCatchManager), typeof(DontDestroyOnLoad) } } },
-		{ "InitTutorial",	new[] { new[] { typeof(InitTutoGame) } } },
-		{ "Title",			new[] { new[] { typeof(Title) } } },
-		{ "Mainmenu",		new[] { new[] { typeof(Mainmenu) } } },
-		{ "Game",			new[] { new[] { typeof(Game) }, new[] { typeof(GameUI) }, new[] { typeof(InGameCharacterObjects) } } },
+		{ "Initialize", () =>
+			{
+				Root(typeof(Initialize));
+				Root(typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad));
+				Root(typeof(BGMManager), typeof(DontDestroyOnLoad));
+				Root(typeof(EyeCatchManager), typeof(DontDestroyOnLoad));
+			} },
+		{ "InitTutorial", () =>
+			{
+				Component game = Root(typeof(InitTutoGame));
+				Set(game, "patternAssetName", "tuto_pattern");
+				Set(game, "clipName", "tuto_song");
+				Set(game, "bGSprName", "tuto_bg");
+			} },
+		{ "Title", () => Root(typeof(Title)) },
+		{ "Mainmenu", () => Root(typeof(Mainmenu)) },
+		{ "Game", () =>
+			{
+				Root(typeof(Game));
+				Root(typeof(GameUI));
+				Root(typeof(InGameCharacterObjects));
+			} },
 	};
 
 	public static void Setup(string root)
 	{
 		Engine.ResourceFolders.Add(Path.Combine(root, "002_Assets", "Resources"));
-		foreach (KeyValuePair<string, Type[][]> scene in s_scenes)
+		foreach (KeyValuePair<string, Action> scene in s_scenes)
 		{
-			Type[][] roots = scene.Value;
+			Action build = scene.Value;
 			Engine.Scenes[scene.Key] = () =>
 			{
 				Transform uiRoot = new GameObject("UIRoot").AddComponent<UIRoot>().transform;
 				GameObject camera = new GameObject("Camera");
 				camera.tag = "MainCamera";
 				camera.AddComponent<Camera>().transform.parent = uiRoot;
-				foreach (Type[] types in roots)
-				{
-					GameObject go = Engine.Create(types[0], types[0].Name).gameObject;
-					for (int i = 1; i < types.Length; i++)
-						go.AddComponent(types[i]);
-				}
+				build();
 			};
 		}
+	}
+
+	// A root object named after its first component, holding them all.
+	static Component Root(params Type[] types)
+	{
+		Component first = Engine.Create(types[0], types[0].Name);
+		for (int i = 1; i < types.Length; i++)
+			first.gameObject.AddComponent(types[i]);
+		return first;
+	}
+
+	// A value the scene gives a serialized field.
+	static void Set(Component component, string field, object value)
+	{
+		component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
 	}
 
 	public static int Main(string[] args)
