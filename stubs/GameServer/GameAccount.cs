@@ -1,8 +1,11 @@
-// Stand-in for the game server's account logic: one account kept in memory (user, characters, team, items,
-// gifts, attendance, campaign), so that each answer follows from the requests before it. Requests are read and
-// answers written with the game's own RCommon.MiniJsonConvert (Deserialize_<Command>Request /
-// Serialize_<Command>Notify); a command without a method here gets its notify with ErrorCode 0 and nothing else.
-// Starting values come from the server's tables (bt_game_config, bt_character, bt_stage, bt_monthlyreward).
+// Stand-in for the game server's account logic: one account kept in memory (user, characters, teams, schedules,
+// items, gifts, attendance, campaign, best scores), so that each answer follows from the requests before it.
+// Requests are read and answers written with the game's own RCommon.MiniJsonConvert (Deserialize_<Command>Request,
+// Serialize_<Command>Notify). A command without a method here gets its notify with ErrorCode 0, empty lists and
+// the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
+// Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
+// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
+// bt_equip_list).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +25,8 @@ namespace GameServer
 		private string m_PlatformProfileID;
 		private readonly List<CharacterInfo> m_Characters = new List<CharacterInfo>();
 		private readonly List<PresetCharacterInfo> m_Presets = new List<PresetCharacterInfo>();
+		private readonly List<ScheduleInfo> m_Schedules = new List<ScheduleInfo>();
+		private readonly Dictionary<long, DateTime> m_ScheduleStarts = new Dictionary<long, DateTime>();
 		private readonly List<ItemInfo> m_Items = new List<ItemInfo>();
 		private readonly List<GiftInfo> m_Gifts = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
@@ -57,7 +62,11 @@ namespace GameServer
 			var json = new Dictionary<string, object>();
 			lock (m_Lock)
 			{
-				var notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
+				BaseNotify notify;
+				if (handler != null && m_User == null && !s_LoginCommands.Contains(command))
+					notify = _Error((BaseNotify)Activator.CreateInstance(notifyType), eErrorType.Login_UserNotFound);
+				else
+					notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
 				_Complete(notify);
 				var serializeArgs = new object[] { notify, json };
 				typeof(RCommon.MiniJsonConvert).GetMethod("Serialize_" + command + "Notify", new[] { notifyType, typeof(Dictionary<string, object>).MakeByRefType() }).Invoke(null, serializeArgs);
@@ -87,6 +96,9 @@ namespace GameServer
 					field.SetValue(notify, userField.GetValue(m_User));
 			}
 		}
+
+		// 계정 없이 답하는 명령
+		private static readonly HashSet<string> s_LoginCommands = new HashSet<string> { "PlatformLogin", "UserCreate", "Login" };
 
 		private static readonly Dictionary<string, string> s_UserAliases = new Dictionary<string, string>
 		{
@@ -127,6 +139,8 @@ namespace GameServer
 			};
 			m_Characters.Clear();
 			m_Presets.Clear();
+			m_Schedules.Clear();
+			m_ScheduleStarts.Clear();
 			m_Items.Clear();
 			m_Gifts.Clear();
 			m_Stages.Clear();
@@ -146,6 +160,7 @@ namespace GameServer
 			var team = m_Tables.BaseCharacters.OrderBy(x => x.Id).Take(CommonDefine.team_character_count).Select(x => _AddCharacter(x.Id).CharacterSrl).ToList();
 			for (int slot = 1; slot < CommonDefine.max_team_index; slot++)
 				m_Presets.Add(_Preset((byte)slot, team));
+			_RefreshSchedules();
 
 			return new UserCreateNotify { ProfileID = m_User.ProfileID, Nick = m_User.Nick };
 		}
@@ -173,6 +188,7 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
+				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
 				TutorialStep = m_User.TutorialStep,
@@ -258,10 +274,8 @@ namespace GameServer
 				m_Gifts.Remove(gift);
 				if (gift.RewardType == eGiftRewardType.User)
 					_AddUser((eGiftRewardSubUserType)gift.RewardValue, gift.RewardCount);
-				else if (gift.RewardType == eGiftRewardType.Character)
-					notify.RefreshCharacters.Add(_AddCharacter(gift.RewardValue));
-				else if (gift.RewardType == eGiftRewardType.Item)
-					notify.RefreshItems.Add(_AddItem(gift.RewardValue));
+				else if (gift.RewardType == eGiftRewardType.Character || gift.RewardType == eGiftRewardType.Item || gift.RewardType == eGiftRewardType.CharacterSoul)
+					_AddReward((eRewardType)(int)gift.RewardType, gift.RewardValue, gift.RewardCount, notify.RefreshCharacters, notify.RefreshItems); // 5, 6, 7 : eRewardType 와 같은 값
 			}
 			notify.RefreshGiftInfos = m_Gifts.ToList();
 			notify.RefreshGiftCount = m_Gifts.Count;
@@ -281,7 +295,37 @@ namespace GameServer
 			m_Presets.RemoveAll(x => x.Slot == request.Slot);
 			var preset = _Preset(request.Slot, team);
 			m_Presets.Add(preset);
-			return new PresetCharacterEquipNotify { RefreshPresetCharacter = preset };
+			var notify = new PresetCharacterEquipNotify { RefreshPresetCharacter = preset };
+			if (request.Slot == CommonDefine.myroom_preset_slot_index)
+			{
+				_RefreshSchedules();
+				notify.RefreshScheduleInfos = _Schedules();
+			}
+			return notify;
+		}
+
+		public ScheduleRewardNotify ScheduleReward(ScheduleRewardRequest request)
+		{
+			// 마이룸 캐릭터의 스케줄 : 지난 시간 (최대 ScheduleRewardMaxTime) 의 AddTimePeriod 마다 골드, 운이 좋으면 LuckyBonusValue 배
+			var schedule = m_Schedules.Find(x => x.Slot == request.Slot);
+			var character = schedule != null ? m_Characters.Find(x => x.CharacterSrl == schedule.CharacterSrl) : null;
+			BaseCommon.BaseSchedule_Reward reward;
+			if (character == null || !m_Tables.BaseSchedule_Rewards_ID.TryGetValue(character.Grade, out reward))
+				return _Error(new ScheduleRewardNotify(), eErrorType.Equip_Character_NotFound);
+
+			int elapse = Math.Min((int)(DateTime.Now - m_ScheduleStarts[schedule.CharacterSrl]).TotalSeconds, reward.ScheduleRewardMaxTime);
+			int periods = reward.ScheduleRewardAddTimePeriod > 0 ? elapse / reward.ScheduleRewardAddTimePeriod : 0;
+			int maxPeriods = reward.ScheduleRewardAddTimePeriod > 0 ? Math.Max(1, reward.ScheduleRewardMaxTime / reward.ScheduleRewardAddTimePeriod) : 1;
+			var notify = new ScheduleRewardNotify { RewardGold = reward.ScheduleMaxRewardValue * periods / maxPeriods };
+			if (Random.Shared.Next(100) < reward.LuckyBonusProb)
+				notify.BonusBold = notify.RewardGold * (reward.LuckyBonusValue - 1);
+			m_User.Gold += notify.RewardGold + notify.BonusBold;
+
+			// 새 스케줄
+			m_ScheduleStarts.Remove(schedule.CharacterSrl);
+			_RefreshSchedules();
+			notify.RefreshScheduleInfo = _Schedules().Find(x => x.Slot == request.Slot);
+			return notify;
 		}
 
 		public ItemEquipNotify ItemEquip(ItemEquipRequest request)
@@ -344,15 +388,8 @@ namespace GameServer
 				m_Stages.Add(info);
 			}
 
-			var musics = m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey);
-			int pick = Random.Shared.Next(Math.Max(1, musics.Sum(x => x.Prob)));
-			foreach (var music in musics)
-			{
-				info.MusicGroupKey = music.MusicGroupKey;
-				pick -= music.Prob;
-				if (pick < 0)
-					break;
-			}
+			var music = _Pick(m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey), x => x.Prob);
+			info.MusicGroupKey = music != null ? music.MusicGroupKey : 0;
 			return new CampaignMusicNotify { RefreshStage = info };
 		}
 
@@ -434,6 +471,90 @@ namespace GameServer
 		}
 		#endregion
 
+		#region Store
+		public StoreBuyNotify StoreBuy(StoreBuyRequest request)
+		{
+			// 게임 재화로 사는 상품 (bt_store) : 골드, 투어 스태미나, 가챠 (bt_store_gacha -> _prob -> _result). 현금 상품 (99) 은 StoreMoneyBuy
+			BaseCommon.BaseStore store;
+			if (!m_Tables.BaseStores_StoreID.TryGetValue(request.StoreKey, out store))
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+			if (store.StorePriceType == (int)CommonDefine.MoneyType.Real)
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Cash_Store_Is_Not_Here);
+
+			var rewards = new List<StoreItemReward>();
+			switch ((CommonDefine.StoreMenuType)store.StoreMenuType)
+			{
+				case CommonDefine.StoreMenuType.GameMoney:
+					rewards.Add(new StoreItemReward { Type = eRewardType.Gold, Count = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.CampaignStamina:
+					rewards.Add(new StoreItemReward { Type = eRewardType.CampaignSta, Count = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.Gacha:
+					BaseCommon.BaseStore_Gacha gacha;
+					if (!m_Tables.BaseStore_Gachas_GachaID.TryGetValue(store.StoreValue, out gacha))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+					if (!_PayGacha(request.GachaUseType, gacha, store))
+						return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
+					int group = request.GachaUseType == eStoreGachaUseType.Free ? gacha.GachaFreeGroupID : gacha.GachaGroupID;
+					for (int i = 0; i < gacha.GachaPlayCount; i++)
+					{
+						var prob = _Pick(m_Tables.BaseStore_Gacha_Probs.FindAll(x => x.GachaGroupId == group), x => x.Prob);
+						var result = prob != null ? _Pick(m_Tables.BaseStore_Gacha_Results.FindAll(x => x.ID == prob.ID), x => x.GachaItemProb) : null;
+						if (result != null)
+							rewards.Add(new StoreItemReward { Type = (eRewardType)result.GachaItemType, Value = result.GachaItemValue, Count = result.GachaItemCount });
+					}
+					break;
+				default:
+					return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
+			}
+			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StorePrice))
+				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
+
+			var notify = new StoreBuyNotify { Rewards = rewards, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			foreach (var reward in rewards)
+				_AddReward(reward.Type, reward.Value, reward.Count, notify.RefreshCharacters, notify.RefreshItems);
+			notify.RereshFreeGachaCount = m_User.FreeGachaCount;
+			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
+			notify.GachaTicketCount = m_User.GachaTicketCount;
+			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			return notify;
+		}
+
+		// 가챠 값 : 무료 횟수 (GachaFreeType 1 보통, 2 고급), 티켓 (GachaTicketType 1 보통, 2 고급), 아니면 상품 값
+		private bool _PayGacha(eStoreGachaUseType useType, BaseCommon.BaseStore_Gacha gacha, BaseCommon.BaseStore store)
+		{
+			switch (useType)
+			{
+				case eStoreGachaUseType.Free:
+					if (gacha.GachaFreeType == 1 && m_User.FreeGachaCount > 0)
+						return m_User.FreeGachaCount-- > 0;
+					if (gacha.GachaFreeType == 2 && m_User.FreeGachaSpecialCount > 0)
+						return m_User.FreeGachaSpecialCount-- > 0;
+					return false;
+				case eStoreGachaUseType.Ticket:
+					if (gacha.GachaTicketType == 1 && m_User.GachaTicketCount > 0)
+						return m_User.GachaTicketCount-- > 0;
+					if (gacha.GachaTicketType == 2 && m_User.GachaSpecialTicketCount > 0)
+						return m_User.GachaSpecialTicketCount-- > 0;
+					return false;
+			}
+			return _Pay(store.StorePriceType, store.StorePrice);
+		}
+
+		private static T _Pick<T>(List<T> rows, Func<T, int> prob) where T : class
+		{
+			int pick = Random.Shared.Next(Math.Max(1, rows.Sum(prob)));
+			foreach (var row in rows)
+			{
+				pick -= prob(row);
+				if (pick < 0)
+					return row;
+			}
+			return rows.LastOrDefault();
+		}
+		#endregion
+
 		#region Account state
 		private CharacterInfo _AddCharacter(int characterKey)
 		{
@@ -463,6 +584,38 @@ namespace GameServer
 				CharacterEquip4 = team.ElementAtOrDefault(3),
 				CharacterEquip5 = team.ElementAtOrDefault(4),
 			};
+		}
+
+		// 마이룸 팀 (myroom_preset_slot_index) 의 자리마다 스케줄 하나 : 팀에 남은 캐릭터는 이어서, 새 캐릭터는 새로 (bt_schedule_type_list 에서 등급으로)
+		private void _RefreshSchedules()
+		{
+			var preset = m_Presets.Find(x => x.Slot == CommonDefine.myroom_preset_slot_index);
+			var team = new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 };
+			var schedules = new List<ScheduleInfo>();
+			for (int i = 0; i < team.Length; i++)
+			{
+				var character = m_Characters.Find(x => x.CharacterSrl == team[i]);
+				if (character == null)
+					continue;
+				var schedule = m_Schedules.Find(x => x.CharacterSrl == character.CharacterSrl && m_ScheduleStarts.ContainsKey(x.CharacterSrl));
+				if (schedule == null)
+				{
+					var type = _Pick(m_Tables.BaseSchedule_Type_Lists.FindAll(x => x.CharGrade == character.Grade), x => x.ScheduleTypeProb);
+					schedule = new ScheduleInfo { CharacterSrl = character.CharacterSrl, ScheduleKey = type != null ? type.ID : 0 };
+					m_ScheduleStarts[character.CharacterSrl] = DateTime.Now;
+				}
+				schedule.Slot = (byte)(i + 1);
+				schedules.Add(schedule);
+			}
+			m_Schedules.Clear();
+			m_Schedules.AddRange(schedules);
+		}
+
+		private List<ScheduleInfo> _Schedules()
+		{
+			foreach (var schedule in m_Schedules)
+				schedule.ElapseSecond = (int)(DateTime.Now - m_ScheduleStarts[schedule.CharacterSrl]).TotalSeconds;
+			return m_Schedules.ToList();
 		}
 
 		private static long _GetEquip(CharacterInfo character, int slot)
@@ -495,6 +648,43 @@ namespace GameServer
 			return item;
 		}
 
+		// eRewardType 의 보상을 계정에 : 새 캐릭터, 아이템은 목록에
+		private void _AddReward(eRewardType type, int value, int count, List<CharacterInfo> characters, List<ItemInfo> items)
+		{
+			switch (type)
+			{
+				case eRewardType.Cash: m_User.Cash += count; break;
+				case eRewardType.Gold: m_User.Gold += count; break;
+				case eRewardType.SkillPoint: m_User.SkillPoint += count; break;
+				case eRewardType.HonorPoint: m_User.Honor += count; break;
+				case eRewardType.CampaignSta: m_User.CampaignSta += count; break;
+				case eRewardType.SingleRankingSta: m_User.SingleRankingSta += count; break;
+				case eRewardType.GachaTicket: m_User.GachaTicketCount += count; break;
+				case eRewardType.GachaSpecialTicket: m_User.GachaSpecialTicketCount += count; break;
+				case eRewardType.Character:
+					// 이미 가진 캐릭터는 그 캐릭터를 이루는 소울 수 (CharSoulCount) 만큼 소울로
+					var owned = m_Characters.Find(x => x.CharacterKey == value);
+					var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == value);
+					if (owned != null)
+						owned.Soul += baseCharacter != null ? baseCharacter.CharSoulCount : 0;
+					characters.Add(owned ?? _AddCharacter(value));
+					break;
+				case eRewardType.Item:
+					for (int i = 0; i < count; i++)
+						items.Add(_AddItem(value));
+					break;
+				case eRewardType.CharacterSoul:
+					// 가진 캐릭터의 소울
+					var character = m_Characters.Find(x => x.CharacterKey == value);
+					if (character != null)
+					{
+						character.Soul += count;
+						characters.Add(character);
+					}
+					break;
+			}
+		}
+
 		private void _AddUser(eGiftRewardSubUserType type, int count)
 		{
 			switch (type)
@@ -518,22 +708,22 @@ namespace GameServer
 				m_User.Level++;
 		}
 
-		// 값 치르기 (CommonDefine.MoneyType : 1 Cash, 2 Gold, 4 Honor)
+		// 값 치르기 (CommonDefine.MoneyType)
 		private bool _Pay(int moneyType, int price)
 		{
-			switch (moneyType)
+			switch ((CommonDefine.MoneyType)moneyType)
 			{
-				case 1:
+				case CommonDefine.MoneyType.Cash:
 					if (m_User.Cash < price)
 						return false;
 					m_User.Cash -= price;
 					return true;
-				case 2:
+				case CommonDefine.MoneyType.Gold:
 					if (m_User.Gold < price)
 						return false;
 					m_User.Gold -= price;
 					return true;
-				case 4:
+				case CommonDefine.MoneyType.Honor:
 					if (m_User.Honor < price)
 						return false;
 					m_User.Honor -= price;
