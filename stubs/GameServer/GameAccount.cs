@@ -15,6 +15,8 @@ using ZenvoNia.Common;
 
 namespace GameServer
 {
+	using StageInfo = RCommon.StageInfo;
+
 	public class GameAccount
 	{
 		private readonly object m_Lock = new object();
