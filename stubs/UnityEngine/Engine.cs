@@ -665,12 +665,24 @@ namespace UnityEngine
 			try
 			{
 				GameObject go = new GameObject(name);
-				Fill(NewComponent(go, type), 0);
+				Component c = NewComponent(go, type);
+				Fill(c, 0);
+				AddBeside(c, 0);
 				return go;
 			}
 			finally
 			{
 				s_building--;
+			}
+		}
+
+		// The components the art puts beside this one (prefabs.txt).
+		static void AddBeside(Component c, int depth)
+		{
+			foreach (Type type in Resources.Beside(c.GetType()))
+			{
+				if (c.m_gameObject.GetComponent(type) == null)
+					Fill(NewComponent(c.m_gameObject, type), depth);
 			}
 		}
 
@@ -707,6 +719,18 @@ namespace UnityEngine
 						list.Add(MakeChild(c, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
 					f.SetValue(c, list);
 				}
+				else if (ft.IsArray)
+				{
+					f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));		// Unity leaves no serialized field null
+				}
+				else if (ft == typeof(string))
+				{
+					f.SetValue(c, string.Empty);
+				}
+				else if (!typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+				{
+					f.SetValue(c, Activator.CreateInstance(ft));		// a list, or a [Serializable] class
+				}
 			}
 		}
 
@@ -720,6 +744,7 @@ namespace UnityEngine
 				return child.transform;
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
+			AddBeside(c, depth + 1);
 			return c;
 		}
 

@@ -138,26 +138,45 @@ namespace UnityEngine
 		// The component class a prefab holds: from prefabs.txt, else the class named after the prefab's file.
 		static Type PrefabClass(string path)
 		{
-			if (s_prefabList == null)
+			ReadPrefabList();
+			string className;
+			if (!s_prefabList.TryGetValue(path, out className) || !className.StartsWith("="))
+				className = Path.GetFileName(path);
+			else
+				className = className.Substring(1).Trim();
+			return ComponentClass(className);
+		}
+
+		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds) and "ClassName + Other + …" (the other
+		// components that the art puts beside that class wherever it stands)
+		static void ReadPrefabList()
+		{
+			if (s_prefabList != null)
+				return;
+			s_prefabList = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			foreach (string folder in Engine.ResourceFolders)
 			{
-				s_prefabList = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-				foreach (string folder in Engine.ResourceFolders)
+				string list = Path.Combine(folder, "prefabs.txt");
+				if (!File.Exists(list))
+					continue;
+				foreach (string line in File.ReadAllLines(list))
 				{
-					string list = Path.Combine(folder, "prefabs.txt");
-					if (!File.Exists(list))
-						continue;
-					foreach (string line in File.ReadAllLines(list))
-					{
-						int eq = line.IndexOf('=');
-						if (eq > 0 && !line.TrimStart().StartsWith("#"))
-							s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-					}
+					int eq = line.IndexOfAny(new[] { '=', '+' });
+					if (eq > 0 && !line.TrimStart().StartsWith("#"))
+						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
 			}
-			string className;
-			if (!s_prefabList.TryGetValue(path, out className))
-				className = Path.GetFileName(path);
-			return ComponentClass(className);
+		}
+
+		internal static IEnumerable<Type> Beside(Type type)
+		{
+			ReadPrefabList();
+			string extras;
+			if (s_prefabList.TryGetValue(type.Name, out extras) && extras.StartsWith("+"))
+			{
+				foreach (string name in extras.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
+					yield return ComponentClass(name.Trim());
+			}
 		}
 
 		static Type ComponentClass(string className)
