@@ -129,7 +129,7 @@ namespace GameServer
 						break;
 					case "/Localization_encryption.txt":
 						// the localization the client downloads (LOCALIZATION_URL), encrypted as it decrypts it
-						answer = BraveRix.TS_APIEncryptor.Encrypt(File.ReadAllText(Path.Combine(m_Assets, "Localization.txt"), Encoding.UTF8));
+						answer = BraveRix.TS_APIEncryptor.Encrypt(File.ReadAllText(Path.Combine(m_Assets, "Localization.txt"), Encoding.UTF8).Replace("127.0.0.1:18080", "127.0.0.1:" + Port));
 						break;
 					default:
 						ctx.Response.StatusCode = 404;

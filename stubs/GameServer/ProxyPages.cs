@@ -98,7 +98,8 @@ namespace GameServer
 
 		private string _ReadTable(string name)
 		{
-			return File.ReadAllText(Path.Combine(m_TablePath, name + ".xml"), Encoding.UTF8);
+			// the tables name the server's address with the port the data was written for: this server's port
+			return File.ReadAllText(Path.Combine(m_TablePath, name + ".xml"), Encoding.UTF8).Replace("127.0.0.1:18080", "127.0.0.1:" + m_Port);
 		}
 	}
 }
