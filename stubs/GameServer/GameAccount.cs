@@ -15,7 +15,9 @@ using ZenvoNia.Common;
 
 namespace GameServer
 {
+	// not the showcase's StageInfo and the SingleHistInfo of the global namespace
 	using StageInfo = RCommon.StageInfo;
+	using SingleHistInfo = RCommon.SingleHistInfo;
 
 	public class GameAccount
 	{
@@ -32,12 +34,23 @@ namespace GameServer
 		private readonly List<ItemInfo> m_Items = new List<ItemInfo>();
 		private readonly List<GiftInfo> m_Gifts = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
+		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
+		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
+		private readonly List<int> m_EventBoughts = new List<int>();
+		private readonly List<StorePeriodInfo> m_Periods = new List<StorePeriodInfo>();
+		private readonly Dictionary<string, int> m_Purchases = new Dictionary<string, int>();
 		private CampaignInfo m_Campaign;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
+		private int m_SinglePoint;
+		private readonly Dictionary<int, long> m_ChallengeScores = new Dictionary<int, long>();
+		private int m_ChallengeWeek;
+		private int m_ChallengeDayKey;
+		private ShowcaseInfo m_Showcase;
+		private int m_ShowcaseFloor;
 		private long m_NextSrl = 1;
 
 		public bool IsLogin { get; private set; }
@@ -110,10 +123,10 @@ namespace GameServer
 		#region Login
 		public PlatformLoginNotify PlatformLogin(PlatformLoginRequest request)
 		{
-			// 모르는 플랫폼 ID 면 새 유저 (UserCreate 다음 Login)
+			// IsUserCreate : 이미 만든 유저인가 (AccountManager.IsResistration). 모르는 플랫폼 ID 면 Title 이 UserCreate 다음 Login
 			m_PlatformProfileID = request.ProfileID;
-			bool known = m_User != null && m_User.ProfileID == request.ProfileID;
-			return new PlatformLoginNotify { UID = known ? m_User.Uid : 0, IsUserCreate = !known, LoginMode = request.LoginMode };
+			bool created = m_User != null && m_User.ProfileID == request.ProfileID;
+			return new PlatformLoginNotify { UID = created ? m_User.Uid : 0, IsUserCreate = created, LoginMode = request.LoginMode };
 		}
 
 		public UserCreateNotify UserCreate(UserCreateRequest request)
@@ -146,9 +159,15 @@ namespace GameServer
 			m_Items.Clear();
 			m_Gifts.Clear();
 			m_Stages.Clear();
+			m_Acts.Clear();
+			m_EventBoughts.Clear();
+			m_Periods.Clear();
 			m_MusicHists.Clear();
+			m_SinglePoint = 0;
+			m_ChallengeScores.Clear();
+			m_Showcase = new ShowcaseInfo { Season = 1 };
 			m_Campaign = new CampaignInfo();
-			m_Attendance = new AttendanceInfo { AttendanceType = 1 };
+			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
 
@@ -190,11 +209,15 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
+				Acts = m_Acts,
 				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
+				StoreEventBoughts = m_EventBoughts,
+				Periods = m_Periods,
 				TutorialStep = m_User.TutorialStep,
-				Showcase = new ShowcaseInfo(),
+				Showcase = m_Showcase,
+				DailyChallengeLeagueType = _MyLeague().League,
 			};
 		}
 
@@ -227,19 +250,29 @@ namespace GameServer
 
 		public AttendanceCheckNotify AttendanceCheck(AttendanceCheckRequest request)
 		{
-			// 하루에 한 번 : 출석 보상 (bt_monthlyreward) 은 우편함으로
+			// 하루에 한 번 : 출석 보상 (bt_monthlyreward 의 ID = AttendanceType, MonthlyType = AttendanceRewardStep 차례,
+			// DayCount = AttendanceStackCount 날; PanelPopupDailyReward 가 같게 읽음) 은 우편함으로. 차례의 날을 다 채우면 다음 차례 (없으면 처음)
 			m_Attendance.IsReward = m_AttendanceDate != DateTime.Today;
 			if (m_Attendance.IsReward)
 			{
 				m_AttendanceDate = DateTime.Today;
-				m_Attendance.AttendanceStackCount++;
 				m_Attendance.AttendanceTotalCount++;
-				m_Attendance.AttendanceRewardStep = m_Attendance.AttendanceStackCount;
-				var reward = m_Tables.BaseMonthlyrewards.Find(x => x.MonthlyType == m_Attendance.AttendanceType && x.DayCount == m_Attendance.AttendanceRewardStep);
+				m_Attendance.AttendanceStackCount++;
+				if (!_AttendanceRewards(m_Attendance.AttendanceRewardStep).Exists(x => x.DayCount >= m_Attendance.AttendanceStackCount))
+				{
+					m_Attendance.AttendanceRewardStep = _AttendanceRewards(m_Attendance.AttendanceRewardStep + 1).Count > 0 ? m_Attendance.AttendanceRewardStep + 1 : 1;
+					m_Attendance.AttendanceStackCount = 1;
+				}
+				var reward = _AttendanceRewards(m_Attendance.AttendanceRewardStep).Find(x => x.DayCount == m_Attendance.AttendanceStackCount);
 				if (reward != null)
 					_AddGift(eGiftCategoryType.AttendanceReward, (eGiftRewardType)reward.RewardGiftType, reward.RewardGiftValue, reward.RewardCount);
 			}
 			return new AttendanceCheckNotify { Attendance = m_Attendance };
+		}
+
+		private List<BaseCommon.BaseMonthlyreward> _AttendanceRewards(int step)
+		{
+			return m_Tables.BaseMonthlyrewards.FindAll(x => x.ID == m_Attendance.AttendanceType && x.MonthlyType == step);
 		}
 
 		public LevelRewardNotify LevelReward(LevelRewardRequest request)
@@ -254,6 +287,15 @@ namespace GameServer
 					_AddGift(eGiftCategoryType.None, (eGiftRewardType)gift.GiftType, gift.GiftValue, gift.LevelRewardItemCount);
 			}
 			return new LevelRewardNotify();
+		}
+
+		public InducementPopupNotify InducementPopup(InducementPopupRequest request)
+		{
+			// 권유 팝업 (페이스북 좋아요) 은 한 번 : 받은 것은 UserInfo.InducementPopups 에
+			if (m_User.InducementPopups.Contains((int)request.Type))
+				return _Error(new InducementPopupNotify(), eErrorType.InducementPopup_Already_Receive_Reward);
+			m_User.InducementPopups.Add((int)request.Type);
+			return new InducementPopupNotify();
 		}
 
 		public CouponRegisterNotify CouponRegister(CouponRegisterRequest request)
@@ -369,6 +411,163 @@ namespace GameServer
 		}
 		#endregion
 
+		#region Characters and equipment
+		public CharacterUpgradeNotify CharacterUpgrade(CharacterUpgradeRequest request)
+		{
+			// 등급 올리기 : bt_character_soul (캐릭터의 SoulNumKey, 지금 등급) 의 소울과 값
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			var baseCharacter = character != null ? m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey) : null;
+			if (baseCharacter == null)
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_Character_NotFound);
+			var soul = m_Tables.BaseCharacter_Souls.Find(x => x.Id == baseCharacter.SoulNumKey && x.Grade == character.Grade);
+			if (soul == null || character.Grade >= baseCharacter.GradeMax || character.Soul < soul.Soulnum)
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_CharacterUpdate_Failed);
+			if (!_Pay(soul.MoneyType, soul.MoneyValue))
+				return _Error(new CharacterUpgradeNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			character.Soul -= soul.Soulnum;
+			character.Grade++;
+			return new CharacterUpgradeNotify { RefreshCharacterInfo = character, RefreshScheduleInfo = _Schedules().Find(x => x.CharacterSrl == character.CharacterSrl) };
+		}
+
+		public CharacterRandomLevelUpNotify CharacterRandomLevelUp(CharacterRandomLevelUpRequest request)
+		{
+			// 값 (bt_character_level_exp 의 RandLvCost 골드) 을 내고 bt_character_random_level_up 의 한 줄만큼 경험치
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			BaseCommon.BaseCharacter_Level_Exp level;
+			if (character == null || !m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level))
+				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_Character_NotFound);
+			if (!_Pay((int)CommonDefine.MoneyType.Gold, level.RandLvCost))
+				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var exp = _Pick(m_Tables.BaseCharacter_Random_Level_Ups, x => 1);
+			character.Exp += exp != null ? exp.Exp : 0;
+			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
+			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
+				character.Level++;
+			return new CharacterRandomLevelUpNotify { RefreshCharacterInfo = character };
+		}
+
+		public CharacterSkillUpgradeNotify CharacterSkillUpgrade(CharacterSkillUpgradeRequest request)
+		{
+			// 스킬 포인트 하나와 bt_skill_levelup_cost 의 골드
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			BaseCommon.BaseSkill_Levelup_Cost cost;
+			if (character == null || !m_Tables.BaseSkill_Levelup_Costs_Id.TryGetValue(character.SkillGrade, out cost))
+				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_Character_NotFound);
+			if (m_User.SkillPoint < 1 || m_User.Gold < cost.SkillLevelUpGameMoneyValue)
+				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			m_User.SkillPoint--;
+			m_User.Gold -= cost.SkillLevelUpGameMoneyValue;
+			character.SkillGrade++;
+			return new CharacterSkillUpgradeNotify { RefreshCharacterInfo = character };
+		}
+
+		public BuySkillPointNotify BuySkillPoint(BuySkillPointRequest request)
+		{
+			// SkillPointMoneyValue 캐시로 SkillPointValue 포인트
+			if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("SkillPointMoneyValue")))
+				return _Error(new BuySkillPointNotify(), eErrorType.BuySkillPoint_The_Cache_Is_Low);
+			m_User.SkillPoint += _Config("SkillPointValue");
+			return new BuySkillPointNotify();
+		}
+
+		public CharacterSoulSaleNotify CharacterSoulSale(CharacterSoulSaleRequest request)
+		{
+			// 소울 하나에 SoulSellGold
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			if (character == null || request.Count < 1 || character.Soul < request.Count)
+				return _Error(new CharacterSoulSaleNotify(), eErrorType.DB_Character_NotFound);
+			character.Soul -= request.Count;
+			m_User.Gold += request.Count * _Config("SoulSellGold");
+			return new CharacterSoulSaleNotify { RefreshCharacterInfo = character };
+		}
+
+		public CharacterSoulGachaNotify CharacterSoulGacha(CharacterSoulGachaRequest request)
+		{
+			// 등급의 소울 상점 (bt_store_soulshop) 값을 내고 bt_store_soulrate 에서 소울 수를 뽑음
+			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
+			var shop = character != null ? m_Tables.BaseStore_Soulshops.Find(x => x.ID == character.Grade) : null;
+			if (shop == null)
+				return _Error(new CharacterSoulGachaNotify(), eErrorType.DB_Character_NotFound);
+			if (!_Pay(shop.SoulBuyType, shop.SoulBuyValue))
+				return _Error(new CharacterSoulGachaNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var rate = _Pick(m_Tables.BaseStore_Soulrates.FindAll(x => x.ID == shop.SoulRateGroupKey), x => x.SoulRate);
+			int count = rate != null ? rate.SoulCount : 0;
+			character.Soul += count;
+			return new CharacterSoulGachaNotify { RewardGachaCount = count, RefreshCharacterInfo = character };
+		}
+
+		public BuyItemSlotNotify BuyItemSlot(BuyItemSlotRequest request)
+		{
+			// 가방 늘리기 : (등급 + 1) * InventoryIncreaseMoneySeed 캐시, InventoryMaxGrade 까지 (AccountManager.GetNextInvenSlotCost)
+			if (m_User.ItemSlotGrade >= _Config("InventoryMaxGrade"))
+				return _Error(new BuyItemSlotNotify(), eErrorType.BuyItemSlot_No_Longer_Extension);
+			if (!_Pay((int)CommonDefine.MoneyType.Cash, (m_User.ItemSlotGrade + 1) * _Config("InventoryIncreaseMoneySeed")))
+				return _Error(new BuyItemSlotNotify(), eErrorType.BuyItemSlot_The_Cache_Is_Low);
+			m_User.ItemSlotGrade++;
+			return new BuyItemSlotNotify { RefreshItemSlotGrade = (byte)m_User.ItemSlotGrade };
+		}
+
+		public ItemEnchantNotify ItemEnchant(ItemEnchantRequest request)
+		{
+			// 재료마다 경험치 EquipExp + 재료 경험치 * 0.8, 값 CostValue * (CostRate + 재료 강화 * 0.2) 골드 (AccountItemManager.GetItemCost)
+			var item = m_Items.Find(x => x.ItemSrl == request.ItemSrl);
+			var baseItem = item != null ? m_Tables.BaseEquip_Lists.Find(x => x.Id == item.ItemKey) : null;
+			var materials = m_Items.FindAll(x => request.Materials.Contains(x.ItemSrl) && x.ItemSrl != request.ItemSrl && x.EquipCharacterSrl == 0);
+			if (baseItem == null || materials.Count == 0)
+				return _Error(new ItemEnchantNotify(), eErrorType.DB_Equip_NotFound);
+			int exp = 0;
+			int cost = 0;
+			foreach (var material in materials)
+			{
+				var baseMaterial = m_Tables.BaseEquip_Lists.Find(x => x.Id == material.ItemKey);
+				if (baseMaterial == null || baseMaterial.CostType != (int)CommonDefine.MoneyType.Gold)
+					continue;
+				exp += (int)(baseMaterial.EquipExp + material.Exp * 0.8f);
+				cost += (int)(baseMaterial.CostValue * (baseMaterial.CostRate + material.Enchant * 0.2f));
+			}
+			if (!_Pay((int)CommonDefine.MoneyType.Gold, cost))
+				return _Error(new ItemEnchantNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			materials.ForEach(x => m_Items.Remove(x));
+			item.Exp += exp;
+			// 강화 단계 : bt_equip_effect (EquipEnchantKey) 의 누적 경험치 EquipExpSum 에 아직 닿지 않은 첫 단계, 다 닿으면 EquipEnchantMax (AccountItemManager.GetExpValues)
+			item.Enchant = (byte)baseItem.EquipEnchantMax;
+			for (int i = 0; i < baseItem.EquipEnchantMax; i++)
+			{
+				var effect = m_Tables.BaseEquip_Effects.Find(x => x.Id == baseItem.EquipEnchantKey && x.EquipEnchant == i);
+				if (effect != null && item.Exp < effect.EquipExpSum)
+				{
+					item.Enchant = (byte)i;
+					break;
+				}
+			}
+			return new ItemEnchantNotify { RefreshItemInfo = item, DeleteItems = materials.ConvertAll(x => x.ItemSrl) };
+		}
+
+		public ItemCombineNotify ItemCombine(ItemCombineRequest request)
+		{
+			// 다 강화한 (Enchant = EquipEnchantMax) 두 아이템을 bt_equip_mix (주 아이템의 EquipMixGroupID) 의 결과 하나로, 값은 EquipMixCost
+			var main = m_Items.Find(x => x.ItemSrl == request.CombineItemMain);
+			var second = m_Items.Find(x => x.ItemSrl == request.CombineItemSecond);
+			var baseMain = main != null ? m_Tables.BaseEquip_Lists.Find(x => x.Id == main.ItemKey) : null;
+			if (baseMain == null || second == null || main == second || main.EquipCharacterSrl != 0 || second.EquipCharacterSrl != 0)
+				return _Error(new ItemCombineNotify(), eErrorType.DB_Equip_NotFound);
+			var mix = _Pick(m_Tables.BaseEquip_Mixs.FindAll(x => x.Id == baseMain.EquipMixGroupID), x => x.EquipMixResultRate);
+			if (mix == null || main.Enchant != baseMain.EquipEnchantMax || second.Enchant != baseMain.EquipEnchantMax)
+				return _Error(new ItemCombineNotify(), eErrorType.DB_Equip_Update_Failed);
+			if (!_Pay(baseMain.EquipMixCostType, baseMain.EquipMixCostValue))
+				return _Error(new ItemCombineNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			m_Items.Remove(main);
+			m_Items.Remove(second);
+			return new ItemCombineNotify { RefreshItemInfo = _AddItem(mix.EquipMixResultID), DeleteItemMain = main.ItemSrl, DeleteItemSecond = second.ItemSrl };
+		}
+		#endregion
+
 		#region Play
 		public CampaignMusicNotify CampaignMusic(CampaignMusicRequest request)
 		{
@@ -376,20 +575,10 @@ namespace GameServer
 			if (!m_Tables.BaseStages_ID.TryGetValue(request.StageKey, out stage))
 				return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_Is_Not_Found_StageInfo);
 
-			// 곡 뽑기 (슬롯머신) 는 처음이 아니면 값을 냄, 다시 뽑기 (IsCash) 는 따로
-			var info = m_Stages.Find(x => x.StageKey == stage.ID);
-			if (info != null)
-			{
-				string cost = request.IsCash ? "Campaign_ReSelect_Cost_" : "Campaign_SlotMachine_Cost_";
-				if (!_Pay(_Config(cost + "Type"), _Config(cost + "Num")))
-					return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_The_Money_Is_Low);
-			}
-			else
-			{
-				info = new StageInfo { StageKey = stage.ID };
-				m_Stages.Add(info);
-			}
-
+			// 슬롯머신 : 처음 돌리기는 그냥, 다시 돌리기 (IsCash) 는 Campaign_SlotMachine_Cost
+			if (request.IsCash && !_Pay(_Config("Campaign_SlotMachine_Cost_Type"), _Config("Campaign_SlotMachine_Cost_Num")))
+				return _Error(new CampaignMusicNotify(), eErrorType.CampaignMusic_The_Money_Is_Low);
+			var info = _Stage(stage);
 			var music = _Pick(m_Tables.BaseStage_Music_Groups.FindAll(x => x.StageMusicGroupKey == stage.StageMusicGroupKey), x => x.Prob);
 			info.MusicGroupKey = music != null ? music.MusicGroupKey : 0;
 			return new CampaignMusicNotify { RefreshStage = info };
@@ -416,25 +605,74 @@ namespace GameServer
 			m_Campaign.IsLeave = true;
 
 			BaseCommon.BaseStage stage;
+			m_Campaign.RewardCount = 0;
+			m_CampaignRewards = new List<CampaignReward>();
 			if (notify.IsClear && m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage))
 			{
 				// 별 : 클리어 1, 미션 달성 2, 올콤보 3
 				notify.StarCount = request.IsAllCombo ? 3 : request.IsMissionComplete ? 2 : 1;
-				var info = m_Stages.Find(x => x.StageKey == stage.ID);
-				if (info == null)
-				{
-					info = new StageInfo { StageKey = stage.ID, MusicGroupKey = stage.StageMusicGroupKey };
-					m_Stages.Add(info);
-				}
+				var info = _Stage(stage);
 				info.ClearCount++;
 				info.StarCount = Math.Max(info.StarCount, notify.StarCount);
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
 				_AddExp(stage.RewardExp);
 				notify.RefreshStage = info;
+				notify.RefreshAct = _Act(stage.ActKey);
+
+				// 보상 상자 둘 (bt_stage_reward_group, 스테이지의 RewardItemKey) : 첫째는 지금, 둘째는 CampaignBonus 로
+				var rewards = m_Tables.BaseStage_Reward_Groups.FindAll(x => x.ID == stage.RewardItemKey);
+				for (int number = 1; number <= 2 && rewards.Count > 0; number++)
+				{
+					var reward = _Pick(rewards, x => x.Prob);
+					m_CampaignRewards.Add(new CampaignReward { Number = number, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount });
+				}
+				notify.RefreshCharacters = new List<CharacterInfo>();
+				notify.RefreshItems = new List<ItemInfo>();
+				if (m_CampaignRewards.Count > 0)
+				{
+					_AddReward(m_CampaignRewards[0].Type, m_CampaignRewards[0].Value, m_CampaignRewards[0].Count, notify.RefreshCharacters, notify.RefreshItems);
+					m_Campaign.RewardCount = 1;
+				}
+				notify.Rewards = m_CampaignRewards;
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
+		}
+
+		public CampaignBonusNotify CampaignBonus(CampaignBonusRequest request)
+		{
+			// 다음 보상 상자를 값 (Campaign_ReSelect_Cost) 을 내고
+			if (m_Campaign.RewardCount >= m_CampaignRewards.Count)
+				return _Error(new CampaignBonusNotify(), eErrorType.DB_Update_Failed);
+			if (!_Pay(_Config("Campaign_ReSelect_Cost_Type"), _Config("Campaign_ReSelect_Cost_Num")))
+				return _Error(new CampaignBonusNotify(), eErrorType.DB_GameMoney_Update_Failed);
+
+			var reward = m_CampaignRewards[m_Campaign.RewardCount++];
+			var characters = new List<CharacterInfo>();
+			var items = new List<ItemInfo>();
+			_AddReward(reward.Type, reward.Value, reward.Count, characters, items);
+			return new CampaignBonusNotify { Reward = reward, RefreshCampaign = m_Campaign, RefreshCharacter = characters.FirstOrDefault(), RefreshItem = items.FirstOrDefault() };
+		}
+
+		public CampaignActRewardNotify CampaignActReward(CampaignActRewardRequest request)
+		{
+			// 막의 별 보상 (bt_act_star_reward) : 막의 스테이지 별을 모아서 한 번
+			var reward = m_Tables.BaseAct_Star_Rewards.Find(x => x.ID == request.ActKey);
+			if (reward == null)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_Is_Not_Found_ActRewardInfo);
+			var act = _Act(request.ActKey);
+			if (act.RewardStarCount >= reward.StarCount)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_Already_Receive_ActReward);
+			int stars = m_Stages.FindAll(x => m_Tables.BaseStages_ID.ContainsKey(x.StageKey) && m_Tables.BaseStages_ID[x.StageKey].ActKey == request.ActKey).Sum(x => x.StarCount);
+			if (stars < reward.StarCount)
+				return _Error(new CampaignActRewardNotify(), eErrorType.CampaignActReward_The_Star_Is_Low);
+
+			act.RewardStarCount = reward.StarCount;
+			var characters = new List<CharacterInfo>();
+			var items = new List<ItemInfo>();
+			_AddReward((eRewardType)reward.RewardType, reward.RewardValue, reward.RewardCount, characters, items);
+			return new CampaignActRewardNotify { RefreshAct = act, RefreshCharacter = characters.FirstOrDefault(), RefreshItem = items.FirstOrDefault() };
 		}
 
 		public SingleEnterNotify SingleEnter(SingleEnterRequest request)
@@ -465,11 +703,331 @@ namespace GameServer
 					hist = new SingleMusicHistInfo { MusicGroup = group };
 					m_MusicHists.Add(hist);
 				}
+				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
+				m_SinglePoint += request.CharacterPlusPoint;
 				notify.MusicHist = hist;
+				notify.PreMyMusicRank = before;
+				notify.RecentMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
+				notify.MusicLeaderboard = new List<RankInfo> { notify.RecentMyMusicRank };
+				notify.RecentMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
+				notify.ScoreLeaderboard = new List<RankInfo> { notify.RecentMyScoreRank };
+				notify.RecentMyPointRank = _MyRank(m_SinglePoint, 0, 0);
+				notify.PointLeaderboard = new List<RankInfo> { notify.RecentMyPointRank };
 			}
 			return notify;
+		}
+		#endregion
+
+		#region Ranking (the one account is the only player on the boards)
+		public ModeInfoSingleRankNotify ModeInfoSingleRank(ModeInfoSingleRankRequest request)
+		{
+			var season = _SingleSeason();
+			var notify = new ModeInfoSingleRankNotify { IsSimple = request.IsSimple, SeasonIndex = season != null ? season.ID : 0 };
+			if (season != null)
+				notify.SingleRankingRemainTime = (int)Math.Max(0, (DateTime.Parse(season.SingleRankingEndTime) - DateTime.Now).TotalSeconds);
+			notify.SingleMusicRanks = m_MusicHists.ConvertAll(x => _MyRank(x.Score, x.MusicGroup, 0));
+			return notify;
+		}
+
+		public SingleMusicRankNotify SingleMusicRank(SingleMusicRankRequest request)
+		{
+			var hist = m_MusicHists.Find(x => x.MusicGroup == request.MusicGroupKey) ?? new SingleMusicHistInfo { MusicGroup = request.MusicGroupKey };
+			var notify = new SingleMusicRankNotify { MusicHist = hist, MyMusicRank = _MyRank(hist.Score, request.MusicGroupKey, request.MusicKey) };
+			if (hist.Score > 0)
+				notify.MusicLeaderboard = new List<RankInfo> { notify.MyMusicRank };
+			return notify;
+		}
+
+		public SingleMusicRankTopNotify SingleMusicRankTop(SingleMusicRankTopRequest request)
+		{
+			int score;
+			switch (request.RankType)
+			{
+				case eRankType.SingleMatchScoreRank: score = m_MusicHists.Sum(x => x.Score); break;
+				case eRankType.SingleMatchPointRank: score = m_SinglePoint; break;
+				default:
+					var hist = m_MusicHists.Find(x => x.MusicGroup == request.MusicGroupKey);
+					score = hist != null ? hist.Score : 0;
+					break;
+			}
+			var notify = new SingleMusicRankTopNotify { RankType = request.RankType };
+			if (score > 0 && request.RankTopCount > 0)
+				notify.Leaderboard = new List<RankInfo> { _MyRank(score, request.MusicGroupKey, request.MusicKey) };
+			return notify;
+		}
+
+		public SingleScoreRankNotify SingleScoreRank(SingleScoreRankRequest request)
+		{
+			// 시즌 점수 : 곡마다 가장 높은 점수의 합
+			int score = m_MusicHists.Sum(x => x.Score);
+			var season = _SingleSeason();
+			var notify = new SingleScoreRankNotify { MyScoreRank = _MyRank(score, 0, 0) };
+			notify.MyScoreHistory = new SingleHistInfo { SeasonNum = season != null ? season.ID : 0, Rank = notify.MyScoreRank.Ranking, Score = score };
+			if (score > 0)
+				notify.ScoreLeaderboard = new List<RankInfo> { notify.MyScoreRank };
+			return notify;
+		}
+
+		public SinglePointRankNotify SinglePointRank(SinglePointRankRequest request)
+		{
+			// 포인트 : 싱글 플레이의 CharacterPlusPoint 합
+			var notify = new SinglePointRankNotify { MyPointRank = _MyRank(m_SinglePoint, 0, 0) };
+			if (m_SinglePoint > 0)
+				notify.PointLeaderboard = new List<RankInfo> { notify.MyPointRank };
+			return notify;
+		}
+
+		public SingleScoreWeeklyTopNotify SingleScoreWeeklyTop(SingleScoreWeeklyTopRequest request)
+		{
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new SingleScoreWeeklyTopNotify(), eErrorType.Community_Friend_NotFound);
+			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup }).ToList();
+			return new SingleScoreWeeklyTopNotify { Level = m_User.Level, ScoreWeeklyTop5 = top };
+		}
+
+		public SingleScoreTopSquadNotify SingleScoreTopSquad(SingleScoreTopSquadRequest request)
+		{
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new SingleScoreTopSquadNotify(), eErrorType.Community_Friend_Preset_NotFound);
+			return new SingleScoreTopSquadNotify { CharacterPresets = _TeamPresets() };
+		}
+
+		public FindPresetCharacterInfoNotify FindPresetCharacterInfo(FindPresetCharacterInfoRequest request)
+		{
+			// 이 서버의 팀은 이 계정의 것뿐
+			if (request.ProfileID != m_User.ProfileID)
+				return _Error(new FindPresetCharacterInfoNotify(), eErrorType.Community_Friend_NotFound);
+			return new FindPresetCharacterInfoNotify { ProfileID = m_User.ProfileID, CharacterPresets = _TeamPresets() };
+		}
+
+		private RankInfo _MyRank(int score, int musicGroupKey, int musicKey)
+		{
+			return new RankInfo
+			{
+				UID = m_User.Uid, ProfileID = m_User.ProfileID, ProfileImg = m_User.ProfileImg, Nick = m_User.Nick, AllowInfo = m_User.AllowMyInfo,
+				Ranking = score > 0 ? 1 : 0, Score = score, MusicGroupKey = musicGroupKey, MusicKey = musicKey,
+			};
+		}
+
+		private List<CharacterPresetInfo> _TeamPresets()
+		{
+			var preset = m_Presets.Find(x => x.Slot == CommonDefine.myroom_preset_slot_index);
+			var team = new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 };
+			return m_Characters.FindAll(x => team.Contains(x.CharacterSrl)).ConvertAll(x => new CharacterPresetInfo { CharacterKey = x.CharacterKey, Level = x.Level, Grade = x.Grade });
+		}
+
+		// 지금의 싱글 시즌 (bt_single_season)
+		private BaseCommon.BaseSingle_Season _SingleSeason()
+		{
+			return m_Tables.BaseSingle_Seasons.Find(x => DateTime.Parse(x.SingleRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.SingleRankingEndTime));
+		}
+		#endregion
+
+		#region Daily challenge (a week of courses, bt_dailychallenge_season; DayKey 1..7 from the weekly reset day)
+		public RefreshLeagueInfoNotify RefreshLeagueInfo(RefreshLeagueInfoRequest request)
+		{
+			return new RefreshLeagueInfoNotify { DayKey = _ChallengeDayKey() };
+		}
+
+		public ModeInfoDailyChallengeRankNotify ModeInfoDailyChallengeRank(ModeInfoDailyChallengeRankRequest request)
+		{
+			int dayKey = _ChallengeDayKey();
+			return new ModeInfoDailyChallengeRankNotify
+			{
+				SeasonIndex = m_ChallengeWeek, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
+				MyDayInfos = m_ChallengeScores.Select(x => new DailyChallengeDayInfo { DayKey = x.Key, Score = x.Value }).ToList(),
+			};
+		}
+
+		public DailyChallengeRankNotify DailyChallengeRank(DailyChallengeRankRequest request)
+		{
+			var notify = new DailyChallengeRankNotify { MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime() };
+			if (notify.MyLeagueInfo.Score > 0)
+				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.MyLeagueInfo.Score, 0, 0) };
+			return notify;
+		}
+
+		public DailyChallengeEnterNotify DailyChallengeEnter(DailyChallengeEnterRequest request)
+		{
+			// 오늘 코스는 랭킹 스태미나 하나, 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
+			int today = _ChallengeDayKey();
+			if (request.DayKey > today || request.DayKey < 1)
+				return _Error(new DailyChallengeEnterNotify(), eErrorType.DailyChallenge_NextDays);
+			if (request.DayKey == today)
+			{
+				if (m_User.SingleRankingSta < 1)
+					return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
+				m_User.SingleRankingSta--;
+			}
+			else if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("DailyRankEnterCash") * (today - request.DayKey)))
+				return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Cash_is_Lack);
+			m_ChallengeDayKey = request.DayKey;
+			return new DailyChallengeEnterNotify { RankSta = m_User.SingleRankingSta };
+		}
+
+		public DailyChallengeLeaveNotify DailyChallengeLeave(DailyChallengeLeaveRequest request)
+		{
+			if (m_ChallengeDayKey == 0)
+				return _Error(new DailyChallengeLeaveNotify(), eErrorType.DailyChallenge_LeaveFailed);
+			var notify = new DailyChallengeLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, PlayDayKey = m_ChallengeDayKey, CurDayKey = _ChallengeDayKey() };
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie;
+			notify.PreMyRank = _MyLeague();
+			if (notify.IsClear)
+			{
+				// 날마다 가장 높은 점수
+				long best;
+				m_ChallengeScores.TryGetValue(m_ChallengeDayKey, out best);
+				m_ChallengeScores[m_ChallengeDayKey] = Math.Max(best, request.Score);
+				notify.Score = request.Score;
+			}
+			m_ChallengeDayKey = 0;
+			notify.SeasonIndex = m_ChallengeWeek;
+			notify.RecentMyRank = _MyLeague();
+			if (notify.RecentMyRank.Score > 0)
+				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.RecentMyRank.Score, 0, 0) };
+			notify.RankSta = m_User.SingleRankingSta;
+			notify.RemainTime = _ChallengeRemainTime();
+			return notify;
+		}
+
+		// 이번 주의 날 (1 부터) : 시즌 시작부터 주 단위, 주는 WeeklyScoreResetDay (DayOfWeek) 에 시작. 새 주면 점수는 처음부터
+		private int _ChallengeDayKey()
+		{
+			var season = m_Tables.BaseDailychallenge_Seasons.Find(x => DateTime.Parse(x.WeeklyRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.WeeklyRankingEndTime));
+			if (season == null)
+				return 0;
+			int dayKey = ((int)DateTime.Today.DayOfWeek - season.WeeklyScoreResetDay + 7) % 7 + 1;
+			int week = (DateTime.Today.AddDays(1 - dayKey) - DateTime.Parse(season.WeeklyRankingStartTime).Date).Days / 7 + 1;
+			if (week != m_ChallengeWeek)
+			{
+				m_ChallengeWeek = week;
+				m_ChallengeScores.Clear();
+			}
+			return dayKey;
+		}
+
+		private int _ChallengeRemainTime()
+		{
+			return (int)(DateTime.Today.AddDays(8 - _ChallengeDayKey()) - DateTime.Now).TotalSeconds;
+		}
+
+		private DailyChallengeLeagueInfo _MyLeague()
+		{
+			long score = m_ChallengeScores.Values.Sum();
+			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeWeek, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
+		}
+		#endregion
+
+		#region Showcase
+		public ShowcaseEnterNotify ShowcaseEnter(ShowcaseEnterRequest request)
+		{
+			// 층 (bt_showcase) 은 깬 층의 다음까지, 값은 PlayPriceCount 쇼케이스 스태미나
+			BaseCommon.BaseShowcase floor;
+			if (!m_Tables.BaseShowcases_ID.TryGetValue(request.PlayFloor, out floor))
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_Is_Not_Found_FloorInfo);
+			if (request.PlayFloor > m_Showcase.BestFloor + 1)
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_Is_Not_Floor);
+			if (m_User.ShowcaseSta < floor.PlayPriceCount)
+				return _Error(new ShowcaseEnterNotify(), eErrorType.Showcase_ShowcaseSta_Is_lack);
+
+			m_User.ShowcaseSta -= floor.PlayPriceCount;
+			m_ShowcaseFloor = floor.ID;
+			return new ShowcaseEnterNotify { ShowcaseSta = m_User.ShowcaseSta, RefreshShowcase = m_Showcase };
+		}
+
+		public ShowcaseLeaveNotify ShowcaseLeave(ShowcaseLeaveRequest request)
+		{
+			BaseCommon.BaseShowcase floor;
+			if (m_ShowcaseFloor == 0 || !m_Tables.BaseShowcases_ID.TryGetValue(m_ShowcaseFloor, out floor))
+				return _Error(new ShowcaseLeaveNotify(), eErrorType.Showcase_Is_Not_Playing);
+			m_ShowcaseFloor = 0;
+
+			// 깨면 (MusicClearBaseScore 이상) 처음은 FirstClearReward, 다시는 ClearReward
+			var notify = new ShowcaseLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, IsMissionComplete = request.IsMissionComplete, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && request.Score >= floor.MusicClearBaseScore;
+			if (notify.IsClear)
+			{
+				bool first = floor.ID > m_Showcase.BestFloor;
+				var reward = first
+					? new CampaignReward { Number = 1, Type = (eRewardType)floor.FirstClearRewardType, Value = floor.FirstClearRewardValue, Count = floor.FirstClearRewardCount }
+					: new CampaignReward { Number = 1, Type = (eRewardType)floor.ClearRewardType, Value = floor.ClearRewardValue, Count = floor.ClearRewardCount };
+				_AddReward(reward.Type, reward.Value, reward.Count, notify.RefreshCharacters, notify.RefreshItems);
+				notify.Rewards = new List<CampaignReward> { reward };
+				m_Showcase.BestFloor = Math.Max(m_Showcase.BestFloor, floor.ID);
+				_AddExp(floor.RewardExp);
+			}
+			notify.RefreshShowcase = m_Showcase;
+			return notify;
+		}
+		#endregion
+
+		#region Friends
+		public FriendListSyncNotify FriendListSync(FriendListSyncRequest request)
+		{
+			// 카카오 친구 목록 : 이 서버가 아는 것 (보낸 시간들) 을 붙여서. 이 서버의 유저는 하나뿐이라 친구의 UID 는 0
+			var friends = new List<FriendListInfo>();
+			foreach (var friend in request.FriendList)
+			{
+				var known = m_Friend.FriendList.Find(x => x.ProfileID == friend.ProfileID);
+				friends.Add(known ?? new FriendListInfo { ProfileID = friend.ProfileID });
+			}
+			m_Friend.FriendList = friends;
+			return new FriendListSyncNotify { FriendList = friends };
+		}
+
+		public FriendInviteNotify FriendInvite(FriendInviteRequest request)
+		{
+			// 초대 수가 bt_friends_invite_reward 의 InviteCount 에 닿으면 그 보상을 우편함으로
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendInviteNotify(), eErrorType.Community_Friend_NotFound);
+			// 초대는 하루 메시지 수에 세지 않음
+			m_Friend.InviteCount++;
+			friend.InviteLastTime = _Now();
+			var notify = new FriendInviteNotify { targetProfileID = friend.ProfileID, InviteCount = m_Friend.InviteCount, InviteLastTime = friend.InviteLastTime };
+			var reward = m_Tables.BaseFriends_Invite_Rewards.Find(x => x.InviteCount == m_Friend.InviteCount);
+			if (reward != null)
+			{
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)reward.InviteRewardGiftType, reward.InviteRewardGiftValue, reward.InviteRewardGiftCount);
+				notify.IsInviteFriendReward = 1;
+			}
+			return notify;
+		}
+
+		public FriendGiftSendNotify FriendGiftSend(FriendGiftSendRequest request)
+		{
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendGiftSendNotify(), eErrorType.Community_Friend_NotFound);
+			_DailyRefresh();
+			m_Friend.DaillyMessageCount++;
+			friend.GiftSendLastTime = _Now();
+			return new FriendGiftSendNotify { targetProfileID = friend.ProfileID, DaillyMessageCount = m_Friend.DaillyMessageCount, GiftSendLastTime = friend.GiftSendLastTime, DailyRefreshDate = m_Friend.DailyRefreshDate };
+		}
+
+		public FriendBoastSendNotify FriendBoastSend(FriendBoastSendRequest request)
+		{
+			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
+			if (friend == null)
+				return _Error(new FriendBoastSendNotify(), eErrorType.Community_Friend_NotFound);
+			_DailyRefresh();
+			m_Friend.DaillyMessageCount++;
+			m_Friend.DaillyBoastCount++;
+			friend.BoastSendLastTime = _Now();
+			return new FriendBoastSendNotify { targetProfileID = friend.ProfileID, DaillyBoastCount = m_Friend.DaillyBoastCount, DaillyMessageCount = m_Friend.DaillyMessageCount, BoastSendLastTime = friend.BoastSendLastTime, DailyRefreshDate = m_Friend.DailyRefreshDate };
+		}
+
+		// 하루 메시지 수는 날이 바뀌면 처음부터 (DailyRefreshDate : 그날 첫 메시지의 UTC 초, AccountManager.IsKakaoDaliyMsgMax)
+		private void _DailyRefresh()
+		{
+			if (DateTimeOffset.FromUnixTimeSeconds(m_Friend.DailyRefreshDate).LocalDateTime.Date != DateTime.Today)
+			{
+				m_Friend.DailyRefreshDate = _Now();
+				m_Friend.DaillyMessageCount = 0;
+				m_Friend.DaillyBoastCount = 0;
+			}
 		}
 		#endregion
 
@@ -510,7 +1068,7 @@ namespace GameServer
 				default:
 					return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_Is_Not_Found_BaseStoreInfo);
 			}
-			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StorePrice))
+			if (store.StoreMenuType != (int)CommonDefine.StoreMenuType.Gacha && !_Pay(store.StorePriceType, store.StoreRetailPrice))
 				return _Error(new StoreBuyNotify(), eErrorType.StoreBuy_The_Money_Is_Low);
 
 			var notify = new StoreBuyNotify { Rewards = rewards, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
@@ -520,7 +1078,94 @@ namespace GameServer
 			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
 			notify.GachaTicketCount = m_User.GachaTicketCount;
 			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			notify.RefreshEventBoughts = m_EventBoughts;
 			return notify;
+		}
+
+		public StoreMoneyBuyStartNotify StoreMoneyBuyStart(StoreMoneyBuyStartRequest request)
+		{
+			// 현금 상품 (StorePriceType 99) : 구매 토큰을 주고, 결제가 끝나면 StoreMoneyBuyEnd 가 그 토큰으로 상품을 받음
+			BaseCommon.BaseStore store;
+			if (!m_Tables.BaseStores_StoreID.TryGetValue(request.StoreKey, out store) || store.StorePriceType != (int)CommonDefine.MoneyType.Real)
+				return _Error(new StoreMoneyBuyStartNotify(), eErrorType.StoreMoneyBuyStart_Is_Not_Found_BaseStoreInfo);
+			if (m_EventBoughts.Contains(store.StoreID))
+				return _Error(new StoreMoneyBuyStartNotify(), eErrorType.StoreMoneyBuyStart_Already_Bought_StoreItem);
+
+			string token = Guid.NewGuid().ToString("N");
+			m_Purchases[token] = store.StoreID;
+			var info = new StoreMoneyInfo { StoryKey = store.StoreID, Items = _MoneyStoreItems(store), Value = store.StoreRetailPrice, IsMonthly = store.StoreMenuType == (int)CommonDefine.StoreMenuType.Vip };
+			return new StoreMoneyBuyStartNotify { PurchaseToken = token, StoreInfo = info };
+		}
+
+		public StoreMoneyBuyEndNotify StoreMoneyBuyEnd(StoreMoneyBuyEndRequest request)
+		{
+			int storeID;
+			if (request.PurchaseToken == null || !m_Purchases.TryGetValue(request.PurchaseToken, out storeID))
+				return _Error(new StoreMoneyBuyEndNotify(), eErrorType.StoreMoneyBuyEnd_Is_Not_Found_BaseStoreInfo);
+			m_Purchases.Remove(request.PurchaseToken);
+
+			var store = m_Tables.BaseStores_StoreID[storeID];
+			var notify = new StoreMoneyBuyEndNotify { Rewards = _MoneyStoreItems(store), RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			foreach (var item in notify.Rewards)
+				_AddReward(item.Type, item.Value, item.Count, notify.RefreshCharacters, notify.RefreshItems);
+			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Event)
+				m_EventBoughts.Add(store.StoreID);
+			// VIP 포인트 : 이 서버에서는 값 100 마다 1
+			m_User.VipPoint += store.StoreRetailPrice / 100;
+			BaseCommon.BaseStore_Monthly monthly;
+			if (store.StoreMenuType == (int)CommonDefine.StoreMenuType.Vip && m_Tables.BaseStore_Monthlys_MonthlyID.TryGetValue(store.StoreValue, out monthly))
+			{
+				m_Periods.RemoveAll(x => x.PeriodKey == store.StoreValue);
+				m_Periods.Add(new StorePeriodInfo { PeriodKey = store.StoreValue, RemainDay = monthly.MonthlyPackageDaily });
+			}
+			notify.RereshFreeGachaCount = m_User.FreeGachaCount;
+			notify.RereshFreeGachaSpecialCount = m_User.FreeGachaSpecialCount;
+			notify.GachaTicketCount = m_User.GachaTicketCount;
+			notify.GachaSpecialTicketCount = m_User.GachaSpecialTicketCount;
+			notify.RefreshEventBoughts = m_EventBoughts;
+			notify.RefreshStorePeriods = m_Periods;
+			return notify;
+		}
+
+		public VipRewardNotify VipReward(VipRewardRequest request)
+		{
+			// 다음 VIP 등급 (bt_vip) 의 포인트에 닿으면 등급을 올리고 그 등급의 보상 (bt_vip_reward) 을 우편함으로
+			var next = m_Tables.BaseVips.Find(x => x.ID == m_User.VipGrade + 1);
+			if (next == null || m_User.VipPoint < next.VipPoint)
+				return _Error(new VipRewardNotify(), eErrorType.DB_User_Info_Update_Failed);
+			m_User.VipGrade = next.ID;
+			foreach (var reward in m_Tables.BaseVip_Rewards.FindAll(x => x.VipRewardID == next.ID))
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)reward.GiftType, reward.GiftValue, reward.VipRewardItemCount);
+			return new VipRewardNotify();
+		}
+
+		// 현금 상품의 내용 : 캐시 (StoreValue 만큼), 이벤트 패키지 (bt_store_event 의 PackageId -> bt_store_package), 월정액 (bt_store_monthly 의 바로 받는 것)
+		private List<StoreItemInfo> _MoneyStoreItems(BaseCommon.BaseStore store)
+		{
+			var items = new List<StoreItemInfo>();
+			BaseCommon.BaseStore_Event storeEvent;
+			BaseCommon.BaseStore_Monthly monthly;
+			switch ((CommonDefine.StoreMenuType)store.StoreMenuType)
+			{
+				case CommonDefine.StoreMenuType.Cash:
+					items.Add(new StoreItemInfo { Type = eRewardType.Cash, Count = store.StoreValue, GiftType = eGiftRewardType.User, GiftValue = (int)eGiftRewardSubUserType.Cash, GiftCount = store.StoreValue });
+					break;
+				case CommonDefine.StoreMenuType.Event:
+					if (m_Tables.BaseStore_Events_EventID.TryGetValue(store.StoreValue, out storeEvent))
+					{
+						foreach (var package in m_Tables.BaseStore_Packages.FindAll(x => x.PackageID == storeEvent.PackageId))
+						{
+							int count = package.PackageItemCount + package.PackageItemBonusCount;
+							items.Add(new StoreItemInfo { Type = (eRewardType)package.PackageItemType, Value = package.PackageItemValue, Count = count, GiftType = (eGiftRewardType)package.GiftType, GiftValue = package.GiftValue, GiftCount = count });
+						}
+					}
+					break;
+				case CommonDefine.StoreMenuType.Vip:
+					if (m_Tables.BaseStore_Monthlys_MonthlyID.TryGetValue(store.StoreValue, out monthly))
+						items.Add(new StoreItemInfo { Type = (eRewardType)monthly.MonthlyPackageItemType, Value = monthly.MonthlyPackageItemValue, Count = monthly.MonthlyPackageItemCount, GiftType = (eGiftRewardType)monthly.MonthlyGiftType, GiftValue = monthly.MonthlyGiftValue, GiftCount = monthly.MonthlyPackageItemCount });
+					break;
+			}
+			return items;
 		}
 
 		// 가챠 값 : 무료 횟수 (GachaFreeType 1 보통, 2 고급), 티켓 (GachaTicketType 1 보통, 2 고급), 아니면 상품 값
@@ -541,7 +1186,7 @@ namespace GameServer
 						return m_User.GachaSpecialTicketCount-- > 0;
 					return false;
 			}
-			return _Pay(store.StorePriceType, store.StorePrice);
+			return _Pay(store.StorePriceType, store.StoreRetailPrice);
 		}
 
 		private static T _Pick<T>(List<T> rows, Func<T, int> prob) where T : class
@@ -573,6 +1218,31 @@ namespace GameServer
 			};
 			m_Characters.Add(character);
 			return character;
+		}
+
+		private StageInfo _Stage(BaseCommon.BaseStage stage)
+		{
+			var info = m_Stages.Find(x => x.StageKey == stage.ID);
+			if (info == null)
+			{
+				info = new StageInfo { StageKey = stage.ID };
+				m_Stages.Add(info);
+			}
+			return info;
+		}
+
+		// 막 : 마지막 스테이지 (bt_act 의 EndStage) 를 깨면 IsClear
+		private ActInfo _Act(int actKey)
+		{
+			var act = m_Acts.Find(x => x.ActKey == actKey);
+			if (act == null)
+			{
+				act = new ActInfo { ActKey = actKey };
+				m_Acts.Add(act);
+			}
+			BaseCommon.BaseAct baseAct;
+			act.IsClear = m_Tables.BaseActs_ID.TryGetValue(actKey, out baseAct) && m_Stages.Exists(x => x.StageKey == baseAct.EndStage && x.ClearCount > 0);
+			return act;
 		}
 
 		private PresetCharacterInfo _Preset(byte slot, List<long> team)
