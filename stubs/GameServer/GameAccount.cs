@@ -33,6 +33,7 @@ namespace GameServer
 		private readonly Dictionary<long, DateTime> m_ScheduleStarts = new Dictionary<long, DateTime>();
 		private readonly List<ItemInfo> m_Items = new List<ItemInfo>();
 		private readonly List<GiftInfo> m_Gifts = new List<GiftInfo>();
+		private readonly List<GiftInfo> m_Storage = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
 		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
 		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
@@ -160,6 +161,7 @@ namespace GameServer
 			m_ScheduleStarts.Clear();
 			m_Items.Clear();
 			m_Gifts.Clear();
+			m_Storage.Clear();
 			m_Stages.Clear();
 			m_Acts.Clear();
 			m_EventBoughts.Clear();
@@ -310,7 +312,7 @@ namespace GameServer
 
 		public GiftListNotify GiftList(GiftListRequest request)
 		{
-			return new GiftListNotify { GiftInfos = m_Gifts.ToList() };
+			return new GiftListNotify { GiftInfos = m_Gifts.ToList(), StorageInfos = m_Storage.ToList() };
 		}
 
 		public GiftReciveNotify GiftRecive(GiftReciveRequest request)
@@ -326,6 +328,25 @@ namespace GameServer
 					_AddReward((eRewardType)(int)gift.RewardType, gift.RewardValue, gift.RewardCount, notify.RefreshCharacters, notify.RefreshItems); // 5, 6, 7 : eRewardType 와 같은 값
 			}
 			notify.RefreshGiftInfos = m_Gifts.ToList();
+			notify.RefreshGiftCount = m_Gifts.Count;
+			notify.RefreshGachaTicket = m_User.GachaTicketCount;
+			notify.RefreshGachaSpecialTicket = m_User.GachaSpecialTicketCount;
+			return notify;
+		}
+
+		public StorageReceiveNotify StorageReceive(StorageReceiveRequest request)
+		{
+			// 보관함의 아이템을 가방에 자리가 있는 만큼
+			var notify = new StorageReceiveNotify { RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
+			var stored = request.ReciveType == eGiftReciveType.ReciveOne ? m_Storage.FindAll(x => x.GiftSrl == request.GiftSrl) : m_Storage.ToList();
+			foreach (var gift in stored)
+			{
+				if (m_Items.Count >= (m_User.ItemSlotGrade + 1) * _Config("InventorySlotIncrease"))
+					break;
+				m_Storage.Remove(gift);
+				notify.RefreshItems.Add(_AddItem(gift.RewardValue));
+			}
+			notify.RefreshGiftInfos = m_Storage.ToList();
 			notify.RefreshGiftCount = m_Gifts.Count;
 			notify.RefreshGachaTicket = m_User.GachaTicketCount;
 			notify.RefreshGachaSpecialTicket = m_User.GachaSpecialTicketCount;
@@ -1378,8 +1399,14 @@ namespace GameServer
 					characters.Add(owned ?? _AddCharacter(value));
 					break;
 				case eRewardType.Item:
+					// 가방 ((ItemSlotGrade + 1) * InventorySlotIncrease 칸, AccountManager.GetMaxInvenCount) 이 차면 보관함으로
 					for (int i = 0; i < count; i++)
-						items.Add(_AddItem(value));
+					{
+						if (m_Items.Count < (m_User.ItemSlotGrade + 1) * _Config("InventorySlotIncrease"))
+							items.Add(_AddItem(value));
+						else
+							m_Storage.Add(new GiftInfo { GiftSrl = m_NextSrl++, RewardType = eGiftRewardType.Item, RewardValue = value, RewardCount = 1 });
+					}
 					break;
 				case eRewardType.CharacterSoul:
 					// 가진 캐릭터의 소울
