@@ -55,6 +55,9 @@ namespace GameServer
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
 		private long m_NextSrl = 1;
+		private DateTime m_CampaignStaTime;
+		private DateTime m_RankingStaTime;
+		private DateTime m_SkillPointTime;
 
 		public bool IsLogin { get; private set; }
 		public long UID { get { return m_User != null ? m_User.Uid : 0; } }
@@ -81,10 +84,12 @@ namespace GameServer
 			lock (m_Lock)
 			{
 				BaseNotify notify;
+				_Regain();
 				if (handler != null && m_User == null && !s_LoginCommands.Contains(command))
 					notify = _Error((BaseNotify)Activator.CreateInstance(notifyType), eErrorType.Login_UserNotFound);
 				else
 					notify = handler != null ? (BaseNotify)handler.Invoke(this, new[] { args[0] }) : (BaseNotify)Activator.CreateInstance(notifyType);
+				_Regain();
 				_Complete(notify);
 				var serializeArgs = new object[] { notify, json };
 				typeof(RCommon.MiniJsonConvert).GetMethod("Serialize_" + command + "Notify", new[] { notifyType, typeof(Dictionary<string, object>).MakeByRefType() }).Invoke(null, serializeArgs);
@@ -1432,6 +1437,36 @@ namespace GameServer
 				case eGiftRewardSubUserType.GachaTicket: m_User.GachaTicketCount += count; break;
 				case eGiftRewardSubUserType.GachaSpecialTicket: m_User.GachaSpecialTicketCount += count; break;
 			}
+		}
+
+		// 스태미나와 스킬 포인트는 주기 (…CycleSecond) 마다 하나씩 최대 (…Max) 까지 돌아옴, RemainSecond 는 다음 하나까지
+		private void _Regain()
+		{
+			if (m_User == null)
+				return;
+			_Regain(ref m_User.CampaignSta, ref m_User.CampaignStaRemainSecond, ref m_CampaignStaTime, "SingleStaminaMax", "SingleStaminaCycleSecond");
+			_Regain(ref m_User.SingleRankingSta, ref m_User.SingleRankingStaRemainSecond, ref m_RankingStaTime, "RankingStaminaMax", "RankingStaminaCycleSecond");
+			_Regain(ref m_User.SkillPoint, ref m_User.SkillPointRemainSecond, ref m_SkillPointTime, "SkillPointMax", "SkillPointCycleSecond");
+		}
+
+		private void _Regain(ref int value, ref int remainSecond, ref DateTime since, string maxConfig, string cycleConfig)
+		{
+			int max = _Config(maxConfig);
+			int cycle = _Config(cycleConfig);
+			DateTime now = DateTime.Now;
+			if (value < max && cycle > 0)
+			{
+				int gained = (int)((now - since).TotalSeconds / cycle);
+				value = Math.Min(max, value + gained);
+				since = since.AddSeconds(gained * cycle);
+			}
+			if (value >= max || cycle <= 0)
+			{
+				since = now;
+				remainSecond = 0;
+			}
+			else
+				remainSecond = cycle - (int)(now - since).TotalSeconds;
 		}
 
 		private void _AddExp(int exp)
