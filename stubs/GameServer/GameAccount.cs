@@ -58,6 +58,7 @@ namespace GameServer
 		private DateTime m_CampaignStaTime;
 		private DateTime m_RankingStaTime;
 		private DateTime m_SkillPointTime;
+		private DateTime m_DailyResetDay;
 
 		public bool IsLogin { get; private set; }
 		public long UID { get { return m_User != null ? m_User.Uid : 0; } }
@@ -1447,6 +1448,16 @@ namespace GameServer
 			_Regain(ref m_User.CampaignSta, ref m_User.CampaignStaRemainSecond, ref m_CampaignStaTime, "SingleStaminaMax", "SingleStaminaCycleSecond");
 			_Regain(ref m_User.SingleRankingSta, ref m_User.SingleRankingStaRemainSecond, ref m_RankingStaTime, "RankingStaminaMax", "RankingStaminaCycleSecond");
 			_Regain(ref m_User.SkillPoint, ref m_User.SkillPointRemainSecond, ref m_SkillPointTime, "SkillPointMax", "SkillPointCycleSecond");
+
+			// 쇼케이스 플레이 수와 무료 가챠는 날마다 처음으로
+			if (m_DailyResetDay != DateTime.Today)
+			{
+				m_DailyResetDay = DateTime.Today;
+				m_User.ShowcaseSta = Math.Max(m_User.ShowcaseSta, _Config("ShowCasePlayCountMax"));
+				m_User.FreeGachaCount = Math.Max(m_User.FreeGachaCount, _Config("FreeGachaNormalMaxCount"));
+				m_User.FreeGachaSpecialCount = Math.Max(m_User.FreeGachaSpecialCount, _Config("FreeGachaSpecialMaxCount"));
+			}
+			m_User.ShowcaseStaRemainSecond = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
 		}
 
 		private void _Regain(ref int value, ref int remainSecond, ref DateTime since, string maxConfig, string cycleConfig)
