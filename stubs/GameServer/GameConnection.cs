@@ -132,6 +132,8 @@ namespace GameServer
 					m_Session.SentPackets.RemoveAll(x => x.Seed <= content.ToInt32("S"));
 					return;
 				case "PrivateReConnectionReMainPacket":
+					// 로그인 전의 재접속은 새 세션 : Seed 는 클라이언트가 받은 수에서 이어감
+					m_Session.SendSeed = Math.Max(m_Session.SendSeed, content.ToInt32("S"));
 					foreach (var sent in m_Session.SentPackets.ToArray())
 					{
 						if (sent.Seed > content.ToInt32("S"))
