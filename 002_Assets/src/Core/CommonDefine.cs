@@ -399,7 +399,7 @@ public static class CommonDefine
 		MaxBoastStamina = 11,
 	}
 
-	public static readonly string[] VIP_GRADE_TYPE = { "IconVip0", "IconVip1", "IconVip2", "IconVip3", "IconVip4", "IconVip5", "IconVip6", "IconVip7", "IconVip8", "IconVip9", "IconVip10" };
+	public static readonly string[] VIP_GRADE_TYPE = { "IconVip0", "IconVip1", "IconVip2", "IconVip3", "IconVip4", "IconVip5", "IconVip6", "IconVip7", "IconVip8", "IconVip9", "IconVip10", "IconVip11", "IconVip12", "IconVip13", "IconVip14", "IconVip15" };
 
 	/// <summary>VIP 효과 값이 비율(%)이면 true, 횟수/수치면 false.</summary>
 	public static bool GetVipAchieve(int vipType)
