@@ -20,11 +20,6 @@ public class PanelJudgment : UIPopupPanel
 	private bool mAwaken;
 	private Vector3 hidePos = new Vector3(-1000000, 0, 0);
 
-	public GameObject _gameObject
-	{
-		get { return gameObject; }
-	}
-
 	void Awake()
 	{
 		Awaken();
