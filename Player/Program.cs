@@ -1,6 +1,6 @@
 // The start: does the Unity player's part and no more. It loads the scene Initialize and runs frames; each scene
 // is its root objects, made from the table below. Typed lines stand in for touches:
-//   click <object>   type <object> <text>   answer <button>   wait <seconds>   show   quit
+//   click <object>   type <object> <text>   touch <lane> [seconds]   answer <button>   wait <seconds>   show   quit
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -26,6 +26,35 @@ public static class Player
 			} },
 		{ "InitTutorial", () =>
 			{
+				Root(typeof(InitTutoPatternPlayer));
+				Root(typeof(InitTutoGameUI), c =>
+				{
+					// the top bar's art has a star for each of its three target scores
+					Keep(((InitTutoGameUI)c).m_panelInGameTop, "goStarOn", 3);
+					Keep(((InitTutoGameUI)c).m_panelInGameTop, "tStarTrans", 3);
+				});
+				Root(typeof(TimeLine), c =>
+				{
+					// the notes fall from the top centre to a hit line across the bottom of the screen
+					TimeLine line = (TimeLine)c;
+					line.noteStartPosition.position = new Vector3(0f, 0.8f, 0f);
+					line.noteEndStartPosition.position = new Vector3(-1.2f, -0.6f, 0f);
+					line.noteEndEndPosition.position = new Vector3(1.2f, -0.6f, 0f);
+				});
+				Root(typeof(NoteObjectPool), c =>
+				{
+					NoteObjectPool notes = (NoteObjectPool)c;
+					notes.defaultObjectPool.originalObject = Root(typeof(InitTutoNoteObject)).gameObject;
+					notes.longStartObjectPool.originalObject = Root(typeof(InitTutoLongNoteObject)).gameObject;
+					notes.longMiddleObjectPool.originalObject = Root(typeof(InitTutoLongNoteObject)).gameObject;
+					notes.longEndObjectPool.originalObject = Root(typeof(InitTutoNoteObject)).gameObject;
+				});
+				Root(typeof(CoolbombPool), c =>
+				{
+					CoolbombPool bombs = (CoolbombPool)c;
+					bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+					bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+				});
 				Component game = Root(typeof(InitTutoGame));
 				Set(game, "patternAssetName", "tuto_pattern");
 				Set(game, "clipName", "tuto_song");
@@ -65,6 +94,21 @@ public static class Player
 		for (int i = 1; i < types.Length; i++)
 			first.gameObject.AddComponent(types[i]);
 		return first;
+	}
+
+	// A root object with the values the scene gives its serialized fields before it wakes.
+	static Component Root(Type type, Action<Component> values)
+	{
+		return Engine.Create(type, type.Name, values);
+	}
+
+	// The scene's array holds that many elements.
+	static void Keep(Component component, string field, int count)
+	{
+		FieldInfo f = component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		Array all = (Array)f.GetValue(component), kept = Array.CreateInstance(all.GetType().GetElementType(), count);
+		Array.Copy(all, kept, count);
+		f.SetValue(component, kept);
 	}
 
 	// A value the scene gives a serialized field.
@@ -128,6 +172,16 @@ public static class Player
 				else
 					input.value = word.Length > 2 ? word[2] : "";
 				break;
+			case "touch":
+				// a finger on a lane of the hit line, held for a moment or the seconds given
+				if (TimeLine.Instance == null || word.Length < 2)
+				{
+					Console.WriteLine("no lanes");
+					break;
+				}
+				Vector3 at = Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture)));
+				Input.AddTouch(at, word.Length > 2 ? float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture) : 0.1f);
+				break;
 			case "answer":
 				NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
 				break;
@@ -140,7 +194,7 @@ public static class Player
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("click <object> | type <object> <text> | answer <button> | wait <seconds> | show | quit");
+				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | answer <button> | wait <seconds> | show | quit");
 				break;
 		}
 		return true;

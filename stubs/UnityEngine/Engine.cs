@@ -85,10 +85,13 @@ namespace UnityEngine
 			return (T)Create(typeof(T), name);
 		}
 
-		// A new root object with the component, its serialized references filled in as for a prefab.
-		public static Component Create(Type type, string name)
+		// A new root object with the component, its serialized references filled in as for a prefab; `values` gives
+		// the values the scene holds for it before it wakes.
+		public static Component Create(Type type, string name, Action<Component> values = null)
 		{
 			GameObject go = BuildPrefab(type, name);
+			if (values != null)
+				values(go.GetComponent(type));
 			Wake(go);
 			return go.GetComponent(type);
 		}
@@ -103,6 +106,7 @@ namespace UnityEngine
 			if (s_nextScene != null)
 				SwitchScene(s_nextScene);
 			Time.Advance(deltaTime);
+			Input.Advance();
 			foreach (Component c in s_components.ToArray())
 			{
 				if (c.m_enabledNow && !c.m_started && !c.m_destroyed)
@@ -163,6 +167,7 @@ namespace UnityEngine
 			s_nextScene = null;
 			s_loadedLevel = "";
 			Time.Clear();
+			Input.Clear();
 			Resources.ClearCache();
 			PlayerPrefs.Forget();
 		}

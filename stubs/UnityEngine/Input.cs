@@ -1,12 +1,54 @@
-// Stands in for the Unity engine: Input, Touch, Random, LayerMask, AnimationCurve. There are no keys or touches
-// here (the player takes typed commands instead).
+// Stands in for the Unity engine: Input, Touch, Random, LayerMask, AnimationCurve. There are no keys here; the
+// touches are the ones the start puts on the screen (AddTouch, from the player's typed commands).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Input
 	{
-		public static Touch[] touches { get { return new Touch[0]; } }
+		class Finger
+		{
+			public Touch touch;
+			public float liftAt;
+			public bool seen;
+		}
+
+		static readonly List<Finger> s_fingers = new List<Finger>();
+
+		public static Touch[] touches
+		{
+			get { return s_fingers.FindAll(f => f.seen).ConvertAll(f => f.touch).ToArray(); }
+		}
+
+		// Ours: a finger put down at a screen point and held for that long: Began in the next frame, Stationary while
+		// held, Ended in the frame it is lifted.
+		public static void AddTouch(Vector2 position, float seconds)
+		{
+			Finger finger = new Finger();
+			finger.touch.position = position;
+			finger.liftAt = Time.realtimeSinceStartup + seconds;
+			s_fingers.Add(finger);
+		}
+
+		// Each frame, before the scripts run.
+		internal static void Advance()
+		{
+			s_fingers.RemoveAll(f => f.touch.phase == TouchPhase.Ended);
+			foreach (Finger f in s_fingers)
+			{
+				if (!f.seen)
+					f.touch.phase = TouchPhase.Began;
+				else
+					f.touch.phase = Time.realtimeSinceStartup >= f.liftAt ? TouchPhase.Ended : TouchPhase.Stationary;
+				f.seen = true;
+			}
+		}
+
+		internal static void Clear()
+		{
+			s_fingers.Clear();
+		}
 
 		public static bool GetKeyDown(KeyCode key)
 		{
