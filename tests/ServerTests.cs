@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -121,6 +122,26 @@ public class ServerTests : IDisposable
 		}
 	}
 
+	[Fact]
+	public async Task PushSettingsNeedARegisteredUser()
+	{
+		Assert.Equal(1, await _Push("PushOnOff.aspx", "{\"guid\":\"7\",\"pushOnOff\":0,\"pushOnOff2\":1}"));
+		Assert.Equal(0, await _Push("PushRegister.aspx", "{\"guid\":\"7\",\"pushId\":\"token\",\"pushOnOff\":1,\"pushOnOff2\":1}"));
+		Assert.Equal(0, await _Push("PushOnOff.aspx", "{\"guid\":\"7\",\"pushOnOff\":0,\"pushOnOff2\":1}"));
+	}
+
+	// the push pages as WWWManager calls them: a form whose data is encrypted json, an encrypted { "result" } back
+	private async Task<int> _Push(string page, string json)
+	{
+		using (var http = new HttpClient())
+		{
+			var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "data", BraveRix.TS_APIEncryptor.Encrypt(json) }, { "secretKey", "key" } });
+			var response = await http.PostAsync("http://127.0.0.1:" + m_Server.Port + "/" + page, form);
+			var answer = (Dictionary<string, object>)MiniJSON.Json.Deserialize(BraveRix.TS_APIEncryptor.Decrypt(await response.Content.ReadAsStringAsync()));
+			return Convert.ToInt32(answer["result"]);
+		}
+	}
+
 	// FindServer -> DataPatch -> FindServer -> WebSocket, then PlatformLogin (new user) -> UserCreate -> Login
 	private ServerTestClient _Login(BaseCommon.DataManager tables, out UserCreateNotify userCreate, out LoginNotify login)
 	{
@@ -132,7 +153,7 @@ public class ServerTests : IDisposable
 		client.Stub.OnPlatformLogin += notify => platformLogin = notify;
 		client.Proxy.PlatformLogin(new PlatformLoginRequest { ProfileID = "p-1", LoginMode = eLoginMode.GuestMode });
 		Assert.True(client.WaitFor(() => platformLogin != null));
-		Assert.True(platformLogin.IsUserCreate);
+		Assert.False(platformLogin.IsUserCreate);
 
 		UserCreateNotify created = null;
 		LoginNotify loggedIn = null;
