@@ -32,7 +32,11 @@ public static class Player
 				Set(game, "bGSprName", "tuto_bg");
 			} },
 		{ "Title", () => Root(typeof(Title)) },
-		{ "Mainmenu", () => Root(typeof(Mainmenu)) },
+		{ "Mainmenu", () =>
+			{
+				Root(typeof(Mainmenu));
+				new GameObject("MyRoomBG").tag = "BGObject";		// the my-room's 3D background
+			} },
 		{ "Game", () =>
 			{
 				Root(typeof(Game));
@@ -53,6 +57,7 @@ public static class Player
 				GameObject camera = new GameObject("Camera");
 				camera.tag = "MainCamera";
 				camera.AddComponent<Camera>().transform.parent = uiRoot;
+				camera.AddComponent<UICamera>();
 				build();
 			};
 		}

@@ -694,30 +694,52 @@ namespace UnityEngine
 		// For each serialized field of a reference type left null by the field initializers: a child object named after it.
 		static void Fill(Component c, int depth)
 		{
-			if (depth >= FillDepth || c.GetType().Assembly == typeof(Engine).Assembly)
+			if (c.GetType().Assembly != typeof(Engine).Assembly)
+				Fill(c, c, depth);
+		}
+
+		// The fields of a component or of a [Serializable] value it holds (whose references are children of the owner).
+		static void Fill(object c, Component owner, int depth)
+		{
+			if (depth >= FillDepth)
 				return;
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
+				Type ft = f.FieldType;
+				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsValueClass(ft.GetGenericArguments()[0]) && !f.IsDefined(typeof(HideInInspector), true))
+				{
+					IList values = (IList)(f.GetValue(c) ?? Activator.CreateInstance(ft));		// the art's entries replace an empty initializer
+					for (int i = values.Count; i < FillCount; i++)
+						values.Add(NewValue(ft.GetGenericArguments()[0], owner, depth, i));
+					f.SetValue(c, values);
+					continue;
+				}
 				if (f.IsDefined(typeof(HideInInspector), true) || f.GetValue(c) != null)
 					continue;
-				Type ft = f.FieldType;
 				if (IsReference(ft))
 				{
-					f.SetValue(c, MakeChild(c, f.Name, ft, depth));
+					f.SetValue(c, MakeChild(owner, f.Name, ft, depth));
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
 					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);
 					for (int i = 0; i < FillCount; i++)
-						array.SetValue(MakeChild(c, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
+						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
 					f.SetValue(c, array);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
 				{
 					IList list = (IList)Activator.CreateInstance(ft);
 					for (int i = 0; i < FillCount; i++)
-						list.Add(MakeChild(c, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
+						list.Add(MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
 					f.SetValue(c, list);
+				}
+				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsValueClass(ft.GetElementType()))
+				{
+					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);		// as the art sets them up
+					for (int i = 0; i < FillCount; i++)
+						array.SetValue(NewValue(ft.GetElementType(), owner, depth, i), i);
+					f.SetValue(c, array);
 				}
 				else if (ft.IsArray)
 				{
@@ -727,17 +749,40 @@ namespace UnityEngine
 				{
 					f.SetValue(c, string.Empty);
 				}
+				else if (IsValueClass(ft))
+				{
+					f.SetValue(c, NewValue(ft, owner, depth, 0));
+				}
 				else if (!typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 				{
-					f.SetValue(c, Activator.CreateInstance(ft));		// a list, or a [Serializable] class
+					f.SetValue(c, Activator.CreateInstance(ft));		// a list
 				}
 			}
+		}
+
+		// A [Serializable] class of the scripts, held by value in a serialized field
+		static bool IsValueClass(Type t)
+		{
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(Engine).Assembly && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		// the i-th of an array: its enum fields (a key, as in a table by scene) hold the enum's i-th value
+		static object NewValue(Type t, Component owner, int depth, int i)
+		{
+			object value = Activator.CreateInstance(t);
+			foreach (FieldInfo f in SerializedFields(t))
+			{
+				if (f.FieldType.IsEnum && i < Enum.GetValues(f.FieldType).Length)
+					f.SetValue(value, Enum.GetValues(f.FieldType).GetValue(i));
+			}
+			Fill(value, owner, depth + 1);
+			return value;
 		}
 
 		static Object MakeChild(Component owner, string name, Type type, int depth)
 		{
 			GameObject child = new GameObject(name);
-			child.transform.SetParent(owner.transform, false);
+			child.transform.SetParent(Parent(owner, name), false);
 			if (type == typeof(GameObject))
 				return child;
 			if (type == typeof(Transform))
@@ -746,6 +791,16 @@ namespace UnityEngine
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
 			return c;
+		}
+
+		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
+		static Transform Parent(Component owner, string name)
+		{
+			int bracket = name.IndexOf('[');
+			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
+			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+			object value = f != null ? f.GetValue(owner) : null;
+			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;
 		}
 
 		// Unity's serialized fields: public or [SerializeField], not static, readonly or [NonSerialized], base classes included.

@@ -147,8 +147,8 @@ namespace UnityEngine
 			return ComponentClass(className);
 		}
 
-		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds) and "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands)
+		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
+		// components that the art puts beside that class wherever it stands) and "ClassName.field < otherField"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -161,11 +161,19 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
 			}
+		}
+
+		// "ClassName.field < otherField": the art puts the field's objects under the other field's object
+		internal static string PlacedUnder(Type type, string field)
+		{
+			ReadPrefabList();
+			string under;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
