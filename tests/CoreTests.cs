@@ -1,8 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-public class CoreTests
+public class CoreTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+
 	class CoreTestData
 	{
 	}

@@ -3,8 +3,13 @@ using Xunit;
 
 // UIPopupPanelManager's stack of popups: the top one has the focus and gives it back when it goes out;
 // and the project's text encryption turns back what it made.
-public class PanelTests
+public class PanelTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+
 	public class TestPanel : UIPopupPanel
 	{
 		public int focusCount;

@@ -5,8 +5,13 @@ using ZenvoNia.Client.BaseDatas;
 
 // The in-game panels follow GameUI (a hit shows its judgment and the score; a failed play opens the mode's
 // failed result with the reason), and the reusing grid shows a longer list through its few cells.
-public class WidgetTests
+public class WidgetTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+
 	public class Item : IReuseCellData
 	{
 		public int Index { get; set; }
