@@ -205,10 +205,19 @@ public static class Player
 		return true;
 	}
 
-	// The screen: the active panels, each with its active labels' text, and any open native dialog.
+	// The screen: the active panels, each with its active labels' text and buttons, the scene's own buttons, and any
+	// open native dialog.
 	public static void Show()
 	{
 		Console.WriteLine("scene " + Application.loadedLevelName);
+		List<string> sceneButtons = new List<string>();
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			if (go.activeInHierarchy && go.GetComponent<UIEventListener>() != null && !InPanel(go.transform))
+				sceneButtons.Add(go.name);
+		}
+		if (sceneButtons.Count > 0)
+			Console.WriteLine("  buttons: " + string.Join(", ", sceneButtons));
 		foreach (GameObject go in Engine.AllObjects)
 		{
 			UIPopupPanel panel = go.GetComponent<UIPopupPanel>();
@@ -229,6 +238,16 @@ public static class Player
 		}
 		if (NativeDialog.Current != null)
 			Console.WriteLine("[dialog] " + NativeDialog.Current.title + ": " + NativeDialog.Current.message + " (" + string.Join(" | ", NativeDialog.Current.buttons) + ")");
+	}
+
+	static bool InPanel(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			if (t.GetComponent<UIPanel>() != null || t.GetComponent<UIPopupPanel>() != null)
+				return true;
+		}
+		return false;
 	}
 
 	// The newest active object of that name (the popup on top), else a path "a/b".
