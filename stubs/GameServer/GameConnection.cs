@@ -68,12 +68,14 @@ namespace GameServer
 
 		private readonly WebSocket m_Socket;
 		private readonly GameAccount m_Account;
+		private readonly Dictionary<string, RCommon.eErrorType> m_Failures;
 		private GameSession m_Session;
 
-		public GameConnection(WebSocket socket, GameAccount account)
+		public GameConnection(WebSocket socket, GameAccount account, Dictionary<string, RCommon.eErrorType> failures)
 		{
 			m_Socket = socket;
 			m_Account = account;
+			m_Failures = failures;
 		}
 
 		public async Task Run()
@@ -153,7 +155,7 @@ namespace GameServer
 			}
 			m_Session.RecvSeed = pk.Seed;
 
-			string notify = m_Account.Answer(pk.Body.Name, content);
+			string notify = _Failure(pk.Body.Name) ?? m_Account.Answer(pk.Body.Name, content);
 			Console.WriteLine("GameServer -- {0} {1} -> {2}", pk.Body.Name, pk.Body.Content, notify.Length > 200 ? notify.Substring(0, 200) + "..." : notify);
 			if (pk.Body.Name == "Login" && m_Account.IsLogin)
 			{
@@ -164,6 +166,18 @@ namespace GameServer
 				await _Send(new Packet("PrivateLoginSuccessed", MiniJSON.Json.Serialize(login), 0), m_Session.EncryptKey);
 			}
 			await _Send(new Packet(pk.Body.Name, notify, ++m_Session.SendSeed), m_Session.EncryptKey);
+		}
+
+		// 테스트가 정한 오류 응답 (Server.Failures) 이 있으면 그 오류 하나
+		private string _Failure(string command)
+		{
+			lock (m_Failures)
+			{
+				RCommon.eErrorType error;
+				if (!m_Failures.TryGetValue(command, out error) || !m_Failures.Remove(command))
+					return null;
+				return MiniJSON.Json.Serialize(new Dictionary<string, object> { { "_E", (int)error }, { "_M", error.ToString() } });
+			}
 		}
 
 		private async Task _Connected(Dictionary<string, object> request)

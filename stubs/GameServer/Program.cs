@@ -55,6 +55,12 @@ namespace GameServer
 
 		public int Port { get; private set; }
 		public GameAccount Account { get; private set; }
+		public ProxyPages Proxy { get { return m_ProxyPages; } }
+
+		/// <summary>
+		/// 테스트가 정한 오류 응답 : 그 명령의 다음 요청에 이 오류로 답함 (한 번)
+		/// </summary>
+		public readonly Dictionary<string, RCommon.eErrorType> Failures = new Dictionary<string, RCommon.eErrorType>();
 
 		public Server(int port, string assets)
 		{
@@ -124,7 +130,7 @@ namespace GameServer
 				if (ctx.Request.IsWebSocketRequest)
 				{
 					var ws = await ctx.AcceptWebSocketAsync(null);
-					await new GameConnection(ws.WebSocket, Account).Run();
+					await new GameConnection(ws.WebSocket, Account, Failures).Run();
 					return;
 				}
 

@@ -18,6 +18,11 @@ namespace GameServer
 		private readonly int m_Port;
 		private readonly List<VersionData> m_Tables = new List<VersionData>();
 
+		/// <summary>
+		/// 이보다 낮은 버전 (CV) 의 클라이언트에는 앱 업데이트 (null : 모든 버전 접속)
+		/// </summary>
+		public string MinClientVersion;
+
 		public ProxyPages(string tablePath, int port)
 		{
 			m_TablePath = tablePath;
@@ -69,7 +74,12 @@ namespace GameServer
 			int clientVersion = request.ToInt32("DV");
 			var notify = new Dictionary<string, object>();
 			notify["_E"] = 0;
-			if (clientVersion < lastVersion || (clientVersion == lastVersion && request.ToInt32("DC") < lastCount))
+			if (MinClientVersion != null && new Version(request.ToString("CV", "0")) < new Version(MinClientVersion))
+			{
+				notify["T"] = (int)FindServerResultType.AppUpdate;
+				notify["M"] = MinClientVersion;
+			}
+			else if (clientVersion < lastVersion || (clientVersion == lastVersion && request.ToInt32("DC") < lastCount))
 			{
 				notify["T"] = (int)FindServerResultType.DataPatch;
 				notify["DL"] = m_Tables.Select(x => (object)new Dictionary<string, object> { { "N", x.Name }, { "V", x.Version }, { "S", x.Size } }).ToList();
