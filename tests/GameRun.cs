@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+// The program as a player runs it: the server stand-in in-process on a free port, the start's scenes from
+// Player.Setup, frames, and clicks by object name; each run saves its data in its own folder.
+public class GameRun : IDisposable
+{
+	public readonly string Root;
+	public readonly GameServer.Server Server;
+	readonly string m_data = Path.Combine(Path.GetTempPath(), "zenvonia-run-" + Guid.NewGuid().ToString("N"));
+
+	public GameRun(bool tutorialDone = true)
+	{
+		Root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(Root, "ZenvoNia.sln")))
+			Root = Path.GetDirectoryName(Root);
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		Server = new GameServer.Server(port, Path.Combine(Root, "002_Assets"));
+		Server.Start();
+		Environment.SetEnvironmentVariable("LOCALIZATION_URL", "http://127.0.0.1:" + port + "/Localization_encryption.txt");
+		Engine.Reset();
+		Engine.DataFolder = m_data;
+		Player.Setup(Root);
+		if (tutorialDone)
+			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.InitTuto, true);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Server.Dispose();
+		Directory.Delete(m_data, true);
+	}
+
+	// Frames of 1/30 s, paced to the clock so that the network has its time.
+	public void Wait(float seconds)
+	{
+		Engine.Run(seconds, 1f / 30f);
+	}
+
+	// Waits (up to a limit) until the active object of that name is there.
+	public GameObject WaitFor(string name, float seconds = 20f)
+	{
+		for (float t = 0f; t < seconds; t += 0.1f)
+		{
+			GameObject go = Find(name);
+			if (go != null)
+				return go;
+			Wait(0.1f);
+		}
+		return null;
+	}
+
+	public static GameObject Find(string name)
+	{
+		List<GameObject> all = new List<GameObject>(Engine.AllObjects);
+		for (int i = all.Count - 1; i >= 0; i--)
+		{
+			if (all[i].name == name && all[i].activeInHierarchy)
+				return all[i];
+		}
+		return null;
+	}
+
+	public void Click(string name)
+	{
+		GameObject go = WaitFor(name);
+		Assert.True(go != null, "no active " + name);
+		UICamera.Click(go);
+		Wait(0.5f);
+	}
+
+	// The texts of the active labels of that name.
+	public static List<string> Labels(string name)
+	{
+		List<string> texts = new List<string>();
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && go.name == name && go.activeInHierarchy)
+				texts.Add(label.text);
+		}
+		return texts;
+	}
+
+	// Initialize → Title (terms, Kakao sign-in, a new user's registration reward) → the lobby.
+	public void ToLobby()
+	{
+		Engine.LoadScene("Initialize");
+		Click("btnAllOk");
+		Click("btnOk");
+		Click("btnKaKaoLogIn");
+		Click("btnSelect");		// a new user's registration reward
+		for (float t = 0f; t < 30f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+			Wait(0.5f);
+		Assert.Equal("Mainmenu", Application.loadedLevelName);
+		Wait(2f);
+	}
+}
