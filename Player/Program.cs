@@ -188,7 +188,10 @@ public static class Player
 				Input.AddTouch(at, word.Length > 2 ? float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture) : 0.1f);
 				break;
 			case "answer":
-				NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
+				if (NativeDialog.Current == null)
+					Console.WriteLine("no dialog");
+				else
+					NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
 				break;
 			case "wait":
 				waitUntil = Time.realtimeSinceStartup + (word.Length > 1 ? float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
