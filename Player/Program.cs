@@ -60,7 +60,7 @@ public static class Player
 				Set(game, "clipName", "tuto_song");
 				Set(game, "bGSprName", "tuto_bg");
 			} },
-		{ "Title", () => ((Title)Root(typeof(Title))).btnKaKaoLogIn.SetActive(false) },		// shown when the token check asks for it
+		{ "Title", () => Root(typeof(Title), c => ((Title)c).btnKaKaoLogIn.SetActive(false)) },		// shown when the token check asks for it
 		{ "Mainmenu", () =>
 			{
 				Root(typeof(Mainmenu));

@@ -699,8 +699,11 @@ namespace UnityEngine
 		// For each serialized field of a reference type left null by the field initializers: a child object named after it.
 		static void Fill(Component c, int depth)
 		{
-			if (c.GetType().Assembly != typeof(Engine).Assembly)
+			if (c.GetType().Assembly != typeof(Engine).Assembly && depth < FillDepth)
+			{
 				Fill(c, c, depth);
+				Place(c);
+			}
 		}
 
 		// The fields of a component or of a [Serializable] value it holds (whose references are children of the owner).
@@ -787,7 +790,7 @@ namespace UnityEngine
 		static Object MakeChild(Component owner, string name, Type type, int depth)
 		{
 			GameObject child = new GameObject(name);
-			child.transform.SetParent(Parent(owner, name), false);
+			child.transform.SetParent(owner.transform, false);
 			if (type == typeof(GameObject))
 				return child;
 			if (type == typeof(Transform))
@@ -798,14 +801,28 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
-		static Transform Parent(Component owner, string name)
+		// The art's nesting (prefabs.txt "Class.field < otherField"): the field's objects go under the other field's object.
+		static void Place(Component owner)
 		{
-			int bracket = name.IndexOf('[');
-			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
-			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-			object value = f != null ? f.GetValue(owner) : null;
-			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;
+			foreach (FieldInfo f in SerializedFields(owner.GetType()))
+			{
+				string under = Resources.PlacedUnder(owner.GetType(), f.Name);
+				FieldInfo target = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+				Transform parent = target != null ? TransformOf(target.GetValue(owner)) : null;
+				if (parent == null)
+					continue;
+				foreach (object item in f.GetValue(owner) as IList ?? new[] { f.GetValue(owner) })
+				{
+					Transform t = TransformOf(item);
+					if (t != null && t.parent == owner.transform)
+						t.SetParent(parent, false);
+				}
+			}
+		}
+
+		static Transform TransformOf(object o)
+		{
+			return o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
 		}
 
 		// Unity's serialized fields: public or [SerializeField], not static, readonly or [NonSerialized], base classes included.
