@@ -27,6 +27,7 @@ public class GameRun : IDisposable
 		Server.Start();
 		Environment.SetEnvironmentVariable("LOCALIZATION_URL", "http://127.0.0.1:" + port + "/Localization_encryption.txt");
 		Engine.Reset();
+		KakaoNativeExtension.Instance.Logout(delegate { }, null);	// a new device: no Kakao sign-in kept from a run before
 		Engine.DataFolder = m_data;
 		Player.Setup(Root);
 		if (tutorialDone)

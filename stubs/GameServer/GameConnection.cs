@@ -51,6 +51,14 @@ namespace GameServer
 			return session;
 		}
 
+		public static void Clear()
+		{
+			lock (s_Sessions)
+			{
+				s_Sessions.Clear();
+			}
+		}
+
 		public void Remove()
 		{
 			lock (s_Sessions)

@@ -55,6 +55,7 @@ namespace GameServer
 
 		public int Port { get; private set; }
 		public GameAccount Account { get; private set; }
+		public ProxyPages Proxy { get { return m_ProxyPages; } }
 
 		public Server(int port, string assets)
 		{
@@ -71,9 +72,21 @@ namespace GameServer
 			Task.Run(_Accept);
 		}
 
+		/// <summary>
+		/// 서버가 잠시 멈춤 : 연결이 모두 끊기고 새 연결을 받지 않음 (세션과 계정은 그대로, Start 로 다시 받음)
+		/// </summary>
+		public void Stop()
+		{
+			m_Listener.Stop();
+		}
+
+		/// <summary>
+		/// 서버가 내려감 : 연결이 끊기고 메모리의 세션도 사라짐 (재접속은 새 서버에서 거절됨)
+		/// </summary>
 		public void Dispose()
 		{
 			m_Listener.Close();
+			GameSession.Clear();
 		}
 
 		private async Task _Accept()

@@ -61,8 +61,18 @@ namespace GameServer
 			return manager;
 		}
 
+		/// <summary>
+		/// 점검 안내 (null : 점검 없음) : 있으면 FindServer 가 Close 로 답함 (점검 시각 CheckStart ~ CheckEnd)
+		/// </summary>
+		public string CheckContent;
+		public DateTime CheckStart;
+		public DateTime CheckEnd;
+
 		private Dictionary<string, object> _FindServer(Dictionary<string, object> request)
 		{
+			if (CheckContent != null)
+				return new Dictionary<string, object> { { "_E", 0 }, { "T", (int)FindServerResultType.Close }, { "CS", CheckStart.ToString("o") }, { "CE", CheckEnd.ToString("o") }, { "CC", CheckContent } };
+
 			// 클라이언트는 가장 높은 버전 (DV) 과 그 버전인 테이블 수 (DC) 를 보냄
 			int lastVersion = m_Tables.Count > 0 ? m_Tables.Max(x => x.Version) : 0;
 			int lastCount = m_Tables.Count(x => x.Version == lastVersion);
