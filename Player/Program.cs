@@ -175,7 +175,10 @@ public static class Player
 				if (input == null)
 					Console.WriteLine("no input " + (word.Length > 1 ? word[1] : ""));
 				else
+				{
 					input.value = word.Length > 2 ? word[2] : "";
+					input.Submit();		// the keyboard's done
+				}
 				break;
 			case "touch":
 				// a finger on a lane of the hit line, held for a moment or the seconds given

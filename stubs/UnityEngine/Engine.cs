@@ -795,6 +795,11 @@ namespace UnityEngine
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
+			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name))
+			{
+				IList list = (IList)c.GetType().GetField(art.Key).GetValue(c);		// an event list of NGUI's: EventDelegate(target, method)
+				list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], owner, art.Value));
+			}
 			return c;
 		}
 

@@ -148,7 +148,8 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands) and "ClassName.field < otherField"
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
+		// "ClassName.field.eventList > Method"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -161,7 +162,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -174,6 +175,18 @@ namespace UnityEngine
 			ReadPrefabList();
 			string under;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+		}
+
+		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method
+		internal static IEnumerable<KeyValuePair<string, string>> ArtEvents(Type type, string field)
+		{
+			ReadPrefabList();
+			string prefix = type.Name + "." + field + ".";
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(">"))
+					yield return new KeyValuePair<string, string>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Trim());
+			}
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
