@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using RCommon;
+using UnityEngine;
+using Xunit;
+
+// The lobby's own jobs as a player does them through the program: the entry popups, the attendance, the coupon,
+// the options.
+public class LobbyJobTests
+{
+	// A new player on a device whose Kakao app is signed out (the stand-in keeps the last run's sign-in).
+	static GameRun ToLobby()
+	{
+		GameRun run = new GameRun();
+		KakaoNativeExtension.Instance.Logout(() => { }, null);
+		run.ToLobby();
+		return run;
+	}
+
+	// The entry chain: the web notice, closed, is followed by the day's attendance, whose reward is in the mailbox.
+	[Fact]
+	public void TheNoticeIsFollowedByTheDailyAttendanceWhoseRewardIsMailed()
+	{
+		using (GameRun run = ToLobby())
+		{
+			Assert.NotNull(run.WaitFor("PanelPopupNotice(Clone)"));
+			Assert.Empty(run.Server.Account.GiftList(new GiftListRequest()).GiftInfos);
+
+			run.Click("btnClose");
+			Assert.NotNull(run.WaitFor("PanelPopupDailyRewardFirst(Clone)"));
+			Assert.Null(GameRun.Find("PanelPopupNotice(Clone)"));
+			List<GiftInfo> gifts = run.Server.Account.GiftList(new GiftListRequest()).GiftInfos;
+			Assert.Single(gifts);
+			Assert.Equal(eGiftCategoryType.AttendanceReward, gifts[0].CategoryType);
+
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupDailyRewardFirst(Clone)"));
+			Assert.NotNull(GameRun.Find("btnSingleMode"));
+		}
+	}
+
+	// Options → coupon: the typed code, split in fours, sent; the server has issued none, so it is refused.
+	[Fact]
+	public void ACouponCodeIsTypedSentAndRefused()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("btnSetting");
+			run.Click("btnCoupon");
+			UIInput input = run.WaitFor("inputKey").GetComponent<UIInput>();
+			input.value = "ABCD1234EFGH5678";
+			input.Submit();
+			Assert.Equal(new[] { "ABCD" }, GameRun.Labels("labelCouponNum1"));
+			Assert.Equal(new[] { "5678" }, GameRun.Labels("labelCouponNum4"));
+
+			run.Click("btnOk");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxText(Clone)"));
+			Assert.Contains(Localization.Get("PanelPopupCoupon_ERROR1"), GameRun.Labels("labelText"));
+		}
+	}
+}
