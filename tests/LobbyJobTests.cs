@@ -59,4 +59,27 @@ public class LobbyJobTests
 			Assert.Contains(Localization.Get("PanelPopupCoupon_ERROR1"), GameRun.Labels("labelText"));
 		}
 	}
+
+	// Options: the music switched on; the push alarm switched off, sent on closing, and the server's answer kept.
+	[Fact]
+	public void OptionsSwitchTheMusicAndThePushAlarmSentToTheServer()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("btnSetting");
+			run.Click("btnOffBgm");
+			Assert.NotNull(GameRun.Find("btnOnBgm"));
+			Assert.Null(GameRun.Find("btnOffBgm"));
+
+			run.Click("btnSetting");		// the option panel's own: the alarms
+			run.Click("btnPushAlramOn");
+			Assert.NotNull(GameRun.Find("btnPushAlramOff"));
+			run.Click("btnClose");
+			run.Wait(1f);
+			Assert.Null(GameRun.Find("PanelPopupOptionAlarm(Clone)"));
+			Assert.Equal(0, Singleton<OptionManager>.Instance.IsPush);
+		}
+	}
 }
