@@ -239,6 +239,12 @@ public static class Player
 			if (buttons.Count > 0)
 				Console.WriteLine("  buttons: " + string.Join(", ", buttons));
 		}
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			WebViewObject web = go.GetComponent<WebViewObject>();
+			if (web != null && web.visible && web.page != null && go.activeInHierarchy)
+				Console.WriteLine("[web " + web.url + "] " + System.Text.RegularExpressions.Regex.Replace(web.page, "<[^>]*>", " ").Trim());
+		}
 		if (NativeDialog.Current != null)
 			Console.WriteLine("[dialog] " + NativeDialog.Current.title + ": " + NativeDialog.Current.message + " (" + string.Join(" | ", NativeDialog.Current.buttons) + ")");
 	}

@@ -16,13 +16,15 @@ public class LobbyJobTests
 		return run;
 	}
 
-	// The entry chain: the web notice, closed, is followed by the day's attendance, whose reward is in the mailbox.
+	// The entry chain: the web notice (its page shown), closed, is followed by the day's attendance, whose reward is in the mailbox.
 	[Fact]
 	public void TheNoticeIsFollowedByTheDailyAttendanceWhoseRewardIsMailed()
 	{
 		using (GameRun run = ToLobby())
 		{
-			Assert.NotNull(run.WaitFor("PanelPopupNotice(Clone)"));
+			WebViewObject web = run.WaitFor("PanelPopupNotice(Clone)").GetComponentInChildren<WebViewObject>();
+			Assert.True(web.visible);
+			Assert.Contains("Welcome!", web.page);		// bt_notice's page, from the server
 			Assert.Empty(run.Server.Account.GiftList(new GiftListRequest()).GiftInfos);
 
 			run.Click("btnClose");

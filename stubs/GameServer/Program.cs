@@ -160,6 +160,10 @@ namespace GameServer
 						string form = await new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEndAsync();
 						answer = _Push(page, HttpUtility.ParseQueryString(form)["data"]);
 						break;
+					case "/notice":
+						// the web notice (bt_notice's LinkUrl) that PanelPopupNotice shows in its web view
+						answer = File.ReadAllText(Path.Combine(m_Assets, "Notice.html"), Encoding.UTF8);
+						break;
 					case "/Localization_encryption.txt":
 						// the localization the client downloads (LOCALIZATION_URL), encrypted as it decrypts it
 						answer = BraveRix.TS_APIEncryptor.Encrypt(File.ReadAllText(Path.Combine(m_Assets, "Localization.txt"), Encoding.UTF8).Replace("127.0.0.1:18080", "127.0.0.1:" + Port));
