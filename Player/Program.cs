@@ -1,6 +1,6 @@
 // The start: does the Unity player's part and no more. It loads the scene Initialize and runs frames; each scene
 // is its root objects, made from the table below. Typed lines stand in for touches:
-//   click <object>   type <object> <text>   touch <lane> [seconds]   answer <button>   wait <seconds>   show   quit
+//   click <object>   type <object> <text>   touch <lane> [seconds]   back   answer <button>   wait <seconds>   show   quit
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,6 +23,7 @@ public static class Player
 				Root(typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad));
 				Root(typeof(BGMManager), typeof(DontDestroyOnLoad));
 				Root(typeof(EyeCatchManager), typeof(DontDestroyOnLoad));
+				Root(typeof(AndroidBackEvent), typeof(DontDestroyOnLoad));		// the phone's back key in the lobby
 			} },
 		{ "InitTutorial", () =>
 			{
@@ -190,6 +191,9 @@ public static class Player
 				Vector3 at = Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture)));
 				Input.AddTouch(at, word.Length > 2 ? float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture) : 0.1f);
 				break;
+			case "back":
+				Input.PressKey(KeyCode.Escape);		// the phone's back key
+				break;
 			case "answer":
 				NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
 				break;
@@ -202,7 +206,7 @@ public static class Player
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | answer <button> | wait <seconds> | show | quit");
+				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | back | answer <button> | wait <seconds> | show | quit");
 				break;
 		}
 		return true;

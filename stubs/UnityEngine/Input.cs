@@ -1,5 +1,5 @@
-// Stands in for the Unity engine: Input, Touch, Random, LayerMask, AnimationCurve. There are no keys here; the
-// touches are the ones the start puts on the screen (AddTouch, from the player's typed commands).
+// Stands in for the Unity engine: Input, Touch, Random, LayerMask, AnimationCurve. The touches and the keys are the
+// ones the start puts in (AddTouch, PressKey, from the player's typed commands).
 using System;
 using System.Collections.Generic;
 
@@ -31,9 +31,21 @@ namespace UnityEngine
 			s_fingers.Add(finger);
 		}
 
+		static readonly List<KeyCode> s_pressed = new List<KeyCode>();
+		static readonly List<KeyCode> s_down = new List<KeyCode>();
+
+		// Ours: a key (the phone's back key is Escape) pressed: down in the next frame.
+		public static void PressKey(KeyCode key)
+		{
+			s_pressed.Add(key);
+		}
+
 		// Each frame, before the scripts run.
 		internal static void Advance()
 		{
+			s_down.Clear();
+			s_down.AddRange(s_pressed);
+			s_pressed.Clear();
 			s_fingers.RemoveAll(f => f.touch.phase == TouchPhase.Ended);
 			foreach (Finger f in s_fingers)
 			{
@@ -48,11 +60,13 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			s_fingers.Clear();
+			s_pressed.Clear();
+			s_down.Clear();
 		}
 
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return false;
+			return s_down.Contains(key);
 		}
 	}
 
