@@ -84,4 +84,25 @@ public class LobbyJobTests
 			Assert.Equal(0, Singleton<OptionManager>.Instance.IsPush);
 		}
 	}
+
+	// The phone's back key in the lobby asks before quitting; cancelled, the game goes on; confirmed, it quits.
+	[Fact]
+	public void TheBackKeyInTheLobbyAsksBeforeQuitting()
+	{
+		using (GameRun run = ToLobby())
+		{
+			Input.PressKey(KeyCode.Escape);
+			run.Wait(0.5f);
+			Assert.Equal(Localization.Get("MessageBox_Quit"), NativeDialog.Current.message);
+			NativeDialog.Answer(1);
+			run.Wait(0.5f);
+			Assert.Null(NativeDialog.Current);
+			Assert.False(Engine.QuitRequested);
+
+			Input.PressKey(KeyCode.Escape);
+			run.Wait(0.5f);
+			NativeDialog.Answer(0);
+			Assert.True(Engine.QuitRequested);
+		}
+	}
 }
