@@ -61,7 +61,7 @@ public static class Player
 				Set(game, "clipName", "tuto_song");
 				Set(game, "bGSprName", "tuto_bg");
 			} },
-		{ "Title", () => Root(typeof(Title)) },
+		{ "Title", () => Root(typeof(Title), c => ((Title)c).btnKaKaoLogIn.SetActive(false)) },		// shown when the token check asks for it
 		{ "Mainmenu", () =>
 			{
 				Root(typeof(Mainmenu));
@@ -195,7 +195,10 @@ public static class Player
 				Input.PressKey(KeyCode.Escape);		// the phone's back key
 				break;
 			case "answer":
-				NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
+				if (NativeDialog.Current == null)
+					Console.WriteLine("no dialog");
+				else
+					NativeDialog.Answer(word.Length > 1 ? int.Parse(word[1]) : 0);
 				break;
 			case "wait":
 				waitUntil = Time.realtimeSinceStartup + (word.Length > 1 ? float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);

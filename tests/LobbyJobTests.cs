@@ -7,11 +7,9 @@ using Xunit;
 // the options.
 public class LobbyJobTests
 {
-	// A new player on a device whose Kakao app is signed out (the stand-in keeps the last run's sign-in).
 	static GameRun ToLobby()
 	{
 		GameRun run = new GameRun();
-		KakaoNativeExtension.Instance.Logout(() => { }, null);
 		run.ToLobby();
 		return run;
 	}
