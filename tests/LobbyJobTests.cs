@@ -103,4 +103,19 @@ public class LobbyJobTests
 			Assert.True(Engine.QuitRequested);
 		}
 	}
+
+	// An operator's notice, pushed by the server while the player is in the lobby, comes up as a message box.
+	[Fact]
+	public void TheServersAdminNoticeComesUpInTheLobby()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Server.AdminNotice("Maintenance tonight at 3 AM.");
+			for (float t = 0f; t < 5f && !GameRun.Labels("labelText").Contains("Maintenance tonight at 3 AM."); t += 0.1f)
+				run.Wait(0.1f);
+			Assert.Contains("Maintenance tonight at 3 AM.", GameRun.Labels("labelText"));
+		}
+	}
 }

@@ -78,6 +78,7 @@ namespace GameServer
 		private readonly GameAccount m_Account;
 		private readonly Dictionary<string, RCommon.eErrorType> m_Failures;
 		private GameSession m_Session;
+		private readonly SemaphoreSlim m_Sending = new SemaphoreSlim(1);		// 한 번에 한 메시지 (응답과 단방향 메시지가 겹치지 않게)
 
 		public GameConnection(WebSocket socket, GameAccount account, Dictionary<string, RCommon.eErrorType> failures)
 		{
@@ -173,7 +174,7 @@ namespace GameServer
 				var login = new Dictionary<string, object> { { "U", m_Session.UID }, { "T", m_Session.Token } };
 				await _Send(new Packet("PrivateLoginSuccessed", MiniJSON.Json.Serialize(login), 0), m_Session.EncryptKey);
 			}
-			await _Send(new Packet(pk.Body.Name, notify, ++m_Session.SendSeed), m_Session.EncryptKey);
+			await _Send(new Packet(pk.Body.Name, notify, Interlocked.Increment(ref m_Session.SendSeed)), m_Session.EncryptKey);
 		}
 
 		// 테스트가 정한 오류 응답 (Server.Failures) 이 있으면 그 오류 하나
@@ -214,7 +215,29 @@ namespace GameServer
 			await _Send(new Packet("PrivateConnectedNotify", MiniJSON.Json.Serialize(notify), 0), null);
 		}
 
+		/// <summary>
+		/// 서버가 먼저 보내는 단방향 메시지 (로그인 된 세션에만)
+		/// </summary>
+		public async Task Push(string name, string content)
+		{
+			if (m_Session != null && m_Session.UID != 0)
+				await _Send(new Packet(name, content, Interlocked.Increment(ref m_Session.SendSeed)), m_Session.EncryptKey);
+		}
+
 		private async Task _Send(Packet pk, string key)
+		{
+			await m_Sending.WaitAsync();
+			try
+			{
+				await _SendOne(pk, key);
+			}
+			finally
+			{
+				m_Sending.Release();
+			}
+		}
+
+		private async Task _SendOne(Packet pk, string key)
 		{
 			pk.Serialize(key, kCompressMode, kEncryptMode);
 			if (pk.Seed > 0 && !m_Session.SentPackets.Contains(pk))

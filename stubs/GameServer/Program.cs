@@ -62,6 +62,20 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, RCommon.eErrorType> Failures = new Dictionary<string, RCommon.eErrorType>();
 
+		private readonly List<GameConnection> m_Connections = new List<GameConnection>();
+
+		/// <summary>
+		/// 운영자 공지 : 접속한 클라이언트마다 단방향 AdminNotideOneWay 로 보냄
+		/// </summary>
+		public void AdminNotice(string content)
+		{
+			lock (m_Connections)
+			{
+				foreach (var connection in m_Connections)
+					connection.Push("AdminNotideOneWay", MiniJSON.Json.Serialize(new Dictionary<string, object> { { "A", content } })).Wait();
+			}
+		}
+
 		public Server(int port, string assets)
 		{
 			Port = port;
@@ -142,7 +156,12 @@ namespace GameServer
 				if (ctx.Request.IsWebSocketRequest)
 				{
 					var ws = await ctx.AcceptWebSocketAsync(null);
-					await new GameConnection(ws.WebSocket, Account, Failures).Run();
+					var connection = new GameConnection(ws.WebSocket, Account, Failures);
+					lock (m_Connections)
+						m_Connections.Add(connection);
+					await connection.Run();
+					lock (m_Connections)
+						m_Connections.Remove(connection);
 					return;
 				}
 
