@@ -28,6 +28,7 @@ public class LobbyJobTests
 			run.Click("btnClose");
 			Assert.NotNull(run.WaitFor("PanelPopupDailyRewardFirst(Clone)"));
 			Assert.Null(GameRun.Find("PanelPopupNotice(Clone)"));
+			Assert.Equal(new[] { "+1000", "+100", "+10", "+2000", "Reward10x1" }, GameRun.Labels("labelData"));		// bt_monthlyreward's days
 			List<GiftInfo> gifts = run.Server.Account.GiftList(new GiftListRequest()).GiftInfos;
 			Assert.Single(gifts);
 			Assert.Equal(eGiftCategoryType.AttendanceReward, gifts[0].CategoryType);

@@ -730,9 +730,10 @@ namespace UnityEngine
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
-					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);
-					for (int i = 0; i < FillCount; i++)
-						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
+					Type[] art = Resources.ArtClasses(c.GetType(), f.Name);		// the art's own classes, where prefabs.txt names them
+					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);
+					for (int i = 0; i < array.Length; i++)
+						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth), i);
 					f.SetValue(c, array);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))

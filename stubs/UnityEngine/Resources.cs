@@ -148,8 +148,8 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
-		// "ClassName.field.eventList > Method"
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField",
+		// "ClassName.field.eventList > Method" and "ClassName.arrayField = Class1, Class2, …"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -187,6 +187,16 @@ namespace UnityEngine
 				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(">"))
 					yield return new KeyValuePair<string, string>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Trim());
 			}
+		}
+
+		// "ClassName.field = Class1, Class2, …": the art's objects of that array field, one of each class (subclasses of its type)
+		internal static Type[] ArtClasses(Type type, string field)
+		{
+			ReadPrefabList();
+			string classes;
+			if (!s_prefabList.TryGetValue(type.Name + "." + field, out classes) || !classes.StartsWith("="))
+				return null;
+			return Array.ConvertAll(classes.Substring(1).Split(','), name => ComponentClass(name.Trim()));
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
