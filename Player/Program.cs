@@ -1,6 +1,6 @@
 // The start: does the Unity player's part and no more. It loads the scene Initialize and runs frames; each scene
 // is its root objects, made from the table below. Typed lines stand in for touches:
-//   click <object>   type <object> <text>   touch <lane> [seconds]   answer <button>   wait <seconds>   show   quit
+//   click <object>   type <object> <text>   touch <lane> [seconds]   back   answer <button>   wait <seconds>   show   quit
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,6 +23,7 @@ public static class Player
 				Root(typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad));
 				Root(typeof(BGMManager), typeof(DontDestroyOnLoad));
 				Root(typeof(EyeCatchManager), typeof(DontDestroyOnLoad));
+				Root(typeof(AndroidBackEvent), typeof(DontDestroyOnLoad));		// the phone's back key in the lobby
 			} },
 		{ "InitTutorial", () =>
 			{
@@ -175,7 +176,10 @@ public static class Player
 				if (input == null)
 					Console.WriteLine("no input " + (word.Length > 1 ? word[1] : ""));
 				else
+				{
 					input.value = word.Length > 2 ? word[2] : "";
+					input.Submit();		// the keyboard's done
+				}
 				break;
 			case "touch":
 				// a finger on a lane of the hit line, held for a moment or the seconds given
@@ -186,6 +190,9 @@ public static class Player
 				}
 				Vector3 at = Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture)));
 				Input.AddTouch(at, word.Length > 2 ? float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture) : 0.1f);
+				break;
+			case "back":
+				Input.PressKey(KeyCode.Escape);		// the phone's back key
 				break;
 			case "answer":
 				if (NativeDialog.Current == null)
@@ -202,7 +209,7 @@ public static class Player
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | answer <button> | wait <seconds> | show | quit");
+				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | back | answer <button> | wait <seconds> | show | quit");
 				break;
 		}
 		return true;
@@ -238,6 +245,12 @@ public static class Player
 			}
 			if (buttons.Count > 0)
 				Console.WriteLine("  buttons: " + string.Join(", ", buttons));
+		}
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			WebViewObject web = go.GetComponent<WebViewObject>();
+			if (web != null && web.visible && web.page != null && go.activeInHierarchy)
+				Console.WriteLine("[web " + web.url + "] " + System.Text.RegularExpressions.Regex.Replace(web.page, "<[^>]*>", " ").Trim());
 		}
 		if (NativeDialog.Current != null)
 			Console.WriteLine("[dialog] " + NativeDialog.Current.title + ": " + NativeDialog.Current.message + " (" + string.Join(" | ", NativeDialog.Current.buttons) + ")");

@@ -730,9 +730,10 @@ namespace UnityEngine
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
-					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);
-					for (int i = 0; i < FillCount; i++)
-						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
+					Type[] art = Resources.ArtClasses(c.GetType(), f.Name);		// the art's own classes, where prefabs.txt names them
+					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);
+					for (int i = 0; i < array.Length; i++)
+						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth), i);
 					f.SetValue(c, array);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
@@ -798,6 +799,11 @@ namespace UnityEngine
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
+			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name))
+			{
+				IList list = (IList)c.GetType().GetField(art.Key).GetValue(c);		// an event list of NGUI's: EventDelegate(target, method)
+				list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], owner, art.Value));
+			}
 			return c;
 		}
 
