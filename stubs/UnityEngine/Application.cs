@@ -18,7 +18,6 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get { return Folder("persistent"); } }
 		public static string temporaryCachePath { get { return Folder("cache"); } }
-		public static string dataPath { get { return Folder("data"); } }
 
 		static string Folder(string name)
 		{

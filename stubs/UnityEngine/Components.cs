@@ -226,7 +226,6 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1f;
 
-		// Sound goes in real time, not scaled by Time.timeScale.
 		public float time
 		{
 			get

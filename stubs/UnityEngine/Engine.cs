@@ -43,7 +43,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string methodName;
 			public float at;
-			public float repeat;
 			public bool cancelled;
 		}
 
@@ -612,13 +611,12 @@ namespace UnityEngine
 
 		// ---- Invoke ----
 
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
 		{
 			Invocation inv = new Invocation();
 			inv.owner = owner;
 			inv.methodName = methodName;
 			inv.at = Time.time + time;
-			inv.repeat = repeatRate;
 			s_invokes.Add(inv);
 		}
 
@@ -633,10 +631,7 @@ namespace UnityEngine
 				}
 				if (inv.at > Time.time)
 					continue;
-				if (inv.repeat > 0f)
-					inv.at += inv.repeat;
-				else
-					s_invokes.Remove(inv);
+				s_invokes.Remove(inv);
 				if (!Call(inv.owner, inv.methodName, null, false))
 					Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.methodName + " couldn't be called.");
 			}

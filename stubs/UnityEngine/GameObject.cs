@@ -157,34 +157,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			Broadcast(methodName, null, false, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			Broadcast(methodName, parameter, true, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			Broadcast(methodName, parameter, true, options);
-		}
-
-		// To this object and all below it that are active.
-		void Broadcast(string methodName, object parameter, bool hasValue, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Transform t in Engine.Tree(m_transform))
-			{
-				if (t.m_gameObject.activeInHierarchy)
-					received |= Engine.SendToObject(t.m_gameObject, methodName, parameter, hasValue);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Engine.Find(name);
