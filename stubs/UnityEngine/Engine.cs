@@ -786,8 +786,9 @@ namespace UnityEngine
 
 		static Object MakeChild(Component owner, string name, Type type, int depth)
 		{
-			GameObject child = new GameObject(name);
-			child.transform.SetParent(Parent(owner, name), false);
+			Transform parent = Parent(owner, name);
+			GameObject child = new GameObject(parent == owner.transform.parent ? owner.name + "." + name : name);		// beside its owner: named apart from its owner's siblings
+			child.transform.SetParent(parent, false);
 			if (type == typeof(GameObject))
 				return child;
 			if (type == typeof(Transform))
@@ -798,11 +799,13 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
+		// The owner, or the object of the field the art puts this field's objects under, or beside the owner for ".." (prefabs.txt)
 		static Transform Parent(Component owner, string name)
 		{
 			int bracket = name.IndexOf('[');
 			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
+			if (under == ".." && owner.transform.parent != null)
+				return owner.transform.parent;
 			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 			object value = f != null ? f.GetValue(owner) : null;
 			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;

@@ -168,7 +168,7 @@ namespace UnityEngine
 			}
 		}
 
-		// "ClassName.field < otherField": the art puts the field's objects under the other field's object
+		// "ClassName.field < otherField": the art puts the field's objects under the other field's object, or beside the class's own object for ".."
 		internal static string PlacedUnder(Type type, string field)
 		{
 			ReadPrefabList();
