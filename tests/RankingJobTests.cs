@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The ranking modes as the player reaches them from the lobby's btnSingleMode: the mode select, the season's song
+// select and a song's ranking info, the daily challenge's days and league, the showcase's floors.
+public class RankingJobTests
+{
+	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
+	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101): that play is the Game scene's; its outcome is set
+	// here on the server's account and given to the client as a CampaignLeave's refresh would.
+	static void Played(GameRun run, int level)
+	{
+		object user = typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
+		((RCommon.UserInfo)user).Level = level;
+		Singleton<AccountManager>.Instance.SetLevel(level, 0);
+		Singleton<AccountMusicManager>.Instance.RefreshMusicInfo(new RCommon.MusicInfo { MusicKey = 10101, Score = 100000 });
+	}
+
+	[Fact]
+	public void SingleRankingSongToRankInfo()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			Played(run, 2);
+			run.Click("btnClose");
+			run.Click("btnSingleMode");
+			run.Click("scriptSingleRank.objUnlock");
+			Assert.NotNull(run.WaitFor("PanelPopupRankSongSelect(Clone)"));
+			run.Click("0");
+			run.Click("btnSelected");
+			using (StringWriter w = new StringWriter()) { TextWriter o = Console.Out; Console.SetOut(w); Player.Show(); Console.SetOut(o); File.WriteAllText("/tmp/rk/show.txt", w.ToString()); }
+		}
+	}
+}
