@@ -14,17 +14,24 @@ public class RankingJobTests
 	// here on the server's account and given to the client as a CampaignLeave's refresh would.
 	static void Played(GameRun run, int level)
 	{
-		object user = typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
-		((RCommon.UserInfo)user).Level = level;
+		User(run).Level = level;
 		Singleton<AccountManager>.Instance.SetLevel(level, 0);
 		Singleton<AccountMusicManager>.Instance.RefreshMusicInfo(new RCommon.MusicInfo { MusicKey = 10101, Score = 100000 });
 	}
+
+	static RCommon.UserInfo User(GameRun run)
+	{
+		return (RCommon.UserInfo)typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
+	}
+
+	static void Dump(string path) { using (StringWriter w = new StringWriter()) { TextWriter o = Console.Out; Console.SetOut(w); Player.Show(); Console.SetOut(o); File.WriteAllText(path, w.ToString()); } }
 
 	[Fact]
 	public void SingleRankingSongToRankInfo()
 	{
 		using (GameRun run = new GameRun())
 		{
+			StreamWriter errw = new StreamWriter("/tmp/rk/testerr.txt"); errw.AutoFlush = true; Console.SetError(errw);
 			run.ToLobby();
 			Played(run, 2);
 			run.Click("btnClose");
@@ -33,7 +40,30 @@ public class RankingJobTests
 			Assert.NotNull(run.WaitFor("PanelPopupRankSongSelect(Clone)"));
 			run.Click("0");
 			run.Click("btnSelected");
-			using (StringWriter w = new StringWriter()) { TextWriter o = Console.Out; Console.SetOut(w); Player.Show(); Console.SetOut(o); File.WriteAllText("/tmp/rk/show.txt", w.ToString()); }
+			run.Click("tabList4[0]");
+			Dump("/tmp/rk/show1.txt");
+			run.Click("scriptBtnReady");
+			run.Click("btnPlay");
+			run.Wait(3f);
+			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
+			Assert.Equal("Game", Application.loadedLevelName);
+			Dump("/tmp/rk/show.txt");
+		}
+	}
+
+	[Fact]
+	public void DailyChallengeDays()
+	{
+		using (GameRun run = new GameRun())
+		{
+			StreamWriter errw = new StreamWriter("/tmp/rk/testerr2.txt"); errw.AutoFlush = true; Console.SetError(errw);
+			run.ToLobby();
+			Played(run, 2);
+			run.Click("btnClose");
+			run.Click("btnSingleMode");
+			run.Click("scriptWeeklyScore.objUnlock");
+			run.Wait(2f);
+			Dump("/tmp/rk/d1.txt");
 		}
 	}
 }

@@ -796,7 +796,11 @@ namespace UnityEngine
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(owner.transform, false);
 			if (type == typeof(GameObject))
+			{
+				foreach (Type other in Resources.Beside(owner.GetType(), name.Split('[')[0]))
+					Fill(NewComponent(child, other), depth + 1);
 				return child;
+			}
 			if (type == typeof(Transform))
 				return child.transform;
 			Component c = NewComponent(child, type);

@@ -185,11 +185,12 @@ namespace UnityEngine
 			return s_prefabList.TryGetValue(type.Name + "." + field, out cells) && cells.StartsWith(">") ? ComponentClass(cells.Substring(1).Trim()) : null;
 		}
 
-		internal static IEnumerable<Type> Beside(Type type)
+		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field
+		internal static IEnumerable<Type> Beside(Type type, string field = null)
 		{
 			ReadPrefabList();
 			string extras;
-			if (s_prefabList.TryGetValue(type.Name, out extras) && extras.StartsWith("+"))
+			if (s_prefabList.TryGetValue(field == null ? type.Name : type.Name + "." + field, out extras) && extras.StartsWith("+"))
 			{
 				foreach (string name in extras.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
 					yield return ComponentClass(name.Trim());

@@ -1,5 +1,5 @@
 // Stand-in for the Kakao SDK's KakaoNativeExtension (Kakao sign-in, profile, friends, messages): a plain local sign-in.
-// Login signs the one local user in (its token lives while the program runs), Logout and Unregister sign it out;
+// Login signs the one local user in (its token lives while the program runs, kept with the app's data: other data, as after a new install, has none), Logout and Unregister sign it out;
 // each call answers through the caller's complete or error delegate, as the SDK does. Calls that need a signed-in
 // user answer the error "-401" when no one is signed in. The message-block setting is asked in a NativeDialog.
 using System.Collections.Generic;
@@ -10,7 +10,13 @@ public class KakaoNativeExtension
 
 	public static readonly KakaoNativeExtension Instance = new KakaoNativeExtension();
 
-	private static bool s_hasToken;
+	private static string s_tokenFolder;
+
+	private static bool s_hasToken
+	{
+		get { return s_tokenFolder != null && s_tokenFolder == UnityEngine.Application.persistentDataPath; }
+		set { s_tokenFolder = value ? UnityEngine.Application.persistentDataPath : null; }
+	}
 
 	private KakaoResponseHandler.CompleteDelegate m_onTokens;
 
