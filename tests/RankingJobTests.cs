@@ -64,6 +64,19 @@ public class RankingJobTests
 			run.Click("scriptWeeklyScore.objUnlock");
 			run.Wait(2f);
 			Dump("/tmp/rk/d1.txt");
+			run.Click("btnScoreRank");
+			Assert.Contains("Beginner - 1", GameRun.Labels("labelLeague"));		// the league list
+			run.Click("btnBack");
+			run.Click("0");
+			run.Click("btnSelected");
+			Dump("/tmp/rk/d2.txt");
+			run.Click("scriptBtnReady");
+			run.Click("btnPlay");
+			Dump("/tmp/rk/d3.txt");
+			run.Click("btnOk");
+			run.Wait(3f);
+			Assert.Equal(70, User(run).Cash);		// DailyChallengeEnter: Monday's course on Thursday, DailyRankEnterCash (10) a day
+			Assert.Equal("Game", Application.loadedLevelName);
 		}
 	}
 }

@@ -51,6 +51,7 @@ namespace GameServer
 		private int m_SinglePoint;
 		private readonly Dictionary<int, long> m_ChallengeScores = new Dictionary<int, long>();
 		private int m_ChallengeWeek;
+		private int m_ChallengeSeason;
 		private int m_ChallengeDayKey;
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
@@ -867,7 +868,7 @@ namespace GameServer
 			int dayKey = _ChallengeDayKey();
 			return new ModeInfoDailyChallengeRankNotify
 			{
-				SeasonIndex = m_ChallengeWeek, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
+				SeasonIndex = m_ChallengeSeason, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
 				MyDayInfos = m_ChallengeScores.Select(x => new DailyChallengeDayInfo { DayKey = x.Key, Score = x.Value }).ToList(),
 			};
 		}
@@ -914,7 +915,7 @@ namespace GameServer
 				notify.Score = request.Score;
 			}
 			m_ChallengeDayKey = 0;
-			notify.SeasonIndex = m_ChallengeWeek;
+			notify.SeasonIndex = m_ChallengeSeason;
 			notify.RecentMyRank = _MyLeague();
 			if (notify.RecentMyRank.Score > 0)
 				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.RecentMyRank.Score, 0, 0) };
@@ -929,6 +930,7 @@ namespace GameServer
 			var season = m_Tables.BaseDailychallenge_Seasons.Find(x => DateTime.Parse(x.WeeklyRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.WeeklyRankingEndTime));
 			if (season == null)
 				return 0;
+			m_ChallengeSeason = season.ID;		// the client finds each day's songs by it (bt_weekly_music_group DayGroupId = season * 10 + day)
 			int dayKey = ((int)DateTime.Today.DayOfWeek - season.WeeklyScoreResetDay + 7) % 7 + 1;
 			int week = (DateTime.Today.AddDays(1 - dayKey) - DateTime.Parse(season.WeeklyRankingStartTime).Date).Days / 7 + 1;
 			if (week != m_ChallengeWeek)
@@ -947,7 +949,7 @@ namespace GameServer
 		private DailyChallengeLeagueInfo _MyLeague()
 		{
 			long score = m_ChallengeScores.Values.Sum();
-			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeWeek, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
+			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeSeason, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
 		}
 		#endregion
 
