@@ -79,4 +79,23 @@ public class RankingJobTests
 			Assert.Equal("Game", Application.loadedLevelName);
 		}
 	}
+
+	[Fact]
+	public void ShowcaseFloor()
+	{
+		using (GameRun run = new GameRun())
+		{
+			StreamWriter errw = new StreamWriter("/tmp/rk/testerr3.txt"); errw.AutoFlush = true; Console.SetError(errw);
+			run.ToLobby();
+			Played(run, 5);
+			run.Click("btnClose");
+			run.Click("showcaseUserLock.objUnlock");
+			Assert.Contains("Score 100,000 or more", GameRun.Labels("labelClearConditionBody"));		// floor 1 (bt_showcase)
+			run.Click("btnReady");
+			run.Click("btnShowCasePlay");
+			run.Wait(3f);
+			Assert.Equal(2, User(run).ShowcaseSta);		// ShowcaseEnter: floor 1's PlayPriceCount of the day's 3 plays
+			Assert.Equal("Game", Application.loadedLevelName);
+		}
+	}
 }
