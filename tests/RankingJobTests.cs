@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -24,14 +23,23 @@ public class RankingJobTests
 		return (RCommon.UserInfo)typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
 	}
 
-	static void Dump(string path) { using (StringWriter w = new StringWriter()) { TextWriter o = Console.Out; Console.SetOut(w); Player.Show(); Console.SetOut(o); File.WriteAllText(path, w.ToString()); } }
+	// The texts of the active labels of that name in the panel of that name.
+	static List<string> Labels(string panel, string name)
+	{
+		List<string> texts = new List<string>();
+		foreach (UILabel label in GameRun.Find(panel).GetComponentsInChildren<UILabel>())
+		{
+			if (label.name == name)
+				texts.Add(label.text);
+		}
+		return texts;
+	}
 
 	[Fact]
 	public void SingleRankingSongToRankInfo()
 	{
 		using (GameRun run = new GameRun())
 		{
-			StreamWriter errw = new StreamWriter("/tmp/rk/testerr.txt"); errw.AutoFlush = true; Console.SetError(errw);
 			run.ToLobby();
 			Played(run, 2);
 			run.Click("btnClose");
@@ -41,13 +49,11 @@ public class RankingJobTests
 			run.Click("0");
 			run.Click("btnSelected");
 			run.Click("tabList4[0]");
-			Dump("/tmp/rk/show1.txt");
 			run.Click("scriptBtnReady");
 			run.Click("btnPlay");
 			run.Wait(3f);
 			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
 			Assert.Equal("Game", Application.loadedLevelName);
-			Dump("/tmp/rk/show.txt");
 		}
 	}
 
@@ -56,26 +62,25 @@ public class RankingJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			StreamWriter errw = new StreamWriter("/tmp/rk/testerr2.txt"); errw.AutoFlush = true; Console.SetError(errw);
 			run.ToLobby();
 			Played(run, 2);
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptWeeklyScore.objUnlock");
 			run.Wait(2f);
-			Dump("/tmp/rk/d1.txt");
 			run.Click("btnScoreRank");
 			Assert.Contains("Beginner - 1", GameRun.Labels("labelLeague"));		// the league list
 			run.Click("btnBack");
 			run.Click("0");
 			run.Click("btnSelected");
-			Dump("/tmp/rk/d2.txt");
 			run.Click("scriptBtnReady");
 			run.Click("btnPlay");
-			Dump("/tmp/rk/d3.txt");
-			run.Click("btnOk");
+			int today = ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1;		// the week starts on Monday (WeeklyScoreResetDay 1)
+			if (today > 1)
+				run.Click("btnOk");		// a past day's course costs DailyRankEnterCash (10) a day
 			run.Wait(3f);
-			Assert.Equal(70, User(run).Cash);		// DailyChallengeEnter: Monday's course on Thursday, DailyRankEnterCash (10) a day
+			Assert.Equal(100 - 10 * (today - 1), User(run).Cash);		// DailyChallengeEnter: Monday's course
+			Assert.Equal(today > 1 ? 5 : 4, User(run).SingleRankingSta);
 			Assert.Equal("Game", Application.loadedLevelName);
 		}
 	}
@@ -85,7 +90,6 @@ public class RankingJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			StreamWriter errw = new StreamWriter("/tmp/rk/testerr3.txt"); errw.AutoFlush = true; Console.SetError(errw);
 			run.ToLobby();
 			Played(run, 5);
 			run.Click("btnClose");
@@ -96,6 +100,33 @@ public class RankingJobTests
 			run.Wait(3f);
 			Assert.Equal(2, User(run).ShowcaseSta);		// ShowcaseEnter: floor 1's PlayPriceCount of the day's 3 plays
 			Assert.Equal("Game", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void Leaderboards()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			Played(run, 2);
+			// a single-ranking play of First Light (Easy) as the Game scene reports it
+			run.Server.Account.SingleEnter(new RCommon.SingleEnterRequest { MusicKey = 10101 });
+			run.Server.Account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
+			run.Click("btnClose");
+			run.Click("btnSingleMode");
+			run.Click("scriptSingleRank.objUnlock");
+			run.Click("btnSingleRank");
+			Assert.Contains("150,000", Labels("PanelPopupRankListSingle(Clone)", "labelScore"));		// the season's score board
+			run.Click("PointRank");
+			Assert.Contains("30", Labels("PanelPopupRankListSingle(Clone)", "labelScore"));		// the point board
+			run.Click("btnInfo");
+			Assert.Contains("Rank 2 ~ 10", GameRun.Labels("labelRank"));		// the season's rewards (bt_ranking_reward)
+			run.Click("btnClose");
+			run.Click("0");		// the ranker: best 5 songs (SingleScoreWeeklyTop)
+			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
+			run.Click("btnDetailCharacter");		// the squad of that song (SingleScoreTopSquad)
+			Assert.Contains("Yuna", GameRun.Labels("labelCharacterName"));
 		}
 	}
 }

@@ -48,6 +48,7 @@ namespace GameServer
 		private FriendInfo m_Friend;
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
+		private readonly Dictionary<int, int> m_BestMusicKeys = new Dictionary<int, int>();		// 곡 (MusicGroup) 마다 가장 높은 점수를 낸 난이도의 MusicKey
 		private int m_SinglePoint;
 		private readonly Dictionary<int, long> m_ChallengeScores = new Dictionary<int, long>();
 		private int m_ChallengeWeek;
@@ -176,6 +177,7 @@ namespace GameServer
 			m_HonorList = null;
 			m_HonorBoughts.Clear();
 			m_MusicHists.Clear();
+			m_BestMusicKeys.Clear();
 			m_SinglePoint = 0;
 			m_ChallengeScores.Clear();
 			m_Showcase = new ShowcaseInfo { Season = 1 };
@@ -736,6 +738,8 @@ namespace GameServer
 					m_MusicHists.Add(hist);
 				}
 				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
+				if (request.Score > hist.Score)
+					m_BestMusicKeys[group] = m_SingleMusicKey;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
 				m_SinglePoint += request.CharacterPlusPoint;
@@ -815,7 +819,7 @@ namespace GameServer
 		{
 			if (request.ProfileID != m_User.ProfileID)
 				return _Error(new SingleScoreWeeklyTopNotify(), eErrorType.Community_Friend_NotFound);
-			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup }).ToList();
+			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup, MusicKey = m_BestMusicKeys.GetValueOrDefault(x.MusicGroup) }).ToList();
 			return new SingleScoreWeeklyTopNotify { Level = m_User.Level, ScoreWeeklyTop5 = top };
 		}
 
