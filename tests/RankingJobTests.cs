@@ -116,6 +116,11 @@ public class RankingJobTests
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptSingleRank.objUnlock");
+			run.Click("0");
+			run.Click("btnSelected");
+			run.Click("tabList4[0]");
+			Assert.Contains("150,000", Labels("PanelPopupRankInfo(Clone)", "labelScore"));		// the song's board (SingleMusicRank)
+			run.Click("btnBack");
 			run.Click("btnSingleRank");
 			Assert.Contains("150,000", Labels("PanelPopupRankListSingle(Clone)", "labelScore"));		// the season's score board
 			run.Click("PointRank");
