@@ -113,9 +113,12 @@ public class RankingJobTests
 			// a single-ranking play of First Light (Easy) as the Game scene reports it
 			run.Server.Account.SingleEnter(new RCommon.SingleEnterRequest { MusicKey = 10101 });
 			run.Server.Account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
+			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.TutoAllComplete, true);		// past the ranking tutorial
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptSingleRank.objUnlock");
+			Assert.Contains("Rewards by rank at the end of the week.", GameRun.Labels("labelWeekText"));		// the season-start popup
+			run.Click("btnOK");
 			run.Click("0");
 			run.Click("btnSelected");
 			run.Click("tabList4[0]");
