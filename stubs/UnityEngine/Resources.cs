@@ -148,8 +148,9 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
-		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object)
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField",
+		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
+		// "ClassName.field.eventList > Method" and "ClassName.arrayField = Class1, Class2, …"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -183,6 +184,28 @@ namespace UnityEngine
 			ReadPrefabList();
 			string cells;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out cells) && cells.StartsWith(">") ? ComponentClass(cells.Substring(1).Trim()) : null;
+		}
+
+		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method
+		internal static IEnumerable<KeyValuePair<string, string>> ArtEvents(Type type, string field)
+		{
+			ReadPrefabList();
+			string prefix = type.Name + "." + field + ".";
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(">"))
+					yield return new KeyValuePair<string, string>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Trim());
+			}
+		}
+
+		// "ClassName.field = Class1, Class2, …": the art's objects of that array field, one of each class (subclasses of its type)
+		internal static Type[] ArtClasses(Type type, string field)
+		{
+			ReadPrefabList();
+			string classes;
+			if (!s_prefabList.TryGetValue(type.Name + "." + field, out classes) || !classes.StartsWith("="))
+				return null;
+			return Array.ConvertAll(classes.Substring(1).Split(','), name => ComponentClass(name.Trim()));
 		}
 
 		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field

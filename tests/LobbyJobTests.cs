@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using RCommon;
+using UnityEngine;
+using Xunit;
+
+// The lobby's own jobs as a player does them through the program: the entry popups, the attendance, the coupon,
+// the options.
+public class LobbyJobTests
+{
+	static GameRun ToLobby()
+	{
+		GameRun run = new GameRun();
+		run.ToLobby();
+		return run;
+	}
+
+	// The entry chain: the web notice (its page shown), closed, is followed by the day's attendance, whose reward is in the mailbox.
+	[Fact]
+	public void TheNoticeIsFollowedByTheDailyAttendanceWhoseRewardIsMailed()
+	{
+		using (GameRun run = ToLobby())
+		{
+			WebViewObject web = run.WaitFor("PanelPopupNotice(Clone)").GetComponentInChildren<WebViewObject>();
+			Assert.True(web.visible);
+			Assert.Contains("Welcome!", web.page);		// bt_notice's page, from the server
+			Assert.Empty(run.Server.Account.GiftList(new GiftListRequest()).GiftInfos);
+
+			run.Click("btnClose");
+			Assert.NotNull(run.WaitFor("PanelPopupDailyRewardFirst(Clone)"));
+			Assert.Null(GameRun.Find("PanelPopupNotice(Clone)"));
+			Assert.Equal(new[] { "+1000", "+100", "+10", "+2000", "Reward10x1" }, GameRun.Labels("labelData"));		// bt_monthlyreward's days
+			List<GiftInfo> gifts = run.Server.Account.GiftList(new GiftListRequest()).GiftInfos;
+			Assert.Single(gifts);
+			Assert.Equal(eGiftCategoryType.AttendanceReward, gifts[0].CategoryType);
+
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupDailyRewardFirst(Clone)"));
+			Assert.NotNull(GameRun.Find("btnSingleMode"));
+		}
+	}
+
+	// Options → coupon: the typed code, split in fours, sent; the server has issued none, so it is refused.
+	[Fact]
+	public void ACouponCodeIsTypedSentAndRefused()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("btnSetting");
+			run.Click("btnCoupon");
+			UIInput input = run.WaitFor("inputKey").GetComponent<UIInput>();
+			input.value = "ABCD1234EFGH5678";
+			input.Submit();
+			Assert.Equal(new[] { "ABCD" }, GameRun.Labels("labelCouponNum1"));
+			Assert.Equal(new[] { "5678" }, GameRun.Labels("labelCouponNum4"));
+
+			run.Click("btnOk");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxText(Clone)"));
+			Assert.Contains(Localization.Get("PanelPopupCoupon_ERROR1"), GameRun.Labels("labelText"));
+		}
+	}
+
+	// Options: the music switched on; the push alarm switched off, sent on closing, and the server's answer kept.
+	[Fact]
+	public void OptionsSwitchTheMusicAndThePushAlarmSentToTheServer()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("btnSetting");
+			run.Click("btnOffBgm");
+			Assert.NotNull(GameRun.Find("btnOnBgm"));
+			Assert.Null(GameRun.Find("btnOffBgm"));
+
+			run.Click("btnSetting");		// the option panel's own: the alarms
+			run.Click("btnPushAlramOn");
+			Assert.NotNull(GameRun.Find("btnPushAlramOff"));
+			run.Click("btnClose");
+			run.Wait(1f);
+			Assert.Null(GameRun.Find("PanelPopupOptionAlarm(Clone)"));
+			Assert.Equal(0, Singleton<OptionManager>.Instance.IsPush);
+		}
+	}
+
+	// The phone's back key in the lobby asks before quitting; cancelled, the game goes on; confirmed, it quits.
+	[Fact]
+	public void TheBackKeyInTheLobbyAsksBeforeQuitting()
+	{
+		using (GameRun run = ToLobby())
+		{
+			Input.PressKey(KeyCode.Escape);
+			run.Wait(0.5f);
+			Assert.Equal(Localization.Get("MessageBox_Quit"), NativeDialog.Current.message);
+			NativeDialog.Answer(1);
+			run.Wait(0.5f);
+			Assert.Null(NativeDialog.Current);
+			Assert.False(Engine.QuitRequested);
+
+			Input.PressKey(KeyCode.Escape);
+			run.Wait(0.5f);
+			NativeDialog.Answer(0);
+			Assert.True(Engine.QuitRequested);
+		}
+	}
+
+	// An operator's notice, pushed by the server while the player is in the lobby, comes up as a message box.
+	[Fact]
+	public void TheServersAdminNoticeComesUpInTheLobby()
+	{
+		using (GameRun run = ToLobby())
+		{
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Server.AdminNotice("Maintenance tonight at 3 AM.");
+			for (float t = 0f; t < 5f && !GameRun.Labels("labelText").Contains("Maintenance tonight at 3 AM."); t += 0.1f)
+				run.Wait(0.1f);
+			Assert.Contains("Maintenance tonight at 3 AM.", GameRun.Labels("labelText"));
+		}
+	}
+}
