@@ -721,7 +721,11 @@ namespace UnityEngine
 					continue;
 				if (IsReference(ft))
 				{
-					f.SetValue(c, MakeChild(owner, f.Name, ft, depth));
+					Object child = MakeChild(owner, f.Name, ft, depth);
+					f.SetValue(c, child);
+					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
+					for (int i = 0; cell != null && i < FillCount; i++)
+						MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth);
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
@@ -788,7 +792,11 @@ namespace UnityEngine
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(owner.transform, false);
 			if (type == typeof(GameObject))
+			{
+				foreach (Type other in Resources.Beside(owner.GetType(), name.Split('[')[0]))
+					Fill(NewComponent(child, other), depth + 1);
 				return child;
+			}
 			if (type == typeof(Transform))
 				return child.transform;
 			Component c = NewComponent(child, type);
@@ -802,21 +810,26 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The art's nesting (prefabs.txt "Class.field < otherField"): the field's objects go under the other field's object.
+		// The art's nesting (prefabs.txt "Class.field < otherField"): the field's objects go under the other field's object,
+		// or beside the owner's object for "..".
 		static void Place(Component owner)
 		{
 			foreach (FieldInfo f in SerializedFields(owner.GetType()))
 			{
 				string under = Resources.PlacedUnder(owner.GetType(), f.Name);
 				FieldInfo target = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-				Transform parent = target != null ? TransformOf(target.GetValue(owner)) : null;
+				Transform parent = target != null ? TransformOf(target.GetValue(owner)) : under == ".." ? owner.transform.parent : null;
 				if (parent == null)
 					continue;
 				foreach (object item in f.GetValue(owner) as IList ?? new[] { f.GetValue(owner) })
 				{
 					Transform t = TransformOf(item);
 					if (t != null && t.parent == owner.transform)
+					{
 						t.SetParent(parent, false);
+						if (under == "..")
+							t.name = owner.name + "." + t.name;		// beside its owner: named apart from the owner's siblings
+					}
 				}
 			}
 		}

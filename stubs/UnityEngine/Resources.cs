@@ -149,6 +149,7 @@ namespace UnityEngine
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField",
+		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
 		// "ClassName.field.eventList > Method" and "ClassName.arrayField = Class1, Class2, …"
 		static void ReadPrefabList()
 		{
@@ -169,12 +170,20 @@ namespace UnityEngine
 			}
 		}
 
-		// "ClassName.field < otherField": the art puts the field's objects under the other field's object
+		// "ClassName.field < otherField": the art puts the field's objects under the other field's object, or beside the class's own object for ".."
 		internal static string PlacedUnder(Type type, string field)
 		{
 			ReadPrefabList();
 			string under;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+		}
+
+		// "ClassName.field > CellClass": the class of the cells the art holds under the field's object
+		internal static Type CellsUnder(Type type, string field)
+		{
+			ReadPrefabList();
+			string cells;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out cells) && cells.StartsWith(">") ? ComponentClass(cells.Substring(1).Trim()) : null;
 		}
 
 		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method
@@ -199,11 +208,12 @@ namespace UnityEngine
 			return Array.ConvertAll(classes.Substring(1).Split(','), name => ComponentClass(name.Trim()));
 		}
 
-		internal static IEnumerable<Type> Beside(Type type)
+		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field
+		internal static IEnumerable<Type> Beside(Type type, string field = null)
 		{
 			ReadPrefabList();
 			string extras;
-			if (s_prefabList.TryGetValue(type.Name, out extras) && extras.StartsWith("+"))
+			if (s_prefabList.TryGetValue(field == null ? type.Name : type.Name + "." + field, out extras) && extras.StartsWith("+"))
 			{
 				foreach (string name in extras.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
 					yield return ComponentClass(name.Trim());
