@@ -23,6 +23,7 @@ public static class Player
 				Root(typeof(RWebSocketClientManager), typeof(DontDestroyOnLoad));
 				Root(typeof(BGMManager), typeof(DontDestroyOnLoad));
 				Root(typeof(EyeCatchManager), typeof(DontDestroyOnLoad));
+				Root(typeof(ResourceManager), typeof(DontDestroyOnLoad));		// keeps the loaded bundles (stage maps, songs)
 			} },
 		{ "InitTutorial", () =>
 			{

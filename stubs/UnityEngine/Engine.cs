@@ -681,6 +681,23 @@ namespace UnityEngine
 			}
 		}
 
+		// An inert plain object with plain children of these names (a prefab of the art that holds no script).
+		internal static GameObject BuildTree(string name, string[] children)
+		{
+			s_building++;
+			try
+			{
+				GameObject go = new GameObject(name);
+				foreach (string child in children)
+					new GameObject(child.Trim()).transform.SetParent(go.transform, false);
+				return go;
+			}
+			finally
+			{
+				s_building--;
+			}
+		}
+
 		// The components the art puts beside this one (prefabs.txt).
 		static void AddBeside(Component c, int depth)
 		{
@@ -746,6 +763,13 @@ namespace UnityEngine
 						array.SetValue(NewValue(ft.GetElementType(), owner, depth, i), i);
 					f.SetValue(c, array);
 				}
+				else if (ft == typeof(string[]))
+				{
+					string[] names = new string[FillCount];		// names the art lists (sprites, clips…)
+					for (int i = 0; i < FillCount; i++)
+						names[i] = string.Empty;
+					f.SetValue(c, names);
+				}
 				else if (ft.IsArray)
 				{
 					f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));		// Unity leaves no serialized field null
@@ -798,11 +822,13 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
+		// The owner, the object of the field the art puts this field's objects under, or the owner's parent (`< ..`) (prefabs.txt)
 		static Transform Parent(Component owner, string name)
 		{
 			int bracket = name.IndexOf('[');
 			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
+			if (under == ".." && owner.transform.parent != null)
+				return owner.transform.parent;		// beside the owner, under the owner's parent
 			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 			object value = f != null ? f.GetValue(owner) : null;
 			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;

@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: UnityEngine.Resources. Assets come from the Engine's resource folders:
-// a file "<folder>/<path>.<any extension>" (text and data as TextAsset, images as Texture2D, WAV as AudioClip),
+// a file "<folder>/<path>.<any extension>" (text and data as TextAsset, images as Texture2D, WAV as AudioClip,
+// in a bundle a .prefab of plain objects: its lines name its children),
 // a prefab built for the component class it holds (named after the file, or given in a folder's prefabs.txt
 // as "UI/PanelName = ClassName"), and a blank placeholder for missing art and audio.
 using System;
@@ -110,6 +111,8 @@ namespace UnityEngine
 				case ".ogg":
 				case ".mp3":
 					return AudioClip.FromFile(name, data);
+				case ".prefab":
+					return Engine.BuildTree(name, System.Text.Encoding.UTF8.GetString(data).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
 				default:
 					return new TextAsset(name, data);
 			}

@@ -68,7 +68,7 @@ namespace UnityEngine
 			{
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 				{
-					string path = new Uri(url).LocalPath;
+					string path = new Uri("file:///" + url.Substring("file://".Length).TrimStart('/')).LocalPath;		// Unity takes "file:////root/…" too
 					if (File.Exists(path))
 						m_bytes = await File.ReadAllBytesAsync(path, m_cancel.Token);
 					else
