@@ -813,7 +813,11 @@ namespace UnityEngine
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(Parent(owner, name), false);
 			if (type == typeof(GameObject))
+			{
+				foreach (Type beside in Resources.Beside(owner.GetType().Name + "." + name))
+					Fill(NewComponent(child, beside), depth + 1);
 				return child;
+			}
 			if (type == typeof(Transform))
 				return child.transform;
 			Component c = NewComponent(child, type);

@@ -181,9 +181,15 @@ namespace UnityEngine
 
 		internal static IEnumerable<Type> Beside(Type type)
 		{
+			return Beside(type.Name);
+		}
+
+		// "Class" or "Class.field" (a plain object of a field)
+		internal static IEnumerable<Type> Beside(string key)
+		{
 			ReadPrefabList();
 			string extras;
-			if (s_prefabList.TryGetValue(type.Name, out extras) && extras.StartsWith("+"))
+			if (s_prefabList.TryGetValue(key, out extras) && extras.StartsWith("+"))
 			{
 				foreach (string name in extras.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
 					yield return ComponentClass(name.Trim());
