@@ -450,7 +450,6 @@ public class ResourceManager : MonoSingleton<ResourceManager>
 	/// <returns></returns>
 	public GameObject GetStage( string data_name )
 	{
-		Debug.Log("TMPDBG stage " + (m_LoadedAsset[ (int)AssetType.Stage ] == null) + " " + (m_LoadedAsset[ (int)AssetType.Stage ] as object == null));
 		if ( m_LoadedAsset[ (int)AssetType.Stage ] == null )
 		{
 			return null;
@@ -876,7 +875,6 @@ public class ResourceManager : MonoSingleton<ResourceManager>
 		using ( WWW www = new WWW( _path ) )
 		{
 			yield return www;
-			Debug.Log("TMPDBG " + _path + " err=" + www.error);
 			if( www.error != null )
 			{
 				if( m_activatedTarget.Key == AssetType.EyeCatch )
@@ -895,7 +893,6 @@ public class ResourceManager : MonoSingleton<ResourceManager>
 			// www와 별개로 에셋번들 처리를 위한 Request.Result
 			AssetBundleCreateRequest _req = AssetBundle.CreateFromMemory( www.bytes );
 			yield return _req;
-Debug.Log("TMPDBG req " + m_activatedTarget.Value + " " + (_req.assetBundle != null));
 			if( _req.assetBundle != null )
 			{
 				_req.assetBundle.name = m_activatedTarget.Value;
@@ -903,7 +900,6 @@ Debug.Log("TMPDBG req " + m_activatedTarget.Value + " " + (_req.assetBundle != n
 				// 읽어오기가 완료되어야하는 목록을 찾아봄
 				bool is_preload = false;
 				bool bLoaded = CheckReserve( m_activatedTarget.Value, _req.assetBundle, ref is_preload );
-Debug.Log("TMPDBG loaded " + m_activatedTarget.Value + " " + bLoaded);
 
 				// 읽어오기 처리가 있었는지 체크
 				if( !bLoaded )
