@@ -72,6 +72,28 @@ public static class Player
 				Root(typeof(Game));
 				Root(typeof(GameUI));
 				Root(typeof(InGameCharacterObjects));
+				Root(typeof(TimeLine), c =>
+				{
+					// the notes fall from the top centre to a hit line across the bottom of the screen
+					TimeLine line = (TimeLine)c;
+					line.noteStartPosition.position = new Vector3(0f, 0.8f, 0f);
+					line.noteEndStartPosition.position = new Vector3(-1.2f, -0.6f, 0f);
+					line.noteEndEndPosition.position = new Vector3(1.2f, -0.6f, 0f);
+				});
+				Root(typeof(NoteObjectPool), c =>
+				{
+					NoteObjectPool notes = (NoteObjectPool)c;
+					notes.defaultObjectPool.originalObject = Root(typeof(NoteObject)).gameObject;
+					notes.longStartObjectPool.originalObject = Root(typeof(LongNoteObject)).gameObject;
+					notes.longMiddleObjectPool.originalObject = Root(typeof(LongNoteObject)).gameObject;
+					notes.longEndObjectPool.originalObject = Root(typeof(NoteObject)).gameObject;
+				});
+				Root(typeof(CoolbombPool), c =>
+				{
+					CoolbombPool bombs = (CoolbombPool)c;
+					bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+					bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+				});
 			} },
 	};
 

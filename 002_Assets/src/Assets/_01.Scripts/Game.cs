@@ -603,7 +603,7 @@ public class Game : MonoBehaviour
 			yield return null;
 		}
 	
-		if(Singleton<GameStateManager>.Instance.CurrentInGameState >= INGAMESTATE.AlbumView) yield break;
+		if(Singleton<GameStateManager>.Instance.CurrentInGameState > INGAMESTATE.ReadyPlay) yield break;
 		
 		Singleton<GameStateManager>.Instance.ChangeState(INGAMESTATE.Play);
 	}
