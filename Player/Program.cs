@@ -69,8 +69,7 @@ public static class Player
 			} },
 		{ "Game", () =>
 			{
-				Root(typeof(Game));
-				Root(typeof(GameUI));
+				Root(typeof(Game));		// with the scene's one GameUI (its gameUI)
 				Root(typeof(InGameCharacterObjects));
 				Root(typeof(TimeLine), c =>
 				{
