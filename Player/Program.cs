@@ -69,6 +69,8 @@ public static class Player
 			} },
 		{ "Game", () =>
 			{
+				Root(typeof(PatternPlayer));		// before the player and UI, which take its events as they wake
+				Root(typeof(InGamePlayer));
 				Root(typeof(Game));		// with the scene's one GameUI (its gameUI)
 				Root(typeof(InGameCharacterObjects));
 				Root(typeof(TimeLine), c =>
