@@ -676,6 +676,23 @@ namespace UnityEngine
 			}
 		}
 
+		// An inert plain object with plain children of these names (a prefab of the art that holds no script).
+		internal static GameObject BuildTree(string name, string[] children)
+		{
+			s_building++;
+			try
+			{
+				GameObject go = new GameObject(name);
+				foreach (string child in children)
+					new GameObject(child.Trim()).transform.SetParent(go.transform, false);
+				return go;
+			}
+			finally
+			{
+				s_building--;
+			}
+		}
+
 		// The components the art puts beside this one (prefabs.txt).
 		static void AddBeside(Component c, int depth)
 		{
@@ -748,6 +765,13 @@ namespace UnityEngine
 					for (int i = 0; i < FillCount; i++)
 						array.SetValue(NewValue(ft.GetElementType(), owner, depth, i), i);
 					f.SetValue(c, array);
+				}
+				else if (ft == typeof(string[]))
+				{
+					string[] names = new string[FillCount];		// names the art lists (sprites, clips…)
+					for (int i = 0; i < FillCount; i++)
+						names[i] = string.Empty;
+					f.SetValue(c, names);
 				}
 				else if (ft.IsArray)
 				{
