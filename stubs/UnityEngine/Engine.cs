@@ -735,8 +735,18 @@ namespace UnityEngine
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
 				{
 					IList list = (IList)Activator.CreateInstance(ft);
-					for (int i = 0; i < FillCount; i++)
-						list.Add(MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
+					string member;
+					string[] art = Resources.ArtValues(c.GetType(), f.Name, out member);		// the art's elements, each with its own value
+					for (int i = 0; i < (art != null ? art.Length : FillCount); i++)
+					{
+						Object child = MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth);
+						if (art != null)
+						{
+							FieldInfo set = child.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+							set.SetValue(child, set.FieldType.IsEnum ? Enum.Parse(set.FieldType, art[i]) : Convert.ChangeType(art[i], set.FieldType));
+						}
+						list.Add(child);
+					}
 					f.SetValue(c, list);
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsValueClass(ft.GetElementType()))

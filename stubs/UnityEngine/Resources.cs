@@ -148,7 +148,8 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands) and "ClassName.field < otherField"
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
+		// "ClassName.listField[].member = values"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -174,6 +175,22 @@ namespace UnityEngine
 			ReadPrefabList();
 			string under;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+		}
+
+		// "ClassName.listField[].member = v0 v1 …": the art's list holds one element per value, each with that member set
+		internal static string[] ArtValues(Type type, string field, out string member)
+		{
+			ReadPrefabList();
+			foreach (KeyValuePair<string, string> pair in s_prefabList)
+			{
+				if (pair.Key.StartsWith(type.Name + "." + field + "[].") && pair.Value.StartsWith("="))
+				{
+					member = pair.Key.Substring(type.Name.Length + field.Length + 4);
+					return pair.Value.Substring(1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				}
+			}
+			member = null;
+			return null;
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
