@@ -737,6 +737,7 @@ namespace UnityEngine
 					IList list = (IList)Activator.CreateInstance(ft);
 					string member;
 					string[] art = Resources.ArtValues(c.GetType(), f.Name, out member);		// the art's elements, each with its own value
+					bool artHolds = Resources.PlacedUnder(owner.GetType(), f.Name + "[]") != null;		// the elements stand under another object; the code fills the list
 					for (int i = 0; i < (art != null ? art.Length : FillCount); i++)
 					{
 						Object child = MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth);
@@ -745,7 +746,8 @@ namespace UnityEngine
 							FieldInfo set = child.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 							set.SetValue(child, set.FieldType.IsEnum ? Enum.Parse(set.FieldType, art[i]) : Convert.ChangeType(art[i], set.FieldType));
 						}
-						list.Add(child);
+						if (!artHolds)
+							list.Add(child);
 					}
 					f.SetValue(c, list);
 				}
@@ -797,7 +799,7 @@ namespace UnityEngine
 		static Object MakeChild(Component owner, string name, Type type, int depth)
 		{
 			GameObject child = new GameObject(name);
-			child.transform.SetParent(Parent(owner, name), false);
+			child.transform.SetParent(Parent(owner, name, depth), false);
 			if (type == typeof(GameObject))
 				return child;
 			if (type == typeof(Transform))
@@ -809,12 +811,18 @@ namespace UnityEngine
 		}
 
 		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
-		static Transform Parent(Component owner, string name)
+		static Transform Parent(Component owner, string name, int depth)
 		{
 			int bracket = name.IndexOf('[');
-			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
+			string field = bracket < 0 ? name : name.Substring(0, bracket);
+			string under = Resources.PlacedUnder(owner.GetType(), field) ?? Resources.PlacedUnder(owner.GetType(), field + "[]");
 			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 			object value = f != null ? f.GetValue(owner) : null;
+			if (f != null && value == null && IsReference(f.FieldType))
+			{
+				value = MakeChild(owner, under, f.FieldType, depth);		// the other field's object comes first
+				f.SetValue(owner, value);
+			}
 			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;
 		}
 
