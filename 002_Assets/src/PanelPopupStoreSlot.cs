@@ -511,7 +511,7 @@ public class PanelPopupStoreSlot : MonoBehaviour
 				}
 			}
 
-			Utility.SafeInvoke<BaseStore, eStoreGachaUseType, StoreHonorItemInfo>(eventBuy, m_baseStore, RCommon.eStoreGachaUseType.None, m_activatedHonorItemInfo);
+			Utility.SafeInvoke<BaseStore, eStoreGachaUseType, StoreHonorItemInfo>(eventBuy, m_baseStore, m_baseStore.StoreMenuType == (int)CommonDefine.StoreMenuType.Gacha ? RCommon.eStoreGachaUseType.Cash : RCommon.eStoreGachaUseType.None, m_activatedHonorItemInfo);
 		}
 		else if(go == btnFreeGacha)
 		{

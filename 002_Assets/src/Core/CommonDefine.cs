@@ -316,13 +316,13 @@ public static class CommonDefine
 
 	public enum StoreMenuType
 	{
-		Cash = 1,
+		Gacha = 1,			// PanelPopupStore.OnStoreBuy: 1 → the gacha results
 		GameMoney = 2,
-		Gacha = 3,
-		Honor = 4,
+		Cash = 3,
+		Event = 4,
 		CampaignStamina = 5,
 		Ticket = 6,
-		Event = 7,
+		Honor = 7,			// PanelPopupStoreSlot / OnStoreBuy: 7 → an honor item
 		Vip = 8,
 	}
 
