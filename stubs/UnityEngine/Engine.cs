@@ -737,7 +737,6 @@ namespace UnityEngine
 					IList list = (IList)Activator.CreateInstance(ft);
 					string member;
 					string[] art = Resources.ArtValues(c.GetType(), f.Name, out member);		// the art's elements, each with its own value
-					bool artHolds = Resources.PlacedUnder(owner.GetType(), f.Name + "[]") != null;		// the elements stand under another object; the code fills the list
 					for (int i = 0; i < (art != null ? art.Length : FillCount); i++)
 					{
 						Object child = MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth);
@@ -746,8 +745,7 @@ namespace UnityEngine
 							FieldInfo set = child.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 							set.SetValue(child, set.FieldType.IsEnum ? Enum.Parse(set.FieldType, art[i]) : Convert.ChangeType(art[i], set.FieldType));
 						}
-						if (!artHolds)
-							list.Add(child);
+						list.Add(child);
 					}
 					f.SetValue(c, list);
 				}
@@ -800,6 +798,7 @@ namespace UnityEngine
 		{
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(Parent(owner, name, depth), false);
+			child.m_activeSelf = !Resources.Hidden(owner.GetType(), name.Split('[')[0]);		// the art keeps it hidden until the code shows it
 			if (type == typeof(GameObject))
 				return child;
 			if (type == typeof(Transform))
@@ -815,7 +814,7 @@ namespace UnityEngine
 		{
 			int bracket = name.IndexOf('[');
 			string field = bracket < 0 ? name : name.Substring(0, bracket);
-			string under = Resources.PlacedUnder(owner.GetType(), field) ?? Resources.PlacedUnder(owner.GetType(), field + "[]");
+			string under = Resources.PlacedUnder(owner.GetType(), field);
 			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
 			object value = f != null ? f.GetValue(owner) : null;
 			if (f != null && value == null && IsReference(f.FieldType))

@@ -149,7 +149,7 @@ namespace UnityEngine
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
-		// "ClassName.listField[].member = values"
+		// "ClassName.listField[].member = values", "ClassName.field !"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -162,7 +162,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '!' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -174,7 +174,7 @@ namespace UnityEngine
 		{
 			ReadPrefabList();
 			string under;
-			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).TrimEnd('!', ' ').Trim() : null;
 		}
 
 		// "ClassName.listField[].member = v0 v1 …": the art's list holds one element per value, each with that member set
@@ -191,6 +191,14 @@ namespace UnityEngine
 			}
 			member = null;
 			return null;
+		}
+
+		// "ClassName.field !" (or "ClassName.field < otherField !"): the art keeps the field's objects hidden
+		internal static bool Hidden(Type type, string field)
+		{
+			ReadPrefabList();
+			string mark;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out mark) && mark.EndsWith("!");
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
