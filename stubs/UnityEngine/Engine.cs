@@ -723,7 +723,17 @@ namespace UnityEngine
 					continue;
 				if (IsReference(ft))
 				{
-					f.SetValue(c, MakeChild(owner, f.Name, ft, depth));
+					Object made = MakeChild(owner, f.Name, ft, depth);
+					f.SetValue(c, made);
+					Type inner = Resources.ChildrenOf(owner.GetType(), f.Name);		// the art's children under it, that the code finds by their component
+					for (int i = 0; inner != null && i < FillCount; i++)
+					{
+						GameObject item = new GameObject(inner.Name + "[" + i + "]");
+						item.transform.SetParent(made is GameObject ? ((GameObject)made).transform : ((Component)made).transform, false);
+						Component ic = NewComponent(item, inner);
+						Fill(ic, depth + 1);
+						AddBeside(ic, depth + 1);
+					}
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{

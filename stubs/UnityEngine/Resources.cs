@@ -149,7 +149,7 @@ namespace UnityEngine
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
-		// "ClassName.listField[].member = values", "ClassName.field !"
+		// "ClassName.listField[].member = values", "ClassName.field !", "ClassName.field > ChildClass"
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -162,7 +162,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<', '!' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '!', '>' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -199,6 +199,14 @@ namespace UnityEngine
 			ReadPrefabList();
 			string mark;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out mark) && mark.EndsWith("!");
+		}
+
+		// "ClassName.field > ChildClass": the art puts children holding ChildClass under the field's object
+		internal static Type ChildrenOf(Type type, string field)
+		{
+			ReadPrefabList();
+			string child;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out child) && child.StartsWith(">") ? ComponentClass(child.Substring(1).Trim()) : null;
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
