@@ -1411,7 +1411,7 @@ namespace GameServer
 						if (m_Items.Count < (m_User.ItemSlotGrade + 1) * _Config("InventorySlotIncrease"))
 							items.Add(_AddItem(value));
 						else
-							m_Storage.Add(new GiftInfo { GiftSrl = m_NextSrl++, RewardType = eGiftRewardType.Item, RewardValue = value, RewardCount = 1 });
+							m_Storage.Add(new GiftInfo { GiftSrl = m_NextSrl++, CategoryType = eGiftCategoryType.TemporaryStorage, RewardType = eGiftRewardType.Item, RewardValue = value, RewardCount = 1 });
 					}
 					break;
 				case eRewardType.CharacterSoul:
