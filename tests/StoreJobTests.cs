@@ -1,0 +1,130 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The store, mail and friends jobs as the player plays them from the lobby's PanelBar (btnShop, btnMailBox, btnKaKaoFriend).
+public class StoreJobTests
+{
+	// the store popup's tabs (PanelPopupStore.tapStore, as the art orders them) and their slots
+	const string Cash = "tapStore[0]", GameMoney = "tapStore[1]", Gacha = "tapStore[2]", Honor = "tapStore[3]", Event = "tapStore[6]";
+
+	static void ClickPath(GameRun run, string path)
+	{
+		GameObject go = null;
+		for (float t = 0f; go == null && t < 10f; t += 0.1f)
+		{
+			go = Engine.Find(path);
+			if (go == null)
+				run.Wait(0.1f);
+		}
+		Assert.True(go != null, "no active " + path);
+		UICamera.Click(go);
+		run.Wait(0.5f);
+	}
+
+	static void Tab(GameRun run, string tab)
+	{
+		ClickPath(run, tab + "/btnShop");
+	}
+
+	static void BuySlot(GameRun run, string tab, int slot)
+	{
+		ClickPath(run, tab + "/btnActive/panelShopMenu/gridStore/listShopSlot[" + slot + "]/btnBuy");
+	}
+
+	static void WaitForText(GameRun run, string label, string text)
+	{
+		for (float t = 0f; !GameRun.Labels(label).Contains(text) && t < 10f; t += 0.1f)
+			run.Wait(0.1f);
+		Assert.Contains(text, GameRun.Labels(label));
+	}
+
+	// 40: gold for cash (PanelPopupMsgBoxShop → StoreBuy), then a cash gacha with its result
+	[Fact]
+	public void StoreBuysGoldAndGacha()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnShop");
+			Tab(run, GameMoney);
+			BuySlot(run, GameMoney, 0);		// Gold x10,000 for 10 cash
+			Assert.Contains("Gold x10,000", GameRun.Labels("labelHead"));
+			run.Click("btnBuy");
+			WaitForText(run, "labelGold", "15,000");
+			Assert.Contains("90", GameRun.Labels("labelCash"));
+
+			Tab(run, Gacha);
+			BuySlot(run, Gacha, 1);			// the special gacha for 30 cash
+			run.Click("btnBuy");
+			Assert.NotNull(run.WaitFor("PanelPopupGachaResulstOne(Clone)"));
+			Assert.NotEmpty(GameRun.Labels("labelItemName"));
+			Assert.Contains("60", GameRun.Labels("labelCash"));
+		}
+	}
+
+	// 41: the honor shop lists what StoreHonorRefresh gives; a new list costs cash
+	[Fact]
+	public void HonorShopRefreshes()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnShop");
+			Tab(run, Honor);
+			Assert.NotNull(run.WaitFor("labelHonorBottom"));
+			Assert.NotNull(Engine.Find(Honor + "/btnActive/panelShopMenu/gridStore/listShopSlot[2]/btnBuy"));
+			BuySlot(run, Honor, 0);
+			WaitForText(run, "labelText", "Not enough honor.");
+			ClickPath(run, Honor + "/btnRefreshHonor");
+			run.Click("btnOk");
+			WaitForText(run, "labelCash", "80");
+		}
+	}
+
+	// 42, 43: a real-money purchase goes through only when the store is paid; VIP points from two, then the VIP reward
+	[Fact]
+	public void MoneyPurchaseNeedsPaymentAndGivesVip()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnShop");
+			Tab(run, Cash);
+			BuySlot(run, Cash, 0);			// Cash x30, unpaid
+			WaitForText(run, "labelText", "The purchase did not go through.");
+			Assert.Contains("100", GameRun.Labels("labelCash"));
+			try
+			{
+				GoogleIAB.TestSetPurchaseResult(true);
+				BuySlot(run, Cash, 1);		// Cash x160 twice: 118 VIP points
+				WaitForText(run, "labelCash", "260");
+				run.Click("btnCenterOk");
+				BuySlot(run, Cash, 1);
+				WaitForText(run, "labelCash", "420");
+				run.Click("btnCenterOk");
+			}
+			finally
+			{
+				GoogleIAB.TestSetPurchaseResult(false);
+			}
+			run.Click("btnVipInof");
+			run.Click("btnOk");
+			WaitForText(run, "labelMailCount", "3");
+		}
+	}
+
+	// 44: the mailbox receives one mail (the attendance gold)
+	[Fact]
+	public void MailboxReceivesOne()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnMailBox");
+			Assert.Contains("Gold x1000", GameRun.Labels("labelItemName"));
+			run.Click("btnGet");
+			WaitForText(run, "labelGold", "6,000");
+		}
+	}
+}
