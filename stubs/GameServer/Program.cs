@@ -55,6 +55,12 @@ namespace GameServer
 
 		public int Port { get; private set; }
 		public GameAccount Account { get; private set; }
+		public ProxyPages Proxy { get { return m_ProxyPages; } }
+
+		/// <summary>
+		/// 테스트가 정한 오류 응답 : 그 명령의 다음 요청에 이 오류로 답함 (한 번)
+		/// </summary>
+		public readonly Dictionary<string, RCommon.eErrorType> Failures = new Dictionary<string, RCommon.eErrorType>();
 
 		public Server(int port, string assets)
 		{
@@ -71,9 +77,21 @@ namespace GameServer
 			Task.Run(_Accept);
 		}
 
+		/// <summary>
+		/// 서버가 잠시 멈춤 : 연결이 모두 끊기고 새 연결을 받지 않음 (세션과 계정은 그대로, Start 로 다시 받음)
+		/// </summary>
+		public void Stop()
+		{
+			m_Listener.Stop();
+		}
+
+		/// <summary>
+		/// 서버가 내려감 : 연결이 끊기고 메모리의 세션도 사라짐 (재접속은 새 서버에서 거절됨)
+		/// </summary>
 		public void Dispose()
 		{
 			m_Listener.Close();
+			GameSession.Clear();
 		}
 
 		private async Task _Accept()
@@ -124,7 +142,7 @@ namespace GameServer
 				if (ctx.Request.IsWebSocketRequest)
 				{
 					var ws = await ctx.AcceptWebSocketAsync(null);
-					await new GameConnection(ws.WebSocket, Account).Run();
+					await new GameConnection(ws.WebSocket, Account, Failures).Run();
 					return;
 				}
 
