@@ -108,9 +108,10 @@ public class StoreJobTests
 			{
 				GoogleIAB.TestSetPurchaseResult(false);
 			}
-			run.Click("btnVipInof");
+			WaitForText(run, "labelPointGuage", "118/100");
+			run.Click("btnVipInof");		// VIP 1 is reached: its reward
 			run.Click("btnOk");
-			WaitForText(run, "labelMailCount", "3");
+			WaitForText(run, "labelPointGuage", "118/300");
 		}
 	}
 
@@ -121,6 +122,8 @@ public class StoreJobTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToLobby();
+			run.Click("btnClose");		// the notice, then the day's attendance goes to the mailbox
+			run.Click("btnOk");
 			run.Click("btnMailBox");
 			Assert.Contains("Gold x1000", GameRun.Labels("labelItemName"));
 			run.Click("btnGet");
