@@ -130,4 +130,37 @@ public class StoreJobTests
 			WaitForText(run, "labelGold", "6,000");
 		}
 	}
+
+	// 45: friends through the Kakao stand-in: invite one who doesn't play, send stamina and a boast to one who does
+	[Fact]
+	public void FriendsInviteAndSend()
+	{
+		KakaoFriends.testAppFriends.Add(new KakaoFriends.Friend { userid = "2001", nickname = "Mina", profileImageUrl = "", supportedDevice = true });
+		KakaoFriends.testFriends.Add(new KakaoFriends.Friend { userid = "3001", nickname = "Jisoo", profileImageUrl = "", supportedDevice = true });
+		try
+		{
+			using (GameRun run = new GameRun())
+			{
+				run.ToLobby();
+				run.Click("btnKaKaoFriend");		// FriendListSync, then the invite tab: friends who don't play
+				Assert.Contains("Jisoo", GameRun.Labels("labelName"));
+				run.Click("btnInvate");
+				run.Click("btnOk");				// the KakaoTalk message, then FriendInvite
+				WaitForText(run, "labelTextMsg1", "You invited Jisoo.");
+				Assert.Contains("Invite 1 friends", GameRun.Labels("labelInviteCount"));
+				run.Click("btnCenterOk");
+				run.Click("btnFriend");			// friends who play
+				Assert.Contains("Mina", GameRun.Labels("labelName"));
+				run.Click("btnInvate");
+				run.Click("btnOk");				// FriendGiftSend
+				WaitForText(run, "labelTextMsg1", "You sent stamina to Mina.");
+				Assert.NotNull(GameRun.Find("btnInvateTime"));
+			}
+		}
+		finally
+		{
+			KakaoFriends.testAppFriends.Clear();
+			KakaoFriends.testFriends.Clear();
+		}
+	}
 }

@@ -209,6 +209,8 @@ namespace GameServer
 			{
 				m_Friend.MyProfileImg = request.Friend.MyProfileImg;
 				m_User.ProfileImg = request.Friend.MyProfileImg;
+				if (request.Friend.FriendList != null)
+					FriendListSync(new FriendListSyncRequest { FriendList = request.Friend.FriendList });
 			}
 			m_Friend.LastLoginTime = _Now();
 			IsLogin = true;
@@ -997,12 +999,12 @@ namespace GameServer
 		#region Friends
 		public FriendListSyncNotify FriendListSync(FriendListSyncRequest request)
 		{
-			// 카카오 친구 목록 : 이 서버가 아는 것 (보낸 시간들) 을 붙여서. 이 서버의 유저는 하나뿐이라 친구의 UID 는 0
+			// 카카오 앱 친구 목록 (게임을 하는 친구들) : 이 서버가 아는 것 (보낸 시간들) 을 붙여서, 처음 보는 친구는 유저 번호를 받음
 			var friends = new List<FriendListInfo>();
 			foreach (var friend in request.FriendList)
 			{
 				var known = m_Friend.FriendList.Find(x => x.ProfileID == friend.ProfileID);
-				friends.Add(known ?? new FriendListInfo { ProfileID = friend.ProfileID });
+				friends.Add(known ?? new FriendListInfo { ProfileID = friend.ProfileID, UID = m_NextSrl++, StaminaOnOff = friend.StaminaOnOff });
 			}
 			m_Friend.FriendList = friends;
 			return new FriendListSyncNotify { FriendList = friends };
@@ -1011,9 +1013,13 @@ namespace GameServer
 		public FriendInviteNotify FriendInvite(FriendInviteRequest request)
 		{
 			// 초대 수가 bt_friends_invite_reward 의 InviteCount 에 닿으면 그 보상을 우편함으로
+			// 초대 받는 친구는 아직 게임을 하지 않는 카카오 친구 : 동기화된 목록에 없으면 여기서 기록
 			var friend = m_Friend.FriendList.Find(x => x.ProfileID == request.targetProfileID);
 			if (friend == null)
-				return _Error(new FriendInviteNotify(), eErrorType.Community_Friend_NotFound);
+			{
+				friend = new FriendListInfo { ProfileID = request.targetProfileID };
+				m_Friend.FriendList.Add(friend);
+			}
 			// 초대는 하루 메시지 수에 세지 않음
 			m_Friend.InviteCount++;
 			friend.InviteLastTime = _Now();
