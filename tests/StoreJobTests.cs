@@ -39,6 +39,15 @@ public class StoreJobTests
 		Assert.Contains(text, GameRun.Labels(label));
 	}
 
+	// a character or souls drawn come on in their own scenes: closed
+	static void CloseScenes(GameRun run)
+	{
+		GameObject close = Engine.Find("PanelPopupSoulScene(Clone)/btnClose") ?? Engine.Find("PanelPopupScoutScene(Clone)/btnClose");
+		if (close != null)
+			UICamera.Click(close);
+		run.Wait(0.5f);
+	}
+
 	// 40: gold for cash (PanelPopupMsgBoxShop → StoreBuy), then a cash gacha with its result
 	[Fact]
 	public void StoreBuysGoldAndGacha()
@@ -60,6 +69,21 @@ public class StoreJobTests
 			Assert.NotNull(run.WaitFor("PanelPopupGachaResulstOne(Clone)"));
 			Assert.NotEmpty(GameRun.Labels("labelItemName"));
 			Assert.Contains("60", GameRun.Labels("labelCash"));
+			CloseScenes(run);
+			run.Click("btnOk");
+
+			BuySlot(run, Gacha, 3);			// five normal draws for 4,000 gold: the results come one by one
+			run.Click("btnBuy");
+			for (float t = 0f; GameRun.Find("btnReBuy") == null && t < 20f; t += 0.5f)
+				CloseScenes(run);
+			int shown = 0;
+			foreach (GameObject go in Engine.AllObjects)
+			{
+				if (go.activeInHierarchy && go.GetComponent<UIObjectSlotReward>() != null)
+					shown++;
+			}
+			Assert.Equal(5, shown);
+			Assert.NotNull(GameRun.Find("PanelPopupGachaResulst(Clone)"));
 		}
 	}
 
