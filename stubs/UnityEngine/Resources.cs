@@ -153,7 +153,8 @@ namespace UnityEngine
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField",
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
-		// "ClassName.field.eventList > Method" and "ClassName.arrayField = Class1, Class2, …"
+		// "ClassName.field.eventList > Method", "ClassName.arrayField = Class1, Class2, …",
+		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -166,7 +167,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -178,7 +179,31 @@ namespace UnityEngine
 		{
 			ReadPrefabList();
 			string under;
-			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).TrimEnd('!', ' ').Trim() : null;
+		}
+
+		// "ClassName.listField[].member = v0 v1 …": the art's list holds one element per value, each with that member set
+		internal static string[] ArtValues(Type type, string field, out string member)
+		{
+			ReadPrefabList();
+			foreach (KeyValuePair<string, string> pair in s_prefabList)
+			{
+				if (pair.Key.StartsWith(type.Name + "." + field + "[].") && pair.Value.StartsWith("="))
+				{
+					member = pair.Key.Substring(type.Name.Length + field.Length + 4);
+					return pair.Value.Substring(1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				}
+			}
+			member = null;
+			return null;
+		}
+
+		// "ClassName.field !" (or "ClassName.field < otherField !"): the art keeps the field's objects hidden
+		internal static bool Hidden(Type type, string field)
+		{
+			ReadPrefabList();
+			string mark;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out mark) && mark.EndsWith("!");
 		}
 
 		// "ClassName.field > CellClass": the class of the cells the art holds under the field's object
