@@ -723,7 +723,11 @@ namespace UnityEngine
 					continue;
 				if (IsReference(ft))
 				{
-					f.SetValue(c, MakeChild(owner, f.Name, ft, depth));
+					Object child = MakeChild(owner, f.Name, ft, depth);
+					f.SetValue(c, child);
+					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
+					for (int i = 0; cell != null && i < FillCount; i++)
+						MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth);
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{

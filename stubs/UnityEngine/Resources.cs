@@ -148,7 +148,8 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands) and "ClassName.field < otherField"
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
+		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object)
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -161,7 +162,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -174,6 +175,14 @@ namespace UnityEngine
 			ReadPrefabList();
 			string under;
 			return s_prefabList.TryGetValue(type.Name + "." + field, out under) && under.StartsWith("<") ? under.Substring(1).Trim() : null;
+		}
+
+		// "ClassName.field > CellClass": the class of the cells the art holds under the field's object
+		internal static Type CellsUnder(Type type, string field)
+		{
+			ReadPrefabList();
+			string cells;
+			return s_prefabList.TryGetValue(type.Name + "." + field, out cells) && cells.StartsWith(">") ? ComponentClass(cells.Substring(1).Trim()) : null;
 		}
 
 		internal static IEnumerable<Type> Beside(Type type)
