@@ -481,10 +481,10 @@ namespace GameServer
 
 		public CharacterSkillUpgradeNotify CharacterSkillUpgrade(CharacterSkillUpgradeRequest request)
 		{
-			// 스킬 포인트 하나와 bt_skill_levelup_cost 의 골드
+			// 스킬 포인트 하나와 bt_skill_levelup_cost (올릴 등급) 의 골드
 			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
 			BaseCommon.BaseSkill_Levelup_Cost cost;
-			if (character == null || !m_Tables.BaseSkill_Levelup_Costs_Id.TryGetValue(character.SkillGrade, out cost))
+			if (character == null || !m_Tables.BaseSkill_Levelup_Costs_Id.TryGetValue(character.SkillGrade + 1, out cost))
 				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_Character_NotFound);
 			if (m_User.SkillPoint < 1 || m_User.Gold < cost.SkillLevelUpGameMoneyValue)
 				return _Error(new CharacterSkillUpgradeNotify(), eErrorType.DB_GameMoney_Update_Failed);
