@@ -723,7 +723,7 @@ namespace UnityEngine
 					continue;
 				if (IsReference(ft))
 				{
-					Object child = MakeChild(owner, f.Name, ft, depth);
+					Object child = Resources.PlacedUnder(owner.GetType(), f.Name) == "." ? OnOwner(owner, ft, depth) : MakeChild(owner, f.Name, ft, depth);
 					f.SetValue(c, child);
 					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
 					for (int i = 0; cell != null && i < FillCount; i++)
@@ -799,6 +799,21 @@ namespace UnityEngine
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
+			return c;
+		}
+
+		// "Class.field < .": the art holds the field's component on the owner's own object
+		static Object OnOwner(Component owner, Type type, int depth)
+		{
+			if (type == typeof(GameObject) || type == typeof(Transform))
+				return type == typeof(GameObject) ? (Object)owner.m_gameObject : owner.transform;
+			Component c = owner.m_gameObject.GetComponent(type);
+			if (c == null)
+			{
+				c = NewComponent(owner.m_gameObject, type);
+				Fill(c, depth + 1);
+				AddBeside(c, depth + 1);
+			}
 			return c;
 		}
 

@@ -148,7 +148,7 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" and
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object) and
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object)
 		static void ReadPrefabList()
 		{
