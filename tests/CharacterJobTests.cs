@@ -11,7 +11,6 @@ public class CharacterJobTests
 	// Opens the sheet of the last character of the team's list (Rina) at that user level.
 	static GameRun ToSheet(int userLevel)
 	{
-		KakaoNativeExtension.Instance.Logout(delegate { }, null);		// a new device: no Kakao sign-in from a run before
 		GameRun run = new GameRun();
 		run.ToLobby();
 		run.Click("btnClose");

@@ -48,9 +48,11 @@ namespace GameServer
 		private FriendInfo m_Friend;
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
+		private readonly Dictionary<int, int> m_BestMusicKeys = new Dictionary<int, int>();		// 곡 (MusicGroup) 마다 가장 높은 점수를 낸 난이도의 MusicKey
 		private int m_SinglePoint;
 		private readonly Dictionary<int, long> m_ChallengeScores = new Dictionary<int, long>();
 		private int m_ChallengeWeek;
+		private int m_ChallengeSeason;
 		private int m_ChallengeDayKey;
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
@@ -175,6 +177,7 @@ namespace GameServer
 			m_HonorList = null;
 			m_HonorBoughts.Clear();
 			m_MusicHists.Clear();
+			m_BestMusicKeys.Clear();
 			m_SinglePoint = 0;
 			m_ChallengeScores.Clear();
 			m_Showcase = new ShowcaseInfo { Season = 1 };
@@ -735,6 +738,8 @@ namespace GameServer
 					m_MusicHists.Add(hist);
 				}
 				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
+				if (request.Score > hist.Score)
+					m_BestMusicKeys[group] = m_SingleMusicKey;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
 				m_SinglePoint += request.CharacterPlusPoint;
@@ -814,7 +819,7 @@ namespace GameServer
 		{
 			if (request.ProfileID != m_User.ProfileID)
 				return _Error(new SingleScoreWeeklyTopNotify(), eErrorType.Community_Friend_NotFound);
-			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup }).ToList();
+			var top = m_MusicHists.OrderByDescending(x => x.Score).Take(5).Select(x => new SingleMusicTopInfo { Score = x.Score, GroupKey = x.MusicGroup, MusicKey = m_BestMusicKeys.GetValueOrDefault(x.MusicGroup) }).ToList();
 			return new SingleScoreWeeklyTopNotify { Level = m_User.Level, ScoreWeeklyTop5 = top };
 		}
 
@@ -867,7 +872,7 @@ namespace GameServer
 			int dayKey = _ChallengeDayKey();
 			return new ModeInfoDailyChallengeRankNotify
 			{
-				SeasonIndex = m_ChallengeWeek, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
+				SeasonIndex = m_ChallengeSeason, DayKey = dayKey, MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime(),
 				MyDayInfos = m_ChallengeScores.Select(x => new DailyChallengeDayInfo { DayKey = x.Key, Score = x.Value }).ToList(),
 			};
 		}
@@ -914,7 +919,7 @@ namespace GameServer
 				notify.Score = request.Score;
 			}
 			m_ChallengeDayKey = 0;
-			notify.SeasonIndex = m_ChallengeWeek;
+			notify.SeasonIndex = m_ChallengeSeason;
 			notify.RecentMyRank = _MyLeague();
 			if (notify.RecentMyRank.Score > 0)
 				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.RecentMyRank.Score, 0, 0) };
@@ -929,6 +934,7 @@ namespace GameServer
 			var season = m_Tables.BaseDailychallenge_Seasons.Find(x => DateTime.Parse(x.WeeklyRankingStartTime) <= DateTime.Now && DateTime.Now < DateTime.Parse(x.WeeklyRankingEndTime));
 			if (season == null)
 				return 0;
+			m_ChallengeSeason = season.ID;		// the client finds each day's songs by it (bt_weekly_music_group DayGroupId = season * 10 + day)
 			int dayKey = ((int)DateTime.Today.DayOfWeek - season.WeeklyScoreResetDay + 7) % 7 + 1;
 			int week = (DateTime.Today.AddDays(1 - dayKey) - DateTime.Parse(season.WeeklyRankingStartTime).Date).Days / 7 + 1;
 			if (week != m_ChallengeWeek)
@@ -947,7 +953,7 @@ namespace GameServer
 		private DailyChallengeLeagueInfo _MyLeague()
 		{
 			long score = m_ChallengeScores.Values.Sum();
-			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeWeek, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
+			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeSeason, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
 		}
 		#endregion
 

@@ -18,6 +18,11 @@ namespace GameServer
 		private readonly int m_Port;
 		private readonly List<VersionData> m_Tables = new List<VersionData>();
 
+		/// <summary>
+		/// 이보다 낮은 버전 (CV) 의 클라이언트에는 앱 업데이트 (null : 모든 버전 접속)
+		/// </summary>
+		public string MinClientVersion;
+
 		public ProxyPages(string tablePath, int port)
 		{
 			m_TablePath = tablePath;
@@ -61,15 +66,30 @@ namespace GameServer
 			return manager;
 		}
 
+		/// <summary>
+		/// 점검 안내 (null : 점검 없음) : 있으면 FindServer 가 Close 로 답함 (점검 시각 CheckStart ~ CheckEnd)
+		/// </summary>
+		public string CheckContent;
+		public DateTime CheckStart;
+		public DateTime CheckEnd;
+
 		private Dictionary<string, object> _FindServer(Dictionary<string, object> request)
 		{
+			if (CheckContent != null)
+				return new Dictionary<string, object> { { "_E", 0 }, { "T", (int)FindServerResultType.Close }, { "CS", CheckStart.ToString("o") }, { "CE", CheckEnd.ToString("o") }, { "CC", CheckContent } };
+
 			// 클라이언트는 가장 높은 버전 (DV) 과 그 버전인 테이블 수 (DC) 를 보냄
 			int lastVersion = m_Tables.Count > 0 ? m_Tables.Max(x => x.Version) : 0;
 			int lastCount = m_Tables.Count(x => x.Version == lastVersion);
 			int clientVersion = request.ToInt32("DV");
 			var notify = new Dictionary<string, object>();
 			notify["_E"] = 0;
-			if (clientVersion < lastVersion || (clientVersion == lastVersion && request.ToInt32("DC") < lastCount))
+			if (MinClientVersion != null && new Version(request.ToString("CV", "0")) < new Version(MinClientVersion))
+			{
+				notify["T"] = (int)FindServerResultType.AppUpdate;
+				notify["M"] = MinClientVersion;
+			}
+			else if (clientVersion < lastVersion || (clientVersion == lastVersion && request.ToInt32("DC") < lastCount))
 			{
 				notify["T"] = (int)FindServerResultType.DataPatch;
 				notify["DL"] = m_Tables.Select(x => (object)new Dictionary<string, object> { { "N", x.Name }, { "V", x.Version }, { "S", x.Size } }).ToList();

@@ -43,7 +43,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string methodName;
 			public float at;
-			public float repeat;
 			public bool cancelled;
 		}
 
@@ -612,13 +611,12 @@ namespace UnityEngine
 
 		// ---- Invoke ----
 
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
 		{
 			Invocation inv = new Invocation();
 			inv.owner = owner;
 			inv.methodName = methodName;
 			inv.at = Time.time + time;
-			inv.repeat = repeatRate;
 			s_invokes.Add(inv);
 		}
 
@@ -633,10 +631,7 @@ namespace UnityEngine
 				}
 				if (inv.at > Time.time)
 					continue;
-				if (inv.repeat > 0f)
-					inv.at += inv.repeat;
-				else
-					s_invokes.Remove(inv);
+				s_invokes.Remove(inv);
 				if (!Call(inv.owner, inv.methodName, null, false))
 					Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.methodName + " couldn't be called.");
 			}
@@ -699,8 +694,11 @@ namespace UnityEngine
 		// For each serialized field of a reference type left null by the field initializers: a child object named after it.
 		static void Fill(Component c, int depth)
 		{
-			if (c.GetType().Assembly != typeof(Engine).Assembly)
+			if (c.GetType().Assembly != typeof(Engine).Assembly && depth < FillDepth)
+			{
 				Fill(c, c, depth);
+				Place(c);
+			}
 		}
 
 		// The fields of a component or of a [Serializable] value it holds (whose references are children of the owner).
@@ -731,9 +729,10 @@ namespace UnityEngine
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
-					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);
-					for (int i = 0; i < FillCount; i++)
-						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", ft.GetElementType(), depth), i);
+					Type[] art = Resources.ArtClasses(c.GetType(), f.Name);		// the art's own classes, where prefabs.txt names them
+					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);
+					for (int i = 0; i < array.Length; i++)
+						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth), i);
 					f.SetValue(c, array);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
@@ -791,14 +790,23 @@ namespace UnityEngine
 		static Object MakeChild(Component owner, string name, Type type, int depth)
 		{
 			GameObject child = new GameObject(name);
-			child.transform.SetParent(Parent(owner, name), false);
+			child.transform.SetParent(owner.transform, false);
 			if (type == typeof(GameObject))
+			{
+				foreach (Type other in Resources.Beside(owner.GetType(), name.Split('[')[0]))
+					Fill(NewComponent(child, other), depth + 1);
 				return child;
+			}
 			if (type == typeof(Transform))
 				return child.transform;
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
+			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name))
+			{
+				IList list = (IList)c.GetType().GetField(art.Key).GetValue(c);		// an event list of NGUI's: EventDelegate(target, method)
+				list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], owner, art.Value));
+			}
 			return c;
 		}
 
@@ -817,14 +825,33 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The owner, or the object of the field the art puts this field's objects under (prefabs.txt)
-		static Transform Parent(Component owner, string name)
+		// The art's nesting (prefabs.txt "Class.field < otherField"): the field's objects go under the other field's object,
+		// or beside the owner's object for "..".
+		static void Place(Component owner)
 		{
-			int bracket = name.IndexOf('[');
-			string under = Resources.PlacedUnder(owner.GetType(), bracket < 0 ? name : name.Substring(0, bracket));
-			FieldInfo f = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-			object value = f != null ? f.GetValue(owner) : null;
-			return value is GameObject ? ((GameObject)value).transform : value is Component ? ((Component)value).transform : owner.transform;
+			foreach (FieldInfo f in SerializedFields(owner.GetType()))
+			{
+				string under = Resources.PlacedUnder(owner.GetType(), f.Name);
+				FieldInfo target = under != null ? owner.GetType().GetField(under, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+				Transform parent = target != null ? TransformOf(target.GetValue(owner)) : under == ".." ? owner.transform.parent : null;
+				if (parent == null)
+					continue;
+				foreach (object item in f.GetValue(owner) as IList ?? new[] { f.GetValue(owner) })
+				{
+					Transform t = TransformOf(item);
+					if (t != null && t.parent == owner.transform)
+					{
+						t.SetParent(parent, false);
+						if (under == "..")
+							t.name = owner.name + "." + t.name;		// beside its owner: named apart from the owner's siblings
+					}
+				}
+			}
+		}
+
+		static Transform TransformOf(object o)
+		{
+			return o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
 		}
 
 		// Unity's serialized fields: public or [SerializeField], not static, readonly or [NonSerialized], base classes included.
