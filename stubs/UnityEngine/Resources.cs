@@ -151,7 +151,7 @@ namespace UnityEngine
 		}
 
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
-		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField",
+		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
 		// "ClassName.field.eventList > Method", "ClassName.arrayField = Class1, Class2, …",
 		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
