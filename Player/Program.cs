@@ -35,28 +35,7 @@ public static class Player
 					Keep(((InitTutoGameUI)c).m_panelInGameTop, "goStarOn", 3);
 					Keep(((InitTutoGameUI)c).m_panelInGameTop, "tStarTrans", 3);
 				});
-				Root(typeof(TimeLine), c =>
-				{
-					// the notes fall from the top centre to a hit line across the bottom of the screen
-					TimeLine line = (TimeLine)c;
-					line.noteStartPosition.position = new Vector3(0f, 0.8f, 0f);
-					line.noteEndStartPosition.position = new Vector3(-1.2f, -0.6f, 0f);
-					line.noteEndEndPosition.position = new Vector3(1.2f, -0.6f, 0f);
-				});
-				Root(typeof(NoteObjectPool), c =>
-				{
-					NoteObjectPool notes = (NoteObjectPool)c;
-					notes.defaultObjectPool.originalObject = Root(typeof(InitTutoNoteObject)).gameObject;
-					notes.longStartObjectPool.originalObject = Root(typeof(InitTutoLongNoteObject)).gameObject;
-					notes.longMiddleObjectPool.originalObject = Root(typeof(InitTutoLongNoteObject)).gameObject;
-					notes.longEndObjectPool.originalObject = Root(typeof(InitTutoNoteObject)).gameObject;
-				});
-				Root(typeof(CoolbombPool), c =>
-				{
-					CoolbombPool bombs = (CoolbombPool)c;
-					bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
-					bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
-				});
+				Lanes(typeof(InitTutoNoteObject), typeof(InitTutoLongNoteObject));
 				Component game = Root(typeof(InitTutoGame));
 				Set(game, "patternAssetName", "tuto_pattern");
 				Set(game, "clipName", "tuto_song");
@@ -74,28 +53,7 @@ public static class Player
 				Root(typeof(InGamePlayer));
 				Root(typeof(Game));		// with the scene's one GameUI (its gameUI)
 				Root(typeof(InGameCharacterObjects));
-				Root(typeof(TimeLine), c =>
-				{
-					// the notes fall from the top centre to a hit line across the bottom of the screen
-					TimeLine line = (TimeLine)c;
-					line.noteStartPosition.position = new Vector3(0f, 0.8f, 0f);
-					line.noteEndStartPosition.position = new Vector3(-1.2f, -0.6f, 0f);
-					line.noteEndEndPosition.position = new Vector3(1.2f, -0.6f, 0f);
-				});
-				Root(typeof(NoteObjectPool), c =>
-				{
-					NoteObjectPool notes = (NoteObjectPool)c;
-					notes.defaultObjectPool.originalObject = Root(typeof(NoteObject)).gameObject;
-					notes.longStartObjectPool.originalObject = Root(typeof(LongNoteObject)).gameObject;
-					notes.longMiddleObjectPool.originalObject = Root(typeof(LongNoteObject)).gameObject;
-					notes.longEndObjectPool.originalObject = Root(typeof(NoteObject)).gameObject;
-				});
-				Root(typeof(CoolbombPool), c =>
-				{
-					CoolbombPool bombs = (CoolbombPool)c;
-					bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
-					bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
-				});
+				Lanes(typeof(NoteObject), typeof(LongNoteObject));
 			} },
 	};
 
@@ -115,6 +73,33 @@ public static class Player
 				build();
 			};
 		}
+	}
+
+	// A song's lanes: the time line and the pools of notes and coolbombs, each pool's template holding its class.
+	static void Lanes(Type note, Type longNote)
+	{
+		Root(typeof(TimeLine), c =>
+		{
+			// the notes fall from the top centre to a hit line across the bottom of the screen
+			TimeLine line = (TimeLine)c;
+			line.noteStartPosition.position = new Vector3(0f, 0.8f, 0f);
+			line.noteEndStartPosition.position = new Vector3(-1.2f, -0.6f, 0f);
+			line.noteEndEndPosition.position = new Vector3(1.2f, -0.6f, 0f);
+		});
+		Root(typeof(NoteObjectPool), c =>
+		{
+			NoteObjectPool notes = (NoteObjectPool)c;
+			notes.defaultObjectPool.originalObject = Root(note).gameObject;
+			notes.longStartObjectPool.originalObject = Root(longNote).gameObject;
+			notes.longMiddleObjectPool.originalObject = Root(longNote).gameObject;
+			notes.longEndObjectPool.originalObject = Root(note).gameObject;
+		});
+		Root(typeof(CoolbombPool), c =>
+		{
+			CoolbombPool bombs = (CoolbombPool)c;
+			bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+			bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+		});
 	}
 
 	// A root object named after its first component, holding them all.
