@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,11 +28,23 @@ public class GameRun : IDisposable
 		Server.Start();
 		Environment.SetEnvironmentVariable("LOCALIZATION_URL", "http://127.0.0.1:" + port + "/Localization_encryption.txt");
 		Engine.Reset();
+		NewProgram();
 		KakaoNativeExtension.Instance.Logout(delegate { }, null);	// a new device: no Kakao sign-in kept from a run before
 		Engine.DataFolder = m_data;
 		Player.Setup(Root);
 		if (tutorialDone)
 			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.InitTuto, true);
+	}
+
+	// A run is a new start of the program: the game's plain singletons (Singleton<T>) are made again.
+	static void NewProgram()
+	{
+		foreach (Type type in typeof(LocalData).Assembly.GetTypes())
+		{
+			if (!type.IsClass || type.IsAbstract || type.ContainsGenericParameters || type.GetConstructor(Type.EmptyTypes) == null)
+				continue;
+			typeof(Singleton<>).MakeGenericType(type).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
 	}
 
 	public void Dispose()
