@@ -276,7 +276,7 @@ public static class Player
 	}
 
 	// The newest active object of that name (the popup on top), else a path "a/b".
-	static GameObject Find(string name)
+	public static GameObject Find(string name)
 	{
 		List<GameObject> all = new List<GameObject>(Engine.AllObjects);
 		for (int i = all.Count - 1; i >= 0; i--)

@@ -75,13 +75,7 @@ public class GameRun : IDisposable
 
 	public static GameObject Find(string name)
 	{
-		List<GameObject> all = new List<GameObject>(Engine.AllObjects);
-		for (int i = all.Count - 1; i >= 0; i--)
-		{
-			if (all[i].name == name && all[i].activeInHierarchy)
-				return all[i];
-		}
-		return null;
+		return Player.Find(name);
 	}
 
 	public void Click(string name)

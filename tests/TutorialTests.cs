@@ -27,12 +27,7 @@ public class TutorialTests : IDisposable
 
 	static void Click(string name)
 	{
-		GameObject target = null;
-		foreach (GameObject go in Engine.AllObjects)
-		{
-			if (go.name == name && go.activeInHierarchy)
-				target = go;
-		}
+		GameObject target = Player.Find(name);
 		Assert.True(target != null, name);
 		UICamera.Click(target);
 		Frames(3f);
