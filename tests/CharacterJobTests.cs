@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,27 +7,19 @@ using Xunit;
 // list (its cells come with the art) opens the sheet, whose buttons send the character commands to the server.
 public class CharacterJobTests
 {
-	// Opens the sheet of the last character of the team's list (Rina) at that user level.
+	// Opens the sheet of the last character of the team's list (Rina) for a player at that user level (the
+	// sheet's upgrades open at levels 2 to 5; the account is the server's before the client logs in).
 	static GameRun ToSheet(int userLevel)
 	{
 		GameRun run = new GameRun();
+		run.HeldAccount().User.Level = userLevel;
 		run.ToLobby();
 		run.Click("btnClose");
-		SetLevel(run, userLevel);
 		run.Click("btnTeam");
 		run.Click("UIObjectCharacterSlot");
 		run.Wait(1f);
 		Assert.Contains("Rina", GameRun.Labels("labelName"));
 		return run;
-	}
-
-	// The account at a user level (the server's account and the client's, as after a login at that level): the
-	// sheet's upgrades open at levels 2 to 5 and a new user is level 1.
-	static void SetLevel(GameRun run, int level)
-	{
-		object user = typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
-		user.GetType().GetField("Level").SetValue(user, level);
-		Singleton<AccountManager>.Instance.Level = level;
 	}
 
 	// 33, 34: the character goes to the team's first place; leaving the team panel saves the team (PresetCharacterEquip)

@@ -99,14 +99,24 @@ public class GameRun : IDisposable
 		return texts;
 	}
 
+	// The local Kakao user's account as the server holds it before the client logs in (a player who has played
+	// before); a test sets its values (Server.Account.User) or plays on it with the server's own commands.
+	public GameServer.GameAccount HeldAccount()
+	{
+		Server.Account.UserCreate(new RCommon.UserCreateRequest { ProfileID = KakaoLocalUser.LocalUserId, Nick = KakaoLocalUser.LocalNickName });
+		return Server.Account;
+	}
+
 	// Initialize → Title (terms, Kakao sign-in, a new user's registration reward) → the lobby.
 	public void ToLobby()
 	{
+		bool isNew = Server.Account.UID == 0;
 		Engine.LoadScene("Initialize");
 		Click("btnAllOk");
 		Click("btnOk");
 		Click("btnKaKaoLogIn");
-		Click("btnSelect");		// a new user's registration reward
+		if (isNew)
+			Click("btnSelect");		// a new user's registration reward
 		for (float t = 0f; t < 30f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
 			Wait(0.5f);
 		Assert.Equal("Mainmenu", Application.loadedLevelName);

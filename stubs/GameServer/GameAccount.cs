@@ -64,6 +64,7 @@ namespace GameServer
 
 		public bool IsLogin { get; private set; }
 		public long UID { get { return m_User != null ? m_User.Uid : 0; } }
+		public UserInfo User { get { return m_User; } }		// for tests: an account the server holds before the client logs in
 
 		public GameAccount(BaseCommon.DataManager tables)
 		{
