@@ -39,9 +39,10 @@ public class LobbyJobTests
 		}
 	}
 
-	// Options → coupon: the typed code, split in fours, sent; the server has issued none, so it is refused.
+	// Options → coupon: the typed code, split in fours, sent; one the server has not issued is refused; an issued one
+	// (the server stand-in's Coupons.txt) is taken, its gift in the mailbox, and refused the second time.
 	[Fact]
-	public void ACouponCodeIsTypedSentAndRefused()
+	public void ACouponCodeIsTypedSentAndTakenOnce()
 	{
 		using (GameRun run = ToLobby())
 		{
@@ -58,6 +59,29 @@ public class LobbyJobTests
 			run.Click("btnOk");
 			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxText(Clone)"));
 			Assert.Contains(Localization.Get("PanelPopupCoupon_ERROR1"), GameRun.Labels("labelText"));
+
+			run.Click("btnOk");
+			input.value = "ZENVONIAGOLD0500";
+			input.Submit();
+			run.Click("btnOk");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxText(Clone)"));
+			Assert.Contains(Localization.Get("PanelPopupCoupon_Success"), GameRun.Labels("labelText"));
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupCoupon(Clone)"));
+			run.Click("btnMailBox");
+			run.Click("btnGet");		// the day's attendance first
+			run.Click("btnOk");
+			Assert.Contains("Gold x500", GameRun.Labels("labelItemName"));
+
+			run.Click("btnClose");
+			run.Click("btnSetting");
+			run.Click("btnCoupon");
+			input = run.WaitFor("inputKey").GetComponent<UIInput>();
+			input.value = "ZENVONIAGOLD0500";
+			input.Submit();
+			run.Click("btnOk");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxText(Clone)"));
+			Assert.Contains(Localization.Get("PanelPopupCoupon_ERROR5"), GameRun.Labels("labelText"));
 		}
 	}
 

@@ -5,9 +5,10 @@
 // the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
 // Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
 // bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
-// bt_equip_list).
+// bt_equip_list); the coupons it has issued from Coupons.txt beside the program.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using RCommon;
@@ -42,6 +43,7 @@ namespace GameServer
 		private readonly Dictionary<string, int> m_Purchases = new Dictionary<string, int>();
 		private List<StoreHonorItemInfo> m_HonorList;
 		private readonly List<int> m_HonorBoughts = new List<int>();
+		private readonly List<string> m_Coupons = new List<string>();		// 받은 쿠폰 번호
 		private CampaignInfo m_Campaign;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
@@ -177,6 +179,7 @@ namespace GameServer
 			m_Periods.Clear();
 			m_HonorList = null;
 			m_HonorBoughts.Clear();
+			m_Coupons.Clear();
 			m_MusicHists.Clear();
 			m_BestMusicKeys.Clear();
 			m_SinglePoint = 0;
@@ -318,8 +321,15 @@ namespace GameServer
 
 		public CouponRegisterNotify CouponRegister(CouponRegisterRequest request)
 		{
-			// 이 서버에는 발행된 쿠폰이 없음
-			return _Error(new CouponRegisterNotify(), eErrorType.CouponRegister_Invalid_Coupon_Code);
+			// 발행된 쿠폰 (Coupons.txt : 번호, 선물의 eGiftRewardType, 값, 개수) 은 계정마다 한 번 : 선물은 우편함으로
+			string[] coupon = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Coupons.txt")).Select(x => x.Split(' ')).FirstOrDefault(x => x[0] == request.CouponNumber);
+			if (coupon == null)
+				return _Error(new CouponRegisterNotify(), eErrorType.CouponRegister_Invalid_Coupon_Code);
+			if (m_Coupons.Contains(request.CouponNumber))
+				return _Error(new CouponRegisterNotify(), eErrorType.CouponRegister_Coupons_Receive_Already);
+			m_Coupons.Add(request.CouponNumber);
+			_AddGift(eGiftCategoryType.CouponReward, (eGiftRewardType)Enum.Parse(typeof(eGiftRewardType), coupon[1]), int.Parse(coupon[2]), int.Parse(coupon[3]));
+			return new CouponRegisterNotify();
 		}
 
 		public GiftListNotify GiftList(GiftListRequest request)
