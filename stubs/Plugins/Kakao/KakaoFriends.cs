@@ -1,5 +1,6 @@
 // Stand-in for the Kakao SDK's KakaoFriends: the signed-in user's friends (appFriends play the game, friends don't),
-// filled by KakaoNativeExtension.Friends from the lists a test gives (testAppFriends, testFriends; empty by default).
+// filled by KakaoNativeExtension.Friends from the lists a test gives (testAppFriends, testFriends; empty by default)
+// and from the file that KAKAO_FRIENDS names.
 using System.Collections.Generic;
 
 public class KakaoFriends

@@ -2,6 +2,8 @@
 // Login signs the one local user in (its token lives while the program runs, kept with the app's data: other data, as after a new install, has none), Logout and Unregister sign it out;
 // each call answers through the caller's complete or error delegate, as the SDK does. Calls that need a signed-in
 // user answer the error "-401" when no one is signed in. The message-block setting is asked in a NativeDialog.
+// Friends are the test's lists and the lines of the file that the environment variable KAKAO_FRIENDS names
+// (one friend a line: id,nickname,1 for a friend who plays the game or 0 for one who doesn't).
 using System.Collections.Generic;
 
 public class KakaoNativeExtension
@@ -83,6 +85,18 @@ public class KakaoNativeExtension
 		}
 		KakaoFriends.Instance.appFriends = new List<KakaoFriends.Friend>(KakaoFriends.testAppFriends);
 		KakaoFriends.Instance.friends = new List<KakaoFriends.Friend>(KakaoFriends.testFriends);
+		string file = System.Environment.GetEnvironmentVariable("KAKAO_FRIENDS");
+		if (!string.IsNullOrEmpty(file) && System.IO.File.Exists(file))
+		{
+			foreach (string line in System.IO.File.ReadAllLines(file))
+			{
+				string[] fields = line.Split(',');
+				if (fields.Length < 3)
+					continue;
+				KakaoFriends.Friend friend = new KakaoFriends.Friend { userid = fields[0].Trim(), nickname = fields[1].Trim(), profileImageUrl = string.Empty, supportedDevice = true };
+				(fields[2].Trim() == "1" ? KakaoFriends.Instance.appFriends : KakaoFriends.Instance.friends).Add(friend);
+			}
+		}
 		onComplete();
 	}
 
