@@ -187,4 +187,28 @@ public class StoreJobTests
 			KakaoFriends.testFriends.Clear();
 		}
 	}
+
+	// 43: no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
+	[Fact]
+	public void StageRefusedForStaminaThenBought()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.CampaignSta = 0;
+			run.ToLobby();
+			run.Click("campaignUserLock.objUnlock");
+			ClickPath(run, "1/1/objNormal");		// stage 1's song roll
+			run.Wait(3f);
+			run.Click("btnEnter");
+			run.Click("btnPlayEasy");
+			run.Click("btnPlay");
+			Assert.Contains("Invite friends", GameRun.Labels("labelTitle"));
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+			Assert.Contains("0", GameRun.Labels("labelStamina"));
+			run.Click("btnShop");
+			BuySlot(run, "tapStore[4]", 0);		// Tour Stamina x30 for 10 cash
+			run.Click("btnBuy");
+			WaitForText(run, "labelStamina", "30");
+		}
+	}
 }

@@ -176,6 +176,7 @@ namespace GameServer
 			m_EventBoughts.Clear();
 			m_Periods.Clear();
 			m_HonorList = null;
+			m_CampaignStaTime = m_RankingStaTime = m_SkillPointTime = DateTime.Now;		// the regain clocks start with the account
 			m_HonorBoughts.Clear();
 			m_MusicHists.Clear();
 			m_BestMusicKeys.Clear();
