@@ -211,4 +211,27 @@ public class StoreJobTests
 			WaitForText(run, "labelStamina", "30");
 		}
 	}
+
+	// 43: PanelBar's event button lists the monthly pass (real money): unpaid it doesn't go through, paid it is applied
+	[Fact]
+	public void EventListBuysThePass()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnEventShop");
+			run.Click("btnBuy");
+			WaitForText(run, "labelText", "The purchase did not go through.");
+			try
+			{
+				GoogleIAB.TestSetPurchaseResult(true);
+				run.Click("btnBuy");
+				Assert.NotNull(run.WaitFor("btnSoldOut"));
+			}
+			finally
+			{
+				GoogleIAB.TestSetPurchaseResult(false);
+			}
+		}
+	}
 }
