@@ -137,4 +137,27 @@ public class RankingJobTests
 			Assert.Contains("Yuna", GameRun.Labels("labelCharacterName"));
 		}
 	}
+
+	// 23: a ranker's team from the season board's best 5: the player who played First Light in the season
+	[Fact]
+	public void RankerTeamFromBest5()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = run.HeldAccount();
+			account.User.Level = 2;
+			account.SingleEnter(new RCommon.SingleEnterRequest { MusicKey = 10101 });
+			account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnSingleMode");
+			run.Click("scriptSingleRank.objUnlock");
+			run.Click("btnSingleRank");
+			run.Click("0");		// the ranker: best 5 songs (SingleScoreWeeklyTop)
+			run.Click("btnDetailCharacter");		// that song's team (SingleScoreTopSquad)
+			Assert.Contains("LocalPla..", GameRun.Labels("labelFriendName"));
+			Assert.Contains("Lv.2", GameRun.Labels("labelFriendLv"));
+			Assert.Contains("Yuna", GameRun.Labels("labelCharacterName"));
+		}
+	}
 }
