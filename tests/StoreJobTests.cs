@@ -234,4 +234,29 @@ public class StoreJobTests
 			}
 		}
 	}
+
+	// 23: a friend who plays and has cleared stage 1 stands on the tour map; touched, their team (FindPresetCharacterInfo)
+	[Fact]
+	public void FriendOnTheTourMapShowsTheirTeam()
+	{
+		KakaoFriends.testAppFriends.Add(new KakaoFriends.Friend { userid = "2001", nickname = "Mina", profileImageUrl = "", supportedDevice = true });
+		try
+		{
+			using (GameRun run = new GameRun())
+			{
+				GameServer.GameAccount mina = run.Server.Account.Player("2001");
+				mina.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1 });
+				mina.CampaignLeave(new RCommon.CampaignLeaveRequest());
+				run.ToLobby();
+				run.Click("campaignUserLock.objUnlock");
+				run.Click("Mina");
+				Assert.Contains("Mina", GameRun.Labels("labelFriendName"));
+				Assert.Contains("Rina", GameRun.Labels("labelCharacterName"));
+			}
+		}
+		finally
+		{
+			KakaoFriends.testAppFriends.Clear();
+		}
+	}
 }

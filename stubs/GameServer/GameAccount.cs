@@ -5,7 +5,7 @@
 // the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
 // Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
 // bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
-// bt_equip_list).
+// bt_equip_list). The other players (app friends) are accounts of their own, made as new users when first seen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,7 @@ namespace GameServer
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
+		private readonly Dictionary<string, GameAccount> m_Players = new Dictionary<string, GameAccount>();		// 다른 유저들 (게임을 하는 친구)
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
 		private readonly Dictionary<int, int> m_BestMusicKeys = new Dictionary<int, int>();		// 곡 (MusicGroup) 마다 가장 높은 점수를 낸 난이도의 MusicKey
@@ -836,7 +837,9 @@ namespace GameServer
 
 		public FindPresetCharacterInfoNotify FindPresetCharacterInfo(FindPresetCharacterInfoRequest request)
 		{
-			// 이 서버의 팀은 이 계정의 것뿐
+			// 이 계정이나 다른 유저 (게임을 하는 친구) 의 팀
+			if (m_Players.ContainsKey(request.ProfileID))
+				return new FindPresetCharacterInfoNotify { ProfileID = request.ProfileID, CharacterPresets = m_Players[request.ProfileID]._TeamPresets() };
 			if (request.ProfileID != m_User.ProfileID)
 				return _Error(new FindPresetCharacterInfoNotify(), eErrorType.Community_Friend_NotFound);
 			return new FindPresetCharacterInfoNotify { ProfileID = m_User.ProfileID, CharacterPresets = _TeamPresets() };
@@ -1013,9 +1016,31 @@ namespace GameServer
 			{
 				var known = m_Friend.FriendList.Find(x => x.ProfileID == friend.ProfileID);
 				friends.Add(known ?? new FriendListInfo { ProfileID = friend.ProfileID, UID = m_NextSrl++, StaminaOnOff = friend.StaminaOnOff });
+				friends[friends.Count - 1].CampaignStep = Player(friend.ProfileID).m_Campaign.CampaignStep;		// 투어 지도의 친구 자리
 			}
 			m_Friend.FriendList = friends;
 			return new FriendListSyncNotify { FriendList = friends };
+		}
+
+		/// <summary>
+		/// 다른 유저 (게임을 하는 친구) 의 계정 : 처음 볼 때 새 유저로 만듦 (테이블의 시작 값). 테스트는 여기서 그 유저로 플레이할 수 있고,
+		/// KAKAO_FRIENDS 파일의 그 친구 줄에 넷째 값 (스테이지 키) 이 있으면 그 스테이지를 깬 유저
+		/// </summary>
+		public GameAccount Player(string profileID)
+		{
+			GameAccount player;
+			if (m_Players.TryGetValue(profileID, out player))
+				return player;
+			player = m_Players[profileID] = new GameAccount(m_Tables);
+			player.UserCreate(new UserCreateRequest { ProfileID = profileID, Nick = profileID });
+			string file = Environment.GetEnvironmentVariable("KAKAO_FRIENDS");
+			string[] line = file != null && System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file).Select(x => x.Split(',')).FirstOrDefault(x => x.Length > 3 && x[0].Trim() == profileID) : null;
+			if (line != null)
+			{
+				player.CampaignEnter(new CampaignEnterRequest { StageKey = int.Parse(line[3]) });
+				player.CampaignLeave(new CampaignLeaveRequest());
+			}
+			return player;
 		}
 
 		public FriendInviteNotify FriendInvite(FriendInviteRequest request)
