@@ -188,6 +188,17 @@ public class StoreJobTests
 		}
 	}
 
+	// the tour map's stage 1: its song roll, its info, Easy, play
+	static void PlayStage1(GameRun run)
+	{
+		run.Click("campaignUserLock.objUnlock");
+		ClickPath(run, "1/1/objNormal");
+		run.Wait(3f);
+		run.Click("btnEnter");
+		run.Click("btnPlayEasy");
+		run.Click("btnPlay");
+	}
+
 	// 43: no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
 	[Fact]
 	public void StageRefusedForStaminaThenBought()
@@ -196,12 +207,7 @@ public class StoreJobTests
 		{
 			run.HeldAccount().User.CampaignSta = 0;
 			run.ToLobby();
-			run.Click("campaignUserLock.objUnlock");
-			ClickPath(run, "1/1/objNormal");		// stage 1's song roll
-			run.Wait(3f);
-			run.Click("btnEnter");
-			run.Click("btnPlayEasy");
-			run.Click("btnPlay");
+			PlayStage1(run);
 			Assert.Contains("Invite friends", GameRun.Labels("labelTitle"));
 			Assert.Equal("Mainmenu", Application.loadedLevelName);
 			Assert.Contains("0", GameRun.Labels("labelStamina"));
@@ -257,6 +263,35 @@ public class StoreJobTests
 		finally
 		{
 			KakaoFriends.testAppFriends.Clear();
+		}
+	}
+
+	// 43: the hot deal (bt_hotdeal: the starter package on the tour map from level 5), paid: the package's goods
+	[Fact]
+	public void HotDealOnTheTourMap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.Level = 5;
+			run.ToLobby();
+			PlayStage1(run);		// played, then left from the pause
+			for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+				run.Wait(0.5f);
+			run.Click("btnPause");
+			run.Click("btnMainmenu");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxEvent(Clone)"));		// back on the tour map: the hot deal
+			Assert.Contains("3,300", GameRun.Labels("labelCost"));
+			try
+			{
+				GoogleIAB.TestSetPurchaseResult(true);
+				run.Click("btnBuy");
+				WaitForText(run, "labelText", "Thank you for your purchase!");
+				Assert.Contains("210", GameRun.Labels("labelCash"));		// the package's cash (bt_store_package: 100 + 10 bonus)
+			}
+			finally
+			{
+				GoogleIAB.TestSetPurchaseResult(false);
+			}
 		}
 	}
 }
