@@ -187,4 +187,111 @@ public class StoreJobTests
 			KakaoFriends.testFriends.Clear();
 		}
 	}
+
+	// the tour map's stage 1: its song roll, its info, Easy, play
+	static void PlayStage1(GameRun run)
+	{
+		run.Click("campaignUserLock.objUnlock");
+		ClickPath(run, "1/1/objNormal");
+		run.Wait(3f);
+		run.Click("btnEnter");
+		run.Click("btnPlayEasy");
+		run.Click("btnPlay");
+	}
+
+	// 43: no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
+	[Fact]
+	public void StageRefusedForStaminaThenBought()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.CampaignSta = 0;
+			run.ToLobby();
+			PlayStage1(run);
+			Assert.Contains("Invite friends", GameRun.Labels("labelTitle"));
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+			Assert.Contains("0", GameRun.Labels("labelStamina"));
+			run.Click("btnShop");
+			BuySlot(run, "tapStore[4]", 0);		// Tour Stamina x30 for 10 cash
+			run.Click("btnBuy");
+			WaitForText(run, "labelStamina", "30");
+		}
+	}
+
+	// 43: PanelBar's event button lists the monthly pass (real money): unpaid it doesn't go through, paid it is applied
+	[Fact]
+	public void EventListBuysThePass()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.ToLobby();
+			run.Click("btnEventShop");
+			run.Click("btnBuy");
+			WaitForText(run, "labelText", "The purchase did not go through.");
+			try
+			{
+				GoogleIAB.TestSetPurchaseResult(true);
+				run.Click("btnBuy");
+				Assert.NotNull(run.WaitFor("btnSoldOut"));
+			}
+			finally
+			{
+				GoogleIAB.TestSetPurchaseResult(false);
+			}
+		}
+	}
+
+	// 23: a friend who plays and has cleared stage 1 stands on the tour map; touched, their team (FindPresetCharacterInfo)
+	[Fact]
+	public void FriendOnTheTourMapShowsTheirTeam()
+	{
+		KakaoFriends.testAppFriends.Add(new KakaoFriends.Friend { userid = "2001", nickname = "Mina", profileImageUrl = "", supportedDevice = true });
+		try
+		{
+			using (GameRun run = new GameRun())
+			{
+				GameServer.GameAccount mina = run.Server.Account.Player("2001");
+				mina.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1 });
+				mina.CampaignLeave(new RCommon.CampaignLeaveRequest());
+				run.ToLobby();
+				run.Click("campaignUserLock.objUnlock");
+				run.Click("Mina");
+				Assert.Contains("Mina", GameRun.Labels("labelFriendName"));
+				Assert.Contains("Rina", GameRun.Labels("labelCharacterName"));
+			}
+		}
+		finally
+		{
+			KakaoFriends.testAppFriends.Clear();
+		}
+	}
+
+	// 43: the hot deal (bt_hotdeal: the starter package on the tour map from level 5), paid: the package's goods
+	[Fact]
+	public void HotDealOnTheTourMap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.Level = 5;
+			run.ToLobby();
+			PlayStage1(run);		// played, then left from the pause
+			for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+				run.Wait(0.5f);
+			run.Click("btnPause");
+			run.Click("btnMainmenu");
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxEvent(Clone)"));		// back on the tour map: the hot deal
+			Assert.Contains("3,300", GameRun.Labels("labelCost"));
+			try
+			{
+				GoogleIAB.TestSetPurchaseResult(true);
+				run.Click("btnBuy");
+				WaitForText(run, "labelText", "Thank you for your purchase!");
+				Assert.Contains("210", GameRun.Labels("labelCash"));		// the package's cash (bt_store_package: 100 + 10 bonus)
+			}
+			finally
+			{
+				GoogleIAB.TestSetPurchaseResult(false);
+			}
+		}
+	}
 }
