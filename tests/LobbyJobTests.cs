@@ -105,6 +105,25 @@ public class LobbyJobTests
 		}
 	}
 
+	// My room: a character whose schedule has run for an hour, touched, pays its gold; the account's gold on the bar.
+	[Fact]
+	public void AMyRoomCharacterTouchedPaysItsScheduleGoldOnTheBar()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().SchedulesBegunAgo(System.TimeSpan.FromHours(1));
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			int before = run.Server.Account.User.Gold;
+			run.Click("0");		// the centre one, the leader
+			int gold = run.Server.Account.User.Gold;
+			Assert.True(gold >= before + 500);		// bt_schedule_reward: a grade-1 hour's 500 (and the lucky bonus)
+			Assert.Equal(new[] { gold.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture) }, GameRun.Labels("labelGold"));
+			Assert.Contains(GameRun.Labels("labelTime"), t => t.StartsWith("59:"));		// its next schedule's hour begun
+		}
+	}
+
 	// An operator's notice, pushed by the server while the player is in the lobby, comes up as a message box.
 	[Fact]
 	public void TheServersAdminNoticeComesUpInTheLobby()

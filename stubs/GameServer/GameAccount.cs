@@ -1359,6 +1359,13 @@ namespace GameServer
 			m_Schedules.AddRange(schedules);
 		}
 
+		// for tests: an account held since earlier, its my-room schedules begun that long ago
+		public void SchedulesBegunAgo(TimeSpan ago)
+		{
+			foreach (long srl in m_ScheduleStarts.Keys.ToList())
+				m_ScheduleStarts[srl] = DateTime.Now - ago;
+		}
+
 		private List<ScheduleInfo> _Schedules()
 		{
 			foreach (var schedule in m_Schedules)

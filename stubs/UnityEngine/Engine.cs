@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		const int FillDepth = 4;		// how deep serialized references are filled in
+		const int FillDepth = 5;		// how deep serialized references are filled in
 		const int FillCount = 5;		// elements of a filled array or list
 
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
@@ -743,10 +743,12 @@ namespace UnityEngine
 					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
 					for (int i = 0; cell != null && i < FillCount; i++)
 						MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth);
+					foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), f.Name, "="))
+						SetArt(TransformOf(child).m_gameObject, art.Key, art.Value);
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
-					Type[] art = Resources.ArtClasses(c.GetType(), f.Name);		// the art's own classes, where prefabs.txt names them
+					Type[] art = Resources.ArtClasses(c.GetType(), f.Name, c is Component ? -1 : s_valueIndex);		// the art's own classes, where prefabs.txt names them
 					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);
 					for (int i = 0; i < array.Length; i++)
 						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth), i);
@@ -809,8 +811,12 @@ namespace UnityEngine
 		}
 
 		// the i-th of an array: its enum fields (a key, as in a table by scene) hold the enum's i-th value
+		static int s_valueIndex = -1;		// the entry of an array of values being filled (its own art classes: "A | B, C | …")
+
 		static object NewValue(Type t, Component owner, int depth, int i)
 		{
+			int outer = s_valueIndex;
+			s_valueIndex = i;
 			object value = Activator.CreateInstance(t);
 			foreach (FieldInfo f in SerializedFields(t))
 			{
@@ -818,6 +824,7 @@ namespace UnityEngine
 					f.SetValue(value, Enum.GetValues(f.FieldType).GetValue(i));
 			}
 			Fill(value, owner, depth + 1);
+			s_valueIndex = outer;
 			return value;
 		}
 
@@ -843,6 +850,29 @@ namespace UnityEngine
 				list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], owner, art.Value));
 			}
 			return c;
+		}
+
+		// A member of the object, or of the first of its components that has it, set to the art's value ("x y z w" for a vector)
+		static void SetArt(GameObject go, string member, string value)
+		{
+			List<object> targets = new List<object> { go };
+			targets.AddRange(go.m_components);
+			foreach (object target in targets)
+			{
+				PropertyInfo p = target.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				FieldInfo f = p == null ? target.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+				Type type = p != null ? p.PropertyType : f != null ? f.FieldType : null;
+				if (type == null)
+					continue;
+				float[] n = type.Assembly == typeof(Engine).Assembly ? Array.ConvertAll(value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), float.Parse) : null;
+				object v = type == typeof(Vector4) ? new Vector4(n[0], n[1], n[2], n[3]) : type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2])
+					: type == typeof(Vector2) ? new Vector2(n[0], n[1]) : type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+				if (p != null)
+					p.SetValue(target, v);
+				else
+					f.SetValue(target, v);
+				return;
+			}
 		}
 
 		// "Class.field < .": the art holds the field's component on the owner's own object

@@ -154,7 +154,7 @@ namespace UnityEngine
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
 		// "ClassName.field.eventList > Method", "ClassName.arrayField = Class1, Class2, …",
-		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
+		// "ClassName.listField[].member = values", "ClassName.field.member = value" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -214,26 +214,31 @@ namespace UnityEngine
 			return s_prefabList.TryGetValue(type.Name + "." + field, out cells) && cells.StartsWith(">") ? ComponentClass(cells.Substring(1).Trim()) : null;
 		}
 
-		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method
-		internal static IEnumerable<KeyValuePair<string, string>> ArtEvents(Type type, string field)
+		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method;
+		// with '=', "ClassName.field.member = value": a value the art gives the field's object or a component on it
+		internal static IEnumerable<KeyValuePair<string, string>> ArtEvents(Type type, string field, string mark = ">")
 		{
 			ReadPrefabList();
 			string prefix = type.Name + "." + field + ".";
 			foreach (KeyValuePair<string, string> entry in s_prefabList)
 			{
-				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(">"))
+				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(mark))
 					yield return new KeyValuePair<string, string>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Trim());
 			}
 		}
 
 		// "ClassName.field = Class1, Class2, …": the art's objects of that array field, one of each class (subclasses of its type)
-		internal static Type[] ArtClasses(Type type, string field)
+		// ("A | B, C | …" in a [Serializable] value class: the classes of the entry-th value of an array of them)
+		internal static Type[] ArtClasses(Type type, string field, int entry = -1)
 		{
 			ReadPrefabList();
 			string classes;
 			if (!s_prefabList.TryGetValue(type.Name + "." + field, out classes) || !classes.StartsWith("="))
 				return null;
-			return Array.ConvertAll(classes.Substring(1).Split(','), name => ComponentClass(name.Trim()));
+			string[] entries = classes.Substring(1).Split('|');
+			if (entries.Length > 1 && (entry < 0 || entry >= entries.Length))
+				return null;
+			return Array.ConvertAll(entries[entries.Length > 1 ? entry : 0].Split(','), name => ComponentClass(name.Trim()));
 		}
 
 		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field
