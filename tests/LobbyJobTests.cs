@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using RCommon;
 using UnityEngine;
@@ -121,6 +122,35 @@ public class LobbyJobTests
 			Assert.True(gold >= before + 500);		// bt_schedule_reward: a grade-1 hour's 500 (and the lucky bonus)
 			Assert.Equal(new[] { gold.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture) }, GameRun.Labels("labelGold"));
 			Assert.Contains(GameRun.Labels("labelTime"), t => t.StartsWith("59:"));		// its next schedule's hour begun
+		}
+	}
+
+	// The tour tutorial, for an account that has done the ranking one: at each step the defender's button lies on the
+	// art's button that the step names (the lobby's story mode, act 1's first stage, the song roll's enter, Easy, play),
+	// and a touch on it moves the tutorial on; at the play the server keeps the tour tutorial done.
+	[Fact]
+	public void TheTourTutorialLeadsFromTheLobbyToThePlay()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			string[][] steps = { new[] { "PanelBar(Clone)", "BtnModeStory", "tButton" }, new[] { "Act1", "IconNormal", "tButton" },
+				new[] { "PanelPopupCampaignStageSelect(Clone)", "BtnEnter", "tButton" }, new[] { "PanelPopupCampaignStageInfo(Clone)", "BtnPlayEasy", "tEasyButton" },
+				new[] { "PanelPopupCampaignStagePlay(Clone)", "BtnPlay", "tButton" } };
+			foreach (string[] step in steps)
+			{
+				run.Wait(step[1] == "BtnEnter" ? 4f : 0.5f);		// the song roll turns first
+				GameObject button = run.WaitFor(step[2]);
+				Assert.True(button != null, "no defender's button at " + step[1]);
+				Transform target = Array.Find(run.WaitFor(step[0]).GetComponentsInChildren<Transform>(true), t => t.name == step[1]);
+				Assert.Equal(target.position, button.transform.position);
+				run.Click(step[2]);
+			}
+			run.Wait(1f);
+			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.MUST_TOUR_COMPLETE), run.Server.Account.User.TutorialStep);
 		}
 	}
 

@@ -56,15 +56,15 @@ public class PlayJobTests
 		Assert.Contains("0/15", GameRun.Labels("labelStar"));
 		Assert.NotNull(run.WaitFor("5"));		// the act's five stage icons on the map
 
-		UICamera.Click(Engine.Find("1/1/objNormal"));		// stage 1: the song roll (CampaignMusic)
+		UICamera.Click(Engine.Find("1/1/IconNormal"));		// stage 1: the song roll (CampaignMusic)
 		run.Wait(3f);		// the slot machine rolls to the stage's song
 		Assert.Contains("Act 1, stage 1: Street Stage", GameRun.Labels("labelStageName"));
 		Assert.Contains("First Light", GameRun.Labels("labelSongName"));
-		run.Click("btnEnter");
+		run.Click("BtnEnter");
 		Assert.Contains("Normal", GameRun.Labels("labelPattenStageName"));
-		run.Click("btnPlayEasy");
-		Assert.NotNull(run.WaitFor("btnPlay"));
-		run.Click("btnPlay");		// RefreshLeagueInfo → CampaignEnter → the Game scene
+		run.Click("BtnPlayEasy");
+		Assert.NotNull(run.WaitFor("BtnPlay"));
+		run.Click("BtnPlay");		// RefreshLeagueInfo → CampaignEnter → the Game scene
 		for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
 			run.Wait(0.5f);
 		Assert.Equal("Game", Application.loadedLevelName);

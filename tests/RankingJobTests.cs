@@ -50,7 +50,7 @@ public class RankingJobTests
 			run.Click("btnSelected");
 			run.Click("tabList4[0]");
 			run.Click("scriptBtnReady");
-			run.Click("btnPlay");
+			run.Click("BtnPlay");
 			run.Wait(3f);
 			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
 			Assert.Equal("Game", Application.loadedLevelName);
@@ -74,7 +74,7 @@ public class RankingJobTests
 			run.Click("0");
 			run.Click("btnSelected");
 			run.Click("scriptBtnReady");
-			run.Click("btnPlay");
+			run.Click("BtnPlay");
 			int today = ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1;		// the week starts on Monday (WeeklyScoreResetDay 1)
 			if (today > 1)
 				run.Click("btnOk");		// a past day's course costs DailyRankEnterCash (10) a day
