@@ -36,7 +36,7 @@ public class LobbyJobTests
 
 			run.Click("btnOk");
 			Assert.Null(GameRun.Find("PanelPopupDailyRewardFirst(Clone)"));
-			Assert.NotNull(GameRun.Find("btnSingleMode"));
+			Assert.NotNull(GameRun.Find("BtnModeSelect"));
 		}
 	}
 

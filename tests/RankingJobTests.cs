@@ -43,13 +43,13 @@ public class RankingJobTests
 			run.ToLobby();
 			Played(run, 2);
 			run.Click("btnClose");
-			run.Click("btnSingleMode");
+			run.Click("BtnModeSelect");
 			run.Click("scriptSingleRank.objUnlock");
 			Assert.NotNull(run.WaitFor("PanelPopupRankSongSelect(Clone)"));
 			run.Click("0");
-			run.Click("btnSelected");
-			run.Click("tabList4[0]");
-			run.Click("scriptBtnReady");
+			run.Click("BtnSelect");
+			run.Click("EasyTab");
+			run.Click("BtnReady");
 			run.Click("BtnPlay");
 			run.Wait(3f);
 			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
@@ -65,15 +65,15 @@ public class RankingJobTests
 			run.ToLobby();
 			Played(run, 2);
 			run.Click("btnClose");
-			run.Click("btnSingleMode");
+			run.Click("BtnModeSelect");
 			run.Click("scriptWeeklyScore.objUnlock");
 			run.Wait(2f);
 			run.Click("btnScoreRank");
 			Assert.Contains("Beginner - 1", GameRun.Labels("labelLeague"));		// the league list
 			run.Click("btnBack");
 			run.Click("0");
-			run.Click("btnSelected");
-			run.Click("scriptBtnReady");
+			run.Click("BtnSelect");
+			run.Click("BtnReady");
 			run.Click("BtnPlay");
 			int today = ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1;		// the week starts on Monday (WeeklyScoreResetDay 1)
 			if (today > 1)
@@ -115,13 +115,13 @@ public class RankingJobTests
 			run.Server.Account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
 			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.TutoAllComplete, true);		// past the ranking tutorial
 			run.Click("btnClose");
-			run.Click("btnSingleMode");
+			run.Click("BtnModeSelect");
 			run.Click("scriptSingleRank.objUnlock");
 			Assert.Contains("Rewards by rank at the end of the week.", GameRun.Labels("labelWeekText"));		// the season-start popup
 			run.Click("btnOK");
 			run.Click("0");
-			run.Click("btnSelected");
-			run.Click("tabList4[0]");
+			run.Click("BtnSelect");
+			run.Click("EasyTab");
 			Assert.Contains("150,000", Labels("PanelPopupRankInfo(Clone)", "labelScore"));		// the song's board (SingleMusicRank)
 			run.Click("btnBack");
 			run.Click("btnSingleRank");

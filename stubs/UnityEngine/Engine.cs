@@ -738,20 +738,18 @@ namespace UnityEngine
 					continue;
 				if (IsReference(ft))
 				{
-					Object child = Resources.PlacedUnder(owner.GetType(), f.Name) == "." ? OnOwner(owner, ft, depth) : MakeChild(owner, f.Name, ft, depth);
+					Object child = WithArt(owner, f.Name, Resources.PlacedUnder(owner.GetType(), f.Name) == "." ? OnOwner(owner, ft, depth) : MakeChild(owner, f.Name, ft, depth));
 					f.SetValue(c, child);
 					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
 					for (int i = 0; cell != null && i < FillCount; i++)
 						MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth);
-					foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), f.Name, "="))
-						SetArt(TransformOf(child).m_gameObject, art.Key, art.Value);
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
 					Type[] art = Resources.ArtClasses(c.GetType(), f.Name, c is Component ? -1 : s_valueIndex);		// the art's own classes, where prefabs.txt names them
 					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);
 					for (int i = 0; i < array.Length; i++)
-						array.SetValue(MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth), i);
+						array.SetValue(WithArt(owner, f.Name + "[" + i + "]", MakeChild(owner, f.Name + "[" + i + "]", art != null ? art[i] : ft.GetElementType(), depth)), i);
 					f.SetValue(c, array);
 				}
 				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsReference(ft.GetGenericArguments()[0]))
@@ -761,7 +759,7 @@ namespace UnityEngine
 					string[] art = Resources.ArtValues(c.GetType(), f.Name, out member);		// the art's elements, each with its own value
 					for (int i = 0; i < (art != null ? art.Length : FillCount); i++)
 					{
-						Object child = MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth);
+						Object child = WithArt(owner, f.Name + "[" + i + "]", MakeChild(owner, f.Name + "[" + i + "]", ft.GetGenericArguments()[0], depth));
 						if (art != null)
 						{
 							FieldInfo set = child.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -850,6 +848,14 @@ namespace UnityEngine
 				list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], owner, art.Value));
 			}
 			return c;
+		}
+
+		// "Class.field.member = value" (or "Class.field[i].member = value"): the art's values on the field's object
+		static Object WithArt(Component owner, string name, Object child)
+		{
+			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name, "="))
+				SetArt(TransformOf(child).m_gameObject, art.Key, art.Value);
+			return child;
 		}
 
 		// A member of the object, or of the first of its components that has it, set to the art's value ("x y z w" for a vector)
