@@ -146,6 +146,7 @@ public class LobbyJobTests
 				GameObject button = run.WaitFor(step[2]);
 				Assert.True(button != null, "no defender's button at " + step[1]);
 				Transform target = Array.Find(run.WaitFor(step[0]).GetComponentsInChildren<Transform>(true), t => t.name == step[1]);
+				Assert.True(target != null, "no " + step[1] + " in " + step[0]);
 				Assert.Equal(target.position, button.transform.position);
 				run.Click(step[2]);
 			}

@@ -808,9 +808,9 @@ namespace UnityEngine
 			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(Engine).Assembly && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
-		// the i-th of an array: its enum fields (a key, as in a table by scene) hold the enum's i-th value
 		static int s_valueIndex = -1;		// the entry of an array of values being filled (its own art classes: "A | B, C | …")
 
+		// the i-th of an array: its enum fields (a key, as in a table by scene) hold the enum's i-th value
 		static object NewValue(Type t, Component owner, int depth, int i)
 		{
 			int outer = s_valueIndex;
@@ -870,7 +870,7 @@ namespace UnityEngine
 				Type type = p != null ? p.PropertyType : f != null ? f.FieldType : null;
 				if (type == null)
 					continue;
-				float[] n = type.Assembly == typeof(Engine).Assembly ? Array.ConvertAll(value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), float.Parse) : null;
+				float[] n = type.Assembly == typeof(Engine).Assembly ? Array.ConvertAll(value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)) : null;
 				object v = type == typeof(Vector4) ? new Vector4(n[0], n[1], n[2], n[3]) : type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2])
 					: type == typeof(Vector2) ? new Vector2(n[0], n[1]) : type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
 				if (p != null)
