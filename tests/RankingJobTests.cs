@@ -150,7 +150,7 @@ public class RankingJobTests
 			account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
 			run.ToLobby();
 			run.Click("btnClose");
-			run.Click("btnSingleMode");
+			run.Click("BtnModeSelect");
 			run.Click("scriptSingleRank.objUnlock");
 			run.Click("btnSingleRank");
 			run.Click("0");		// the ranker: best 5 songs (SingleScoreWeeklyTop)

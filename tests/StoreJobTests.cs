@@ -192,11 +192,11 @@ public class StoreJobTests
 	static void PlayStage1(GameRun run)
 	{
 		run.Click("campaignUserLock.objUnlock");
-		ClickPath(run, "1/1/objNormal");
+		ClickPath(run, "1/1/IconNormal");
 		run.Wait(3f);
-		run.Click("btnEnter");
-		run.Click("btnPlayEasy");
-		run.Click("btnPlay");
+		run.Click("BtnEnter");
+		run.Click("BtnPlayEasy");
+		run.Click("BtnPlay");
 	}
 
 	// 43: no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
