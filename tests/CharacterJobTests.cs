@@ -9,15 +9,19 @@ public class CharacterJobTests
 {
 	// Opens the sheet of the last character of the team's list (Rina) for a player at that user level (the
 	// sheet's upgrades open at levels 2 to 5; the account is the server's before the client logs in).
-	static GameRun ToSheet(int userLevel)
+	static GameRun ToSheet(int userLevel, Action<GameServer.GameAccount> held = null)
 	{
 		GameRun run = new GameRun();
 		run.HeldAccount().User.Level = userLevel;
+		if (held != null)
+			held(run.Server.Account);
 		run.ToLobby();
 		run.Click("btnClose");
 		run.Click("btnTeam");
 		run.Click("UIObjectCharacterSlot");
 		run.Wait(1f);
+		if (!GameRun.Labels("labelName").Contains("Rina"))
+			run.Click("btnRight");		// a higher grade puts Rina first in the list: the sheet's next one
 		Assert.Contains("Rina", GameRun.Labels("labelName"));
 		return run;
 	}
@@ -71,6 +75,73 @@ public class CharacterJobTests
 			Assert.True(run.WaitFor("PanelPopupGradeUpResult(Clone)") != null);
 			Assert.Contains("Grade up!", GameRun.Labels("labelTitle"));
 			Assert.Contains("4,000", GameRun.Labels("labelGold"));
+		}
+	}
+
+	// 38: Rina at her top grade (souls from the soul gacha, grades bought, by the server's own commands) sells her souls
+	[Fact]
+	public void SoulSaleAtTheTopGrade()
+	{
+		int souls = 0;
+		using (GameRun run = ToSheet(5, account =>
+		{
+			account.User.Cash = 1000000;
+			account.User.Gold = 100000;
+			RCommon.CharacterInfo rina = account.Characters.Find(x => x.Name == "Rina");
+			while (rina.Grade < 5 || rina.Soul == 0)
+			{
+				account.CharacterSoulGacha(new RCommon.CharacterSoulGachaRequest { CharacterSrl = rina.CharacterSrl });
+				account.CharacterUpgrade(new RCommon.CharacterUpgradeRequest { CharacterSrl = rina.CharacterSrl });
+			}
+			souls = rina.Soul;
+		}))
+		{
+			run.Click("btnSellSoul");
+			run.Click("btnAllSelect");
+			Assert.Contains(souls.ToString(), GameRun.Labels("labelSoulNum"));
+			run.Click("btnOk");
+			run.Wait(1f);
+			Assert.Contains("Souls 0", GameRun.Labels("labelSoul"));
+			Assert.Contains(string.Format("{0:#,0}", 68000 + souls * 50), GameRun.Labels("labelGold"));
+		}
+	}
+
+	// 39: items of bt_equip_list in the held account's bag, two of them at the enchant's top (by the server's own
+	// command): the top mic combined with the top earrings, then new earrings equipped and enchanted with the result
+	[Fact]
+	public void ItemEquippedEnchantedAndCombined()
+	{
+		using (GameRun run = ToSheet(6, account =>
+		{
+			account.User.Gold = 50000;
+			account.User.ItemSlotGrade = 4;
+			foreach (int key in new[] { 2001, 2003 })
+			{
+				RCommon.ItemInfo item = account.GiveItems(key, 1)[0];
+				account.ItemEnchant(new RCommon.ItemEnchantRequest { ItemSrl = item.ItemSrl, Materials = account.GiveItems(key, 20).ConvertAll(x => x.ItemSrl) });
+			}
+			account.GiveItems(2003, 1);
+		}))
+		{
+			run.Click("slots[0]");				// the mic slot: the bag's mic at the top
+			run.Click("UIObjectInvenItem");
+			run.Click("scriptMix");
+			run.Click("UIObjectInvenItem");		// the items at the top, the earrings last
+			run.Click("scriptBtnMix");
+			Assert.True(run.WaitFor("PanelPopupEquipScene(Clone)") != null);
+			Assert.Contains("You got Gold Mic!", GameRun.Labels("labelName"));
+			run.Click("btnClose");
+			run.Click("slots[2]");				// the accessory slot: the new earrings
+			run.Click("UIObjectInvenItem");
+			run.Click("btnEquip");
+			run.Click("slots[2]");
+			Assert.True(GameRun.Find("btnUnEquip") != null);
+			run.Click("scriptEnchant");
+			run.Click("UIObjectInvenItem");		// the whole bag, the new mic last: its 20 exp, the earrings' second step
+			run.Click("scriptEnchant");
+			run.Wait(1f);
+			Assert.Contains("0/40", GameRun.Labels("labelExp"));
+			Assert.Contains("27,000", GameRun.Labels("labelGold"));
 		}
 	}
 

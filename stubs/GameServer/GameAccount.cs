@@ -65,6 +65,7 @@ namespace GameServer
 		public bool IsLogin { get; private set; }
 		public long UID { get { return m_User != null ? m_User.Uid : 0; } }
 		public UserInfo User { get { return m_User; } }		// for tests: an account the server holds before the client logs in
+		public List<CharacterInfo> Characters { get { return m_Characters; } }		// for tests: the held account's characters (their serials for the server's commands)
 
 		public GameAccount(BaseCommon.DataManager tables)
 		{
@@ -1391,7 +1392,9 @@ namespace GameServer
 
 		private ItemInfo _AddItem(int itemKey)
 		{
-			var item = new ItemInfo { ItemSrl = m_NextSrl++, ItemKey = itemKey, RegDate = _Now() };
+			// 이름과 등급은 bt_equip_list 에서 (클라이언트는 이름으로 정렬하고 같은 등급끼리 합성)
+			var baseItem = m_Tables.BaseEquip_Lists.Find(x => x.Id == itemKey);
+			var item = new ItemInfo { ItemSrl = m_NextSrl++, ItemKey = itemKey, RegDate = _Now(), Name = baseItem != null ? baseItem.EquipName : "", Grade = (byte)(baseItem != null ? baseItem.EquipGrade : 0) };
 			m_Items.Add(item);
 			return item;
 		}
@@ -1437,6 +1440,14 @@ namespace GameServer
 					}
 					break;
 			}
+		}
+
+		// for tests: items of bt_equip_list given to the held account as a reward gives them (a full bag sends them to storage)
+		public List<ItemInfo> GiveItems(int itemKey, int count)
+		{
+			var items = new List<ItemInfo>();
+			_AddReward(eRewardType.Item, itemKey, count, new List<CharacterInfo>(), items);
+			return items;
 		}
 
 		private void _AddUser(eGiftRewardSubUserType type, int count)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// 열린 팝업의 단계(level) 스택. 패널은 PopupUI 에서 얻고, 여기서는 켜고 끄는 순서만 다룬다.
 /// 맨 위 단계의 패널이 포커스를 갖고(OnFocus), 아래 단계는 잃는다(OnLostFocus).
 /// 숨김 단계(PlayPopup(panel, true))는 아래 단계 패널들을 강제로 숨기고, 닫히면 되돌린다.
-/// 패널이 Out 하면 그 패널이 빠지고, 빈 단계는 닫힌다.
+/// 패널이 Out 하면 그 패널이 빠지고, 빈 단계는 닫힌다. 두 단계에 걸친 패널은 새 단계에서 포커스를 다시 받는다.
 /// </summary>
 public static class UIPopupPanelManager
 {
@@ -78,6 +78,7 @@ public static class UIPopupPanelManager
 		level.panels = MakeList(main, parents);
 		s_listLevel.Add(level);
 
+		LoseFocus(level.panels);
 		ShowLevel(level);
 	}
 
@@ -132,6 +133,7 @@ public static class UIPopupPanelManager
 
 		if (prev != null)
 		{
+			LoseFocus(keep);
 			for (int i = 0; i < keep.Count; ++i)
 			{
 				if (prev.panels.Contains(keep[i]) == false)
@@ -205,6 +207,18 @@ public static class UIPopupPanelManager
 			}
 		}
 		return list;
+	}
+
+	// 이미 열린 패널도 새 단계에서는 포커스를 새로 받는다 (OnFocus 로 그 단계에 맞춤)
+	static void LoseFocus(List<UIPopupPanel> panels)
+	{
+		for (int i = 0; i < panels.Count; ++i)
+		{
+			if (panels[i].IsIn)
+			{
+				panels[i].LostFocus();
+			}
+		}
 	}
 
 	static void ShowLevel(Level level)
