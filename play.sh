@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # The start: builds, then runs the game server stand-in on 127.0.0.1 (port $PORT, default 18080) and the player against it.
-# Type lines on standard input: click <object> | type <object> <text> | touch <lane> [seconds] | answer <button> | wait <seconds> | show | quit
+# Type lines on standard input: click <object> | type <object> <text> | touch <lane> [seconds] | scroll <object> <distance> | answer <button> | wait <seconds> | show | quit
 # The player keeps its saved data (PlayerPrefs, downloaded tables) in ./PlayerData: remove it for a first run.
 set -e
 cd "$(dirname "$0")"

@@ -200,6 +200,14 @@ public static class Player
 				Vector3 at = Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(float.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture)));
 				Input.AddTouch(at, word.Length > 2 ? float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture) : 0.1f);
 				break;
+			case "scroll":
+				// a finger dragging the scroll view that holds the object (or is it) by the distance given
+				UIScrollView view = target != null ? NGUITools.FindInParents<UIScrollView>(target) : null;
+				if (view == null || word.Length < 3)
+					Console.WriteLine("no scroll view " + (word.Length > 1 ? word[1] : ""));
+				else
+					view.Scroll(float.Parse(word[2], System.Globalization.CultureInfo.InvariantCulture));
+				break;
 			case "back":
 				Input.PressKey(KeyCode.Escape);		// the phone's back key
 				break;
@@ -218,7 +226,7 @@ public static class Player
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | back | answer <button> | wait <seconds> | show | quit");
+				Console.WriteLine("click <object> | type <object> <text> | touch <lane> [seconds] | scroll <object> <distance> | back | answer <button> | wait <seconds> | show | quit");
 				break;
 		}
 		return true;

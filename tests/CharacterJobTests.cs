@@ -106,6 +106,31 @@ public class CharacterJobTests
 		}
 	}
 
+	// 38: souls of a character not had yet (Lena) from the rewards of stage 5 (played by the server's own commands); the
+	// team list's last cell, her soul info, names that stage as where to farm them
+	[Fact]
+	public void SoulInfoNamesTheStageOfTheSouls()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = run.HeldAccount();
+			account.User.CampaignSta = 1000;
+			for (int i = 0; i < 100 && !account.Characters.Exists(x => x.Name == "Lena"); i++)
+			{
+				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 5 });
+				account.CampaignLeave(new RCommon.CampaignLeaveRequest());
+			}
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnTeam");
+			run.Scroll("m_ReuseScrollView", -1000f);
+			run.Click("UIObjectCharacterSlot");
+			Assert.Contains("Lena", GameRun.Labels("labelSoulCharacterName"));
+			Assert.Contains("1/10", GameRun.Labels("labelSoul"));
+			Assert.Contains(" - Debut Concert", GameRun.Labels("labelStageName"));
+		}
+	}
+
 	// 39: items of bt_equip_list in the held account's bag, two of them at the enchant's top (by the server's own
 	// command): the top mic combined with the top earrings, then new earrings equipped and enchanted with the result
 	[Fact]

@@ -86,6 +86,15 @@ public class GameRun : IDisposable
 		Wait(0.5f);
 	}
 
+	// A finger dragging the scroll view that holds the object (or is it) by the distance given.
+	public void Scroll(string name, float distance)
+	{
+		GameObject go = WaitFor(name);
+		Assert.True(go != null, "no active " + name);
+		NGUITools.FindInParents<UIScrollView>(go).Scroll(distance);
+		Wait(0.5f);
+	}
+
 	// The texts of the active labels of that name.
 	public static List<string> Labels(string name)
 	{

@@ -1416,7 +1416,9 @@ namespace GameServer
 					// 이미 가진 캐릭터는 그 캐릭터를 이루는 소울 수 (CharSoulCount) 만큼 소울로
 					var owned = m_Characters.Find(x => x.CharacterKey == value);
 					var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == value);
-					if (owned != null)
+					if (owned != null && owned.Grade == 0 && baseCharacter != null)
+						owned.Grade = baseCharacter.GradeMin;		// 소울만 있던 캐릭터
+					else if (owned != null)
 						owned.Soul += baseCharacter != null ? baseCharacter.CharSoulCount : 0;
 					characters.Add(owned ?? _AddCharacter(value));
 					break;
@@ -1431,8 +1433,13 @@ namespace GameServer
 					}
 					break;
 				case eRewardType.CharacterSoul:
-					// 가진 캐릭터의 소울
+					// 캐릭터의 소울 : 아직 없는 캐릭터는 등급 0 (클라이언트의 IsActive 가 아님) 으로 소울만 가짐
 					var character = m_Characters.Find(x => x.CharacterKey == value);
+					if (character == null && m_Tables.BaseCharacters.Exists(x => x.Id == value))
+					{
+						character = _AddCharacter(value);
+						character.Grade = 0;
+					}
 					if (character != null)
 					{
 						character.Soul += count;
