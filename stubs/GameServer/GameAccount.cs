@@ -69,6 +69,7 @@ namespace GameServer
 		public bool IsLogin { get; private set; }
 		public long UID { get { return m_User != null ? m_User.Uid : 0; } }
 		public UserInfo User { get { return m_User; } }		// for tests: an account the server holds before the client logs in
+		public List<CharacterInfo> Characters { get { return m_Characters; } }		// for tests: the held account's characters (their serials for the server's commands)
 
 		public GameAccount(BaseCommon.DataManager tables)
 		{
@@ -1435,7 +1436,9 @@ namespace GameServer
 
 		private ItemInfo _AddItem(int itemKey)
 		{
-			var item = new ItemInfo { ItemSrl = m_NextSrl++, ItemKey = itemKey, RegDate = _Now() };
+			// 이름과 등급은 bt_equip_list 에서 (클라이언트는 이름으로 정렬하고 같은 등급끼리 합성)
+			var baseItem = m_Tables.BaseEquip_Lists.Find(x => x.Id == itemKey);
+			var item = new ItemInfo { ItemSrl = m_NextSrl++, ItemKey = itemKey, RegDate = _Now(), Name = baseItem != null ? baseItem.EquipName : "", Grade = (byte)(baseItem != null ? baseItem.EquipGrade : 0) };
 			m_Items.Add(item);
 			return item;
 		}
@@ -1457,7 +1460,9 @@ namespace GameServer
 					// 이미 가진 캐릭터는 그 캐릭터를 이루는 소울 수 (CharSoulCount) 만큼 소울로
 					var owned = m_Characters.Find(x => x.CharacterKey == value);
 					var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == value);
-					if (owned != null)
+					if (owned != null && owned.Grade == 0 && baseCharacter != null)
+						owned.Grade = baseCharacter.GradeMin;		// 소울만 있던 캐릭터
+					else if (owned != null)
 						owned.Soul += baseCharacter != null ? baseCharacter.CharSoulCount : 0;
 					characters.Add(owned ?? _AddCharacter(value));
 					break;
@@ -1472,8 +1477,13 @@ namespace GameServer
 					}
 					break;
 				case eRewardType.CharacterSoul:
-					// 가진 캐릭터의 소울
+					// 캐릭터의 소울 : 아직 없는 캐릭터는 등급 0 (클라이언트의 IsActive 가 아님) 으로 소울만 가짐
 					var character = m_Characters.Find(x => x.CharacterKey == value);
+					if (character == null && m_Tables.BaseCharacters.Exists(x => x.Id == value))
+					{
+						character = _AddCharacter(value);
+						character.Grade = 0;
+					}
 					if (character != null)
 					{
 						character.Soul += count;
@@ -1481,6 +1491,14 @@ namespace GameServer
 					}
 					break;
 			}
+		}
+
+		// for tests: items of bt_equip_list given to the held account as a reward gives them (a full bag sends them to storage)
+		public List<ItemInfo> GiveItems(int itemKey, int count)
+		{
+			var items = new List<ItemInfo>();
+			_AddReward(eRewardType.Item, itemKey, count, new List<CharacterInfo>(), items);
+			return items;
 		}
 
 		private void _AddUser(eGiftRewardSubUserType type, int count)
