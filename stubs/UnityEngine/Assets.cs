@@ -184,6 +184,8 @@ namespace UnityEngine
 	// Only blank clips here (the art is not).
 	public sealed class AnimationClip : Object
 	{
+		internal string m_endEvent;		// the script method the art's event at the clip's end calls (prefabs.txt)
+
 		public float length { get { return 0f; } }
 	}
 

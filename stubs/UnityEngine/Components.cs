@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: the engine's own components (Animation, AudioSource, Camera, Collider,
 // Renderer, ParticleSystem). Nothing is drawn or heard; each keeps the state the scripts set and read back,
-// and playing lasts the clip's length in game time (blank clips have length 0, so they finish at once).
+// and playing lasts the clip's length in game time (blank clips have length 0, so they finish at once);
+// a clip's end event (prefabs.txt) calls the object's script method then.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -146,6 +147,8 @@ namespace UnityEngine
 			AnimationState state = State(animation);
 			state.m_playing = true;
 			state.time = state.speed < 0f ? state.length : 0f;
+			if (state.m_clip != null && state.m_clip.m_endEvent != null)
+				Engine.SendLater(m_gameObject, state.m_clip.m_endEvent, state.length);
 			return true;
 		}
 

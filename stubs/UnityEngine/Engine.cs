@@ -620,6 +620,16 @@ namespace UnityEngine
 			s_invokes.Add(inv);
 		}
 
+		// An animation event: the method of the object's scripts that have it, called when the time has passed.
+		internal static void SendLater(GameObject go, string methodName, float time)
+		{
+			foreach (Component c in go.m_components)
+			{
+				if (c is MonoBehaviour && Methods(c.GetType(), methodName).Length > 0)
+					AddInvoke((MonoBehaviour)c, methodName, time);
+			}
+		}
+
 		static void RunInvokes()
 		{
 			foreach (Invocation inv in s_invokes.ToArray())

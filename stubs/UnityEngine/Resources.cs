@@ -85,6 +85,7 @@ namespace UnityEngine
 				if (holds != null)
 				{
 					GameObject prefab = Engine.BuildPrefab(holds, name);
+					AddClipEvents(prefab, path);
 					return type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
 				}
 			}
@@ -153,7 +154,7 @@ namespace UnityEngine
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
-		// "ClassName.field.eventList > Method", "ClassName.arrayField = Class1, Class2, …",
+		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event), "ClassName.arrayField = Class1, Class2, …",
 		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
@@ -170,6 +171,21 @@ namespace UnityEngine
 					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
+				}
+			}
+		}
+
+		// "UI/PanelName.Clip > Method": the prefab's animation has that clip, and the art's event at the clip's end calls the method
+		static void AddClipEvents(GameObject prefab, string path)
+		{
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(path + ".", StringComparison.OrdinalIgnoreCase) && entry.Key.IndexOf('.', path.Length + 1) < 0 && entry.Value.StartsWith(">"))
+				{
+					AnimationClip clip = new AnimationClip();
+					clip.name = entry.Key.Substring(path.Length + 1);
+					clip.m_endEvent = entry.Value.Substring(1).Trim();
+					(prefab.GetComponent<Animation>() ?? prefab.AddComponent<Animation>()).AddClip(clip, clip.name);
 				}
 			}
 		}
