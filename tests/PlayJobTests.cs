@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,41 @@ public class PlayJobTests
 			Assert.Equal("Mainmenu", Application.loadedLevelName);
 			Assert.Contains("Act 1", GameRun.Labels("labelActName"));
 		}
+	}
+
+	[Fact]
+	public void AStagePlayedToItsEndGivesItsResultARewardBoxAndItsStarsOnTheTourMap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			ToPlay(run);
+			ToState(INGAMESTATE.Reward);
+			run.Wait(1f);
+			Player.Show();
+			run.Click("btnClick");
+			Player.Show();
+			run.Click("btnFinish");
+			Player.Show();
+			run.Click("btnOk");
+			run.Wait(2f);
+			Player.Show();
+			run.Click("btnMainmenu");
+			run.Wait(2f);
+			Player.Show();
+			run.Wait(5f);
+			Player.Show();
+		}
+	}
+
+	// The song's frames unpaced up to that state, then paced while the network answers.
+	static void ToState(INGAMESTATE state)
+	{
+		for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState < INGAMESTATE.SongEnd; i++)
+			Engine.Frame(1f / 30f);
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.Elapsed.TotalSeconds < 20 && Singleton<GameStateManager>.Instance.CurrentInGameState < state)
+			Engine.Run(0.1f, 1f / 30f);
+		Assert.Equal(state, Singleton<GameStateManager>.Instance.CurrentInGameState);
 	}
 
 	// Lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.

@@ -36,6 +36,7 @@ namespace GameServer
 		private readonly List<GiftInfo> m_Storage = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
 		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
+		private readonly List<MusicInfo> m_Musics = new List<MusicInfo>();
 		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
 		private readonly List<int> m_EventBoughts = new List<int>();
 		private readonly List<StorePeriodInfo> m_Periods = new List<StorePeriodInfo>();
@@ -173,6 +174,7 @@ namespace GameServer
 			m_Storage.Clear();
 			m_Stages.Clear();
 			m_Acts.Clear();
+			m_Musics.Clear();
 			m_EventBoughts.Clear();
 			m_Periods.Clear();
 			m_HonorList = null;
@@ -228,6 +230,7 @@ namespace GameServer
 				Campaign = m_Campaign,
 				Stages = m_Stages,
 				Acts = m_Acts,
+				Musics = m_Musics,
 				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
@@ -646,8 +649,9 @@ namespace GameServer
 			m_CampaignRewards = new List<CampaignReward>();
 			if (notify.IsClear && m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage))
 			{
-				// 별 : 클리어 1, 미션 달성 2, 올콤보 3
-				notify.StarCount = request.IsAllCombo ? 3 : request.IsMissionComplete ? 2 : 1;
+				// 별 : 클리어 1, 스테이지의 클리어 조건 (bt_stage_clear_condition, PrimaryClearConditionGroupKey) 을 모두 채우면 +1, 올콤보 +1
+				var conditions = m_Tables.BaseStage_Clear_Conditions.FindAll(x => x.Id == stage.PrimaryClearConditionGroupKey);
+				notify.StarCount = 1 + (conditions.Count > 0 && conditions.TrueForAll(x => _Met(x, request)) ? 1 : 0) + (request.IsAllCombo ? 1 : 0);
 				var info = _Stage(stage);
 				info.ClearCount++;
 				info.StarCount = Math.Max(info.StarCount, notify.StarCount);
@@ -672,9 +676,30 @@ namespace GameServer
 					m_Campaign.RewardCount = 1;
 				}
 				notify.Rewards = m_CampaignRewards;
+
+				// 곡의 최고 점수 (처음 깬 곡은 클라이언트에서 해금)
+				var music = m_Musics.Find(x => x.MusicKey == m_Campaign.EnterMusicKey);
+				if (music == null)
+					m_Musics.Add(music = new MusicInfo { MusicKey = m_Campaign.EnterMusicKey });
+				music.Score = Math.Max(music.Score, request.Score);
+				notify.RefreshMusic = music;
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
+		}
+
+		// 클리어 조건 (CommonDefine.ClearConditionType) 을 보낸 점수, 콤보, 미스로
+		private static bool _Met(BaseCommon.BaseStage_Clear_Condition condition, CampaignLeaveRequest request)
+		{
+			switch ((CommonDefine.ClearConditionType)condition.ClearCondition)
+			{
+				case CommonDefine.ClearConditionType.Score: return request.Score >= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.Combo: return request.Combo >= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.Miss: return request.Miss <= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.AllCombo: return request.IsAllCombo;
+				case CommonDefine.ClearConditionType.AllSurvive: return !request.IsAllCharacterDie;
+				default: return false;
+			}
 		}
 
 		public CampaignBonusNotify CampaignBonus(CampaignBonusRequest request)

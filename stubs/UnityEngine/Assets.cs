@@ -185,6 +185,7 @@ namespace UnityEngine
 	public sealed class AnimationClip : Object
 	{
 		internal string m_endEvent;		// the script method the art's event at the clip's end calls (prefabs.txt)
+		internal string[] m_shows;		// the children (paths under the animation's object) the clip shows, or hides ("!path") (prefabs.txt)
 
 		public float length { get { return 0f; } }
 	}

@@ -147,6 +147,8 @@ namespace UnityEngine
 			AnimationState state = State(animation);
 			state.m_playing = true;
 			state.time = state.speed < 0f ? state.length : 0f;
+			foreach (string path in state.m_clip != null && state.m_clip.m_shows != null ? state.m_clip.m_shows : new string[0])
+				transform.Find(path.TrimStart('!')).gameObject.SetActive(!path.StartsWith("!"));
 			if (state.m_clip != null && state.m_clip.m_endEvent != null)
 				Engine.SendLater(m_gameObject, state.m_clip.m_endEvent, state.length);
 			return true;

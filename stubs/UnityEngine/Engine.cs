@@ -793,6 +793,13 @@ namespace UnityEngine
 						names[i] = string.Empty;
 					f.SetValue(c, names);
 				}
+				else if (ft.IsArray && Resources.Blank(f.Name, ft.GetElementType()) != null)
+				{
+					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);		// the art's clips, images…: blank placeholders
+					for (int i = 0; i < FillCount; i++)
+						array.SetValue(Resources.Blank(f.Name + "[" + i + "]", ft.GetElementType()), i);
+					f.SetValue(c, array);
+				}
 				else if (ft.IsArray)
 				{
 					f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));		// Unity leaves no serialized field null
@@ -847,6 +854,13 @@ namespace UnityEngine
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
+			foreach (KeyValuePair<string, string[]> clip in Resources.ArtClips(owner.GetType(), name))
+			{
+				AnimationClip shows = new AnimationClip();		// a clip of the art's animation, showing children of its object
+				shows.name = clip.Key;
+				shows.m_shows = clip.Value;
+				((Animation)c).AddClip(shows, clip.Key);
+			}
 			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name))
 			{
 				IList list = (IList)c.GetType().GetField(art.Key).GetValue(c);		// an event list of NGUI's: EventDelegate(target, method)

@@ -154,7 +154,8 @@ namespace UnityEngine
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
-		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event), "ClassName.arrayField = Class1, Class2, …",
+		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event), "ClassName.field.Clip ^ child …"
+		// (the clip of the field's animation shows those children), "ClassName.arrayField = Class1, Class2, …",
 		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
@@ -168,7 +169,7 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!', '^' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
 				}
@@ -242,6 +243,18 @@ namespace UnityEngine
 			}
 		}
 
+		// "ClassName.field.Clip ^ child …": the clip of the field's animation shows those children of its object
+		internal static IEnumerable<KeyValuePair<string, string[]>> ArtClips(Type type, string field)
+		{
+			ReadPrefabList();
+			string prefix = type.Name + "." + field + ".";
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith("^"))
+					yield return new KeyValuePair<string, string[]>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+			}
+		}
+
 		// "ClassName.field = Class1, Class2, …": the art's objects of that array field, one of each class (subclasses of its type)
 		internal static Type[] ArtClasses(Type type, string field)
 		{
@@ -249,7 +262,7 @@ namespace UnityEngine
 			string classes;
 			if (!s_prefabList.TryGetValue(type.Name + "." + field, out classes) || !classes.StartsWith("="))
 				return null;
-			return Array.ConvertAll(classes.Substring(1).Split(','), name => ComponentClass(name.Trim()));
+			return Array.ConvertAll(classes.Substring(1).Split(','), name => name.Trim() == "GameObject" ? typeof(GameObject) : ComponentClass(name.Trim()));
 		}
 
 		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field
