@@ -48,26 +48,26 @@ public class PlayJobTests
 	}
 
 	[Fact]
-	public void AStagePlayedToItsEndGivesItsResultARewardBoxAndItsStarsOnTheTourMap()
+	public void AStagePlayedToItsEndGivesItsResultARewardBoxAndItsStarOnTheTourMap()
 	{
 		using (GameRun run = new GameRun())
 		{
 			ToPlay(run);
-			ToState(INGAMESTATE.Reward);
-			run.Wait(1f);
-			Player.Show();
-			run.Click("btnClick");
-			Player.Show();
-			run.Click("btnFinish");
-			Player.Show();
+			ToState(INGAMESTATE.Reward);		// the clear banner goes, the stars CampaignLeave gave, then the reward boxes
+			Assert.Equal(1, MonoSingleton<InGamePlayer>.Instance.Gamedata.starCount.Int);		// a clear, below the target score, not all combo
+			run.Click("btnClick");		// a box: the first reward
+			run.Click("btnFinish");		// no paid second box
 			run.Click("btnOk");
-			run.Wait(2f);
-			Player.Show();
-			run.Click("btnMainmenu");
-			run.Wait(2f);
-			Player.Show();
-			run.Wait(5f);
-			Player.Show();
+			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
+			Assert.Contains("Keep the whole team alive", GameRun.Labels("labelMission"));
+
+			run.Click("btnMainmenu");		// the song's first clear unlocks it: its popup, then the lobby
+			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
+			run.Click("btnClose");
+			run.Click("campaignUserLock.objUnlock");
+			Assert.Contains("1/15", GameRun.Labels("labelStar"));
+			Assert.NotNull(GameRun.Find("1/objNormal/starCounts[0]"));
+			Assert.Null(GameRun.Find("1/objNormal/starCounts[1]"));
 		}
 	}
 
