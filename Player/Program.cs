@@ -93,6 +93,7 @@ public static class Player
 			notes.longStartObjectPool.originalObject = Root(longNote).gameObject;
 			notes.longMiddleObjectPool.originalObject = Root(longNote).gameObject;
 			notes.longEndObjectPool.originalObject = Root(note).gameObject;
+			notes.dragObjectPool.originalObject = Root(note).gameObject;
 		});
 		Root(typeof(CoolbombPool), c =>
 		{

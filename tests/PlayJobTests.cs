@@ -71,6 +71,28 @@ public class PlayJobTests
 		}
 	}
 
+	[Fact]
+	public void AShowcaseFloorIsPlayedToItsResult()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.Level = 5;		// the showcase opens at level 5
+			run.ToLobby();
+			run.Click("showcaseUserLock.objUnlock");
+			Assert.Contains("Stage 1", GameRun.Labels("labelStageNum"));
+			run.Click("btnReady");
+			run.Click("btnShowCasePlay");		// ShowcaseEnter: a play of the day
+			ToState(INGAMESTATE.Clear);		// the song ends; ShowcaseLeave: no touch, below the floor's clear score
+			run.WaitFor("PanelPopupShowCaseResultFailed(Clone)");
+			Assert.Contains("0", GameRun.Labels("labelCurrentScore"));
+			Assert.Equal(2, run.Server.Account.User.ShowcaseSta);
+			run.Click("btnMainmenu");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+		}
+	}
+
 	// The song's frames unpaced up to that state, then paced while the network answers.
 	static void ToState(INGAMESTATE state)
 	{

@@ -641,13 +641,15 @@ namespace GameServer
 		public CampaignLeaveNotify CampaignLeave(CampaignLeaveRequest request)
 		{
 			var notify = new CampaignLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, IsMissionComplete = request.IsMissionComplete };
-			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie;
 			m_Campaign.IsLeave = true;
 
+			// 클리어 : 그만두지 않고, 팀이 살아 있고, 스테이지의 미션 (SubClearConditionGroupKey) 을 모두 채우면
 			BaseCommon.BaseStage stage;
+			bool known = m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage);
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && known && m_Tables.BaseStage_Clear_Conditions.FindAll(x => x.Id == stage.SubClearConditionGroupKey).TrueForAll(x => _Met(x, request));
 			m_Campaign.RewardCount = 0;
 			m_CampaignRewards = new List<CampaignReward>();
-			if (notify.IsClear && m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage))
+			if (notify.IsClear)
 			{
 				// 별 : 클리어 1, 스테이지의 클리어 조건 (bt_stage_clear_condition, PrimaryClearConditionGroupKey) 을 모두 채우면 +1, 올콤보 +1
 				var conditions = m_Tables.BaseStage_Clear_Conditions.FindAll(x => x.Id == stage.PrimaryClearConditionGroupKey);
@@ -697,8 +699,7 @@ namespace GameServer
 				case CommonDefine.ClearConditionType.Combo: return request.Combo >= condition.ClearConditionNum;
 				case CommonDefine.ClearConditionType.Miss: return request.Miss <= condition.ClearConditionNum;
 				case CommonDefine.ClearConditionType.AllCombo: return request.IsAllCombo;
-				case CommonDefine.ClearConditionType.AllSurvive: return !request.IsAllCharacterDie;
-				default: return false;
+				default: return request.IsMissionComplete;		// 보내지 않는 값 (별, 퍼펙트, 팀 생존) 은 클라이언트가 본 미션으로
 			}
 		}
 
