@@ -93,6 +93,43 @@ public class PlayJobTests
 		}
 	}
 
+	[Fact]
+	public void TheActStarRewardIsTakenOnceTheActsStarsAreThere()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the account has cleared the act's five stages all combo over their target scores: three stars each
+			GameServer.GameAccount account = run.HeldAccount();
+			for (int stage = 1; stage <= 5; stage++)
+			{
+				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = stage, MusicKey = 10101 });
+				account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, Combo = 26, IsAllCombo = true, IsMissionComplete = true });
+			}
+			run.ToLobby();
+			run.Click("campaignUserLock.objUnlock");
+			Assert.Contains("15/15", GameRun.Labels("labelStar"));
+
+			// a stage of the act chosen (its song roll and info), then back on the tour map: CampaignActReward
+			UICamera.Click(Engine.Find("1/1/objNormal"));
+			run.Wait(3f);
+			run.Click("btnEnter");
+			run.Click("btnClose");
+			run.Click("btnClose");
+			run.Click("campaignUserLock.objUnlock");
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignClearAllStar(Clone)"));
+			Assert.Contains("You received 100.", GameRun.Labels("labelData"));
+			Assert.Equal(200, account.User.Cash);		// 100 and bt_act_star_reward's 100
+			run.Click("btnOk");
+
+			run.Click("btnSongListOpen");		// the act's songs: First Light cleared, the other still locked
+			Assert.Contains("Yuna - First Light", GameRun.Labels("labelLockSongName"));
+			Assert.Contains("Locked", GameRun.Labels("labelSongName"));
+			run.Click("btnClose");
+			UICamera.Click(Engine.Find("5/5/objBoss"));		// the boss stage, open once stage 4 is cleared: its own popup
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignStageBoss(Clone)"));
+		}
+	}
+
 	// The song's frames unpaced up to that state, then paced while the network answers.
 	static void ToState(INGAMESTATE state)
 	{

@@ -185,6 +185,7 @@ namespace GameServer
 			m_ChallengeScores.Clear();
 			m_Showcase = new ShowcaseInfo { Season = 1 };
 			m_Campaign = new CampaignInfo();
+			m_CampaignStaTime = m_RankingStaTime = m_SkillPointTime = DateTime.Now;		// 스태미나는 가입부터 돌아옴
 			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
