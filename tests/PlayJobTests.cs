@@ -68,6 +68,9 @@ public class PlayJobTests
 			Assert.Contains("1/15", GameRun.Labels("labelStar"));
 			Assert.NotNull(GameRun.Find("1/objNormal/starCounts[0]"));
 			Assert.Null(GameRun.Find("1/objNormal/starCounts[1]"));
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, not open yet: its conditions
+			Assert.NotNull(run.WaitFor("PanelPopupHiddenStage(Clone)"));
+			Assert.Contains("Three stars on 2 stages of this act (0/3)", GameRun.Labels("labelHint"));
 		}
 	}
 
@@ -125,7 +128,7 @@ public class PlayJobTests
 			Assert.Contains("Yuna - First Light", GameRun.Labels("labelLockSongName"));
 			Assert.Contains("Locked", GameRun.Labels("labelSongName"));
 			run.Click("btnClose");
-			UICamera.Click(Engine.Find("5/5/objBoss"));		// the boss stage, open once stage 4 is cleared: its own popup
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, open with three stars on two stages: the boss popup
 			Assert.NotNull(run.WaitFor("PanelPopupCampaignStageBoss(Clone)"));
 		}
 	}
