@@ -60,6 +60,7 @@ public class PlayJobTests
 			run.Click("btnOk");
 			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
 			Assert.Contains("Keep the whole team alive", GameRun.Labels("labelMission"));
+			Assert.Contains("EXP +30", GameRun.Labels("labelExp"));		// the team's characters: the stage's RewardCharacterExp
 
 			run.Click("btnMainmenu");		// the song's first clear unlocks it: its popup, then the lobby
 			Assert.Contains("First Light", GameRun.Labels("labelSongName"));

@@ -44,6 +44,7 @@ namespace GameServer
 		private List<StoreHonorItemInfo> m_HonorList;
 		private readonly List<int> m_HonorBoughts = new List<int>();
 		private CampaignInfo m_Campaign;
+		private byte m_PlaySlot;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
@@ -482,10 +483,7 @@ namespace GameServer
 				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_GameMoney_Update_Failed);
 
 			var exp = _Pick(m_Tables.BaseCharacter_Random_Level_Ups, x => 1);
-			character.Exp += exp != null ? exp.Exp : 0;
-			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
-			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
-				character.Level++;
+			_AddCharacterExp(character, exp != null ? exp.Exp : 0);
 			return new CharacterRandomLevelUpNotify { RefreshCharacterInfo = character };
 		}
 
@@ -635,6 +633,7 @@ namespace GameServer
 			m_User.CampaignSta -= needStamina;
 			m_Campaign.EnterStageKey = request.StageKey;
 			m_Campaign.EnterMusicKey = request.MusicKey;
+			m_PlaySlot = request.PlaySlot;
 			m_Campaign.IsLeave = false;
 			return new CampaignEnterNotify { RefreshCampaign = m_Campaign };
 		}
@@ -661,6 +660,16 @@ namespace GameServer
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
 				_AddExp(stage.RewardExp);
+				notify.RefreshCharacters = new List<CharacterInfo>();
+				var preset = m_Presets.Find(x => x.Slot == m_PlaySlot);		// 플레이한 팀의 캐릭터 경험치 (RewardCharacterExp)
+				foreach (long srl in preset != null ? new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 } : new long[0])
+				{
+					var character = m_Characters.Find(x => x.CharacterSrl == srl);
+					if (character == null)
+						continue;
+					_AddCharacterExp(character, stage.RewardCharacterExp);
+					notify.RefreshCharacters.Add(character);
+				}
 				notify.RefreshStage = info;
 				notify.RefreshAct = _Act(stage.ActKey);
 
@@ -671,7 +680,6 @@ namespace GameServer
 					var reward = _Pick(rewards, x => x.Prob);
 					m_CampaignRewards.Add(new CampaignReward { Number = number, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount });
 				}
-				notify.RefreshCharacters = new List<CharacterInfo>();
 				notify.RefreshItems = new List<ItemInfo>();
 				if (m_CampaignRewards.Count > 0)
 				{
@@ -1527,6 +1535,16 @@ namespace GameServer
 			BaseCommon.BasePlayer_Level_Exp level;
 			while (m_Tables.BasePlayer_Level_Exps_Id.TryGetValue(m_User.Level, out level) && m_User.Exp >= level.ExpSum && m_Tables.BasePlayer_Level_Exps_Id.ContainsKey(m_User.Level + 1))
 				m_User.Level++;
+		}
+
+		// 캐릭터 레벨 L 은 누적 경험치 Expsum 까지 (bt_character_level_exp), MaxLv 까지
+		private void _AddCharacterExp(CharacterInfo character, int exp)
+		{
+			BaseCommon.BaseCharacter_Level_Exp level;
+			character.Exp += exp;
+			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
+			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
+				character.Level++;
 		}
 
 		// 값 치르기 (CommonDefine.MoneyType)
