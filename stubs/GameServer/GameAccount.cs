@@ -4,8 +4,8 @@
 // Serialize_<Command>Notify). A command without a method here gets its notify with ErrorCode 0, empty lists and
 // the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
 // Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
-// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
-// bt_equip_list).
+// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group, _clear_condition, _reward_group),
+// bt_schedule_*, bt_store*, bt_equip_list).
 using System;
 using System.Collections.Generic;
 using System.Linq;
