@@ -660,16 +660,7 @@ namespace GameServer
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
 				_AddExp(stage.RewardExp);
-				notify.RefreshCharacters = new List<CharacterInfo>();
-				var preset = m_Presets.Find(x => x.Slot == m_PlaySlot);		// 플레이한 팀의 캐릭터 경험치 (RewardCharacterExp)
-				foreach (long srl in preset != null ? new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 } : new long[0])
-				{
-					var character = m_Characters.Find(x => x.CharacterSrl == srl);
-					if (character == null)
-						continue;
-					_AddCharacterExp(character, stage.RewardCharacterExp);
-					notify.RefreshCharacters.Add(character);
-				}
+				notify.RefreshCharacters = _AddTeamExp(stage.RewardCharacterExp);
 				notify.RefreshStage = info;
 				notify.RefreshAct = _Act(stage.ActKey);
 
@@ -1009,6 +1000,7 @@ namespace GameServer
 
 			m_User.ShowcaseSta -= floor.PlayPriceCount;
 			m_ShowcaseFloor = floor.ID;
+			m_PlaySlot = request.PlaySlot;
 			return new ShowcaseEnterNotify { ShowcaseSta = m_User.ShowcaseSta, RefreshShowcase = m_Showcase };
 		}
 
@@ -1032,6 +1024,7 @@ namespace GameServer
 				notify.Rewards = new List<CampaignReward> { reward };
 				m_Showcase.BestFloor = Math.Max(m_Showcase.BestFloor, floor.ID);
 				_AddExp(floor.RewardExp);
+				notify.RefreshCharacters.AddRange(_AddTeamExp(floor.RewardCharacterExp));
 			}
 			notify.RefreshShowcase = m_Showcase;
 			return notify;
@@ -1535,6 +1528,22 @@ namespace GameServer
 			BaseCommon.BasePlayer_Level_Exp level;
 			while (m_Tables.BasePlayer_Level_Exps_Id.TryGetValue(m_User.Level, out level) && m_User.Exp >= level.ExpSum && m_Tables.BasePlayer_Level_Exps_Id.ContainsKey(m_User.Level + 1))
 				m_User.Level++;
+		}
+
+		// 플레이한 팀 (m_PlaySlot) 의 캐릭터마다 경험치
+		private List<CharacterInfo> _AddTeamExp(int exp)
+		{
+			var team = new List<CharacterInfo>();
+			var preset = m_Presets.Find(x => x.Slot == m_PlaySlot);
+			foreach (long srl in preset != null ? new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 } : new long[0])
+			{
+				var character = m_Characters.Find(x => x.CharacterSrl == srl);
+				if (character == null)
+					continue;
+				_AddCharacterExp(character, exp);
+				team.Add(character);
+			}
+			return team;
 		}
 
 		// 캐릭터 레벨 L 은 누적 경험치 Expsum 까지 (bt_character_level_exp), MaxLv 까지
