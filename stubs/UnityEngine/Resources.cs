@@ -154,8 +154,9 @@ namespace UnityEngine
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
-		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event), "ClassName.field.Clip ^ child …"
-		// (the clip of the field's animation shows those children), "ClassName.arrayField = Class1, Class2, …",
+		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event),
+		// "ClassName.field.Clip ^ child !child" (the clip of the field's animation shows, or hides, those children),
+		// "ClassName.arrayField = Class1, Class2, …",
 		// "ClassName.listField[].member = values" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
