@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,104 @@ public class PlayJobTests
 			Assert.Equal("Mainmenu", Application.loadedLevelName);
 			Assert.Contains("Act 1", GameRun.Labels("labelActName"));
 		}
+	}
+
+	[Fact]
+	public void AStagePlayedToItsEndGivesItsResultARewardBoxAndItsStarOnTheTourMap()
+	{
+		using (GameRun run = new GameRun())
+		{
+			ToPlay(run);
+			ToState(INGAMESTATE.Reward);		// the clear banner goes, the stars CampaignLeave gave, then the reward boxes
+			Assert.Equal(1, MonoSingleton<InGamePlayer>.Instance.Gamedata.starCount.Int);		// a clear, below the target score, not all combo
+			run.Click("btnClick");		// a box: the first reward
+			run.Click("btnFinish");		// no paid second box
+			run.Click("btnOk");
+			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
+			Assert.Contains("Keep the whole team alive", GameRun.Labels("labelMission"));
+			Assert.Contains("EXP +30", GameRun.Labels("labelExp"));		// the team's characters: the stage's RewardCharacterExp
+
+			run.Click("btnMainmenu");		// the song's first clear unlocks it: its popup, then the lobby
+			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
+			run.Click("btnClose");
+			run.Click("campaignUserLock.objUnlock");
+			Assert.Contains("1/15", GameRun.Labels("labelStar"));
+			Assert.NotNull(GameRun.Find("1/IconNormal/starCounts[0]"));
+			Assert.Null(GameRun.Find("1/IconNormal/starCounts[1]"));
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, not open yet: its conditions
+			Assert.NotNull(run.WaitFor("PanelPopupHiddenStage(Clone)"));
+			Assert.Contains("Three stars on 2 stages of this act (0/3)", GameRun.Labels("labelHint"));
+		}
+	}
+
+	[Fact]
+	public void AShowcaseFloorIsPlayedToItsResult()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.Level = 5;		// the showcase opens at level 5
+			run.ToLobby();
+			run.Click("showcaseUserLock.objUnlock");
+			Assert.Contains("Stage 1", GameRun.Labels("labelStageNum"));
+			run.Click("btnReady");
+			run.Click("btnShowCasePlay");		// ShowcaseEnter: a play of the day
+			ToState(INGAMESTATE.Clear);		// the song ends; ShowcaseLeave: no touch, below the floor's clear score
+			run.WaitFor("PanelPopupShowCaseResultFailed(Clone)");
+			Assert.Contains("0", GameRun.Labels("labelCurrentScore"));
+			Assert.Equal(2, run.Server.Account.User.ShowcaseSta);
+			run.Click("btnMainmenu");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheActStarRewardIsTakenOnceTheActsStarsAreThere()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the account has cleared the act's five stages all combo over their target scores: three stars each
+			GameServer.GameAccount account = run.HeldAccount();
+			for (int stage = 1; stage <= 5; stage++)
+			{
+				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = stage, MusicKey = 10101 });
+				account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, Combo = 26, IsAllCombo = true, IsMissionComplete = true });
+			}
+			run.ToLobby();
+			run.Click("campaignUserLock.objUnlock");
+			Assert.Contains("15/15", GameRun.Labels("labelStar"));
+
+			// a stage of the act chosen (its song roll and info), then back on the tour map: CampaignActReward
+			UICamera.Click(Engine.Find("1/1/IconNormal"));
+			run.Wait(3f);
+			run.Click("BtnEnter");
+			run.Click("btnClose");
+			run.Click("btnClose");
+			run.Click("campaignUserLock.objUnlock");
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignClearAllStar(Clone)"));
+			Assert.Contains("You received 100.", GameRun.Labels("labelData"));
+			Assert.Equal(200, account.User.Cash);		// 100 and bt_act_star_reward's 100
+			run.Click("btnOk");
+
+			run.Click("btnSongListOpen");		// the act's songs: First Light cleared, the other still locked
+			Assert.Contains("Yuna - First Light", GameRun.Labels("labelLockSongName"));
+			Assert.Contains("Locked", GameRun.Labels("labelSongName"));
+			run.Click("btnClose");
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, open with three stars on two stages: the boss popup
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignStageBoss(Clone)"));
+		}
+	}
+
+	// The song's frames unpaced up to that state, then paced while the network answers.
+	static void ToState(INGAMESTATE state)
+	{
+		for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState < INGAMESTATE.SongEnd; i++)
+			Engine.Frame(1f / 30f);
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.Elapsed.TotalSeconds < 20 && Singleton<GameStateManager>.Instance.CurrentInGameState < state)
+			Engine.Run(0.1f, 1f / 30f);
+		Assert.Equal(state, Singleton<GameStateManager>.Instance.CurrentInGameState);
 	}
 
 	// Lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.

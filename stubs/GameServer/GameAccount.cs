@@ -4,9 +4,9 @@
 // Serialize_<Command>Notify). A command without a method here gets its notify with ErrorCode 0, empty lists and
 // the Refresh<value> fields of the account (Refresh<value> fields always report the account's current value).
 // Starting values, prices and rewards come from the server's tables (bt_game_config, bt_character, bt_reward_common,
-// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group), bt_schedule_*, bt_store*,
-// bt_equip_list); the coupons it has issued from Coupons.txt beside the program. The other players (app friends) are
-// accounts of their own, made as new users when first seen.
+// bt_monthlyreward, bt_levelreward(gift), bt_player_level_exp, bt_stage(_music_group, _clear_condition, _reward_group),
+// bt_schedule_*, bt_store*, bt_equip_list); the coupons it has issued from Coupons.txt beside the program. The other
+// players (app friends) are accounts of their own, made as new users when first seen.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +38,7 @@ namespace GameServer
 		private readonly List<GiftInfo> m_Storage = new List<GiftInfo>();
 		private readonly List<StageInfo> m_Stages = new List<StageInfo>();
 		private readonly List<ActInfo> m_Acts = new List<ActInfo>();
+		private readonly List<MusicInfo> m_Musics = new List<MusicInfo>();
 		private List<CampaignReward> m_CampaignRewards = new List<CampaignReward>();
 		private readonly List<int> m_EventBoughts = new List<int>();
 		private readonly List<StorePeriodInfo> m_Periods = new List<StorePeriodInfo>();
@@ -46,6 +47,7 @@ namespace GameServer
 		private readonly List<int> m_HonorBoughts = new List<int>();
 		private readonly List<string> m_Coupons = new List<string>();		// 받은 쿠폰 번호
 		private CampaignInfo m_Campaign;
+		private byte m_PlaySlot;
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
@@ -178,6 +180,7 @@ namespace GameServer
 			m_Storage.Clear();
 			m_Stages.Clear();
 			m_Acts.Clear();
+			m_Musics.Clear();
 			m_EventBoughts.Clear();
 			m_Periods.Clear();
 			m_HonorList = null;
@@ -235,6 +238,7 @@ namespace GameServer
 				Campaign = m_Campaign,
 				Stages = m_Stages,
 				Acts = m_Acts,
+				Musics = m_Musics,
 				Schedules = _Schedules(),
 				Friend = m_Friend,
 				Attendance = m_Attendance,
@@ -492,10 +496,7 @@ namespace GameServer
 				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_GameMoney_Update_Failed);
 
 			var exp = _Pick(m_Tables.BaseCharacter_Random_Level_Ups, x => 1);
-			character.Exp += exp != null ? exp.Exp : 0;
-			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
-			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
-				character.Level++;
+			_AddCharacterExp(character, exp != null ? exp.Exp : 0);
 			return new CharacterRandomLevelUpNotify { RefreshCharacterInfo = character };
 		}
 
@@ -645,6 +646,7 @@ namespace GameServer
 			m_User.CampaignSta -= needStamina;
 			m_Campaign.EnterStageKey = request.StageKey;
 			m_Campaign.EnterMusicKey = request.MusicKey;
+			m_PlaySlot = request.PlaySlot;
 			m_Campaign.IsLeave = false;
 			return new CampaignEnterNotify { RefreshCampaign = m_Campaign };
 		}
@@ -652,22 +654,26 @@ namespace GameServer
 		public CampaignLeaveNotify CampaignLeave(CampaignLeaveRequest request)
 		{
 			var notify = new CampaignLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, IsMissionComplete = request.IsMissionComplete };
-			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie;
 			m_Campaign.IsLeave = true;
 
+			// 클리어 : 그만두지 않고, 팀이 살아 있고, 스테이지의 미션 (SubClearConditionGroupKey) 을 모두 채우면
 			BaseCommon.BaseStage stage;
+			bool known = m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage);
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && known && m_Tables.BaseStage_Clear_Conditions.FindAll(x => x.Id == stage.SubClearConditionGroupKey).TrueForAll(x => _Met(x, request));
 			m_Campaign.RewardCount = 0;
 			m_CampaignRewards = new List<CampaignReward>();
-			if (notify.IsClear && m_Tables.BaseStages_ID.TryGetValue(m_Campaign.EnterStageKey, out stage))
+			if (notify.IsClear)
 			{
-				// 별 : 클리어 1, 미션 달성 2, 올콤보 3
-				notify.StarCount = request.IsAllCombo ? 3 : request.IsMissionComplete ? 2 : 1;
+				// 별 : 클리어 1, 스테이지의 클리어 조건 (bt_stage_clear_condition, PrimaryClearConditionGroupKey) 을 모두 채우면 +1, 올콤보 +1
+				var conditions = m_Tables.BaseStage_Clear_Conditions.FindAll(x => x.Id == stage.PrimaryClearConditionGroupKey);
+				notify.StarCount = 1 + (conditions.Count > 0 && conditions.TrueForAll(x => _Met(x, request)) ? 1 : 0) + (request.IsAllCombo ? 1 : 0);
 				var info = _Stage(stage);
 				info.ClearCount++;
 				info.StarCount = Math.Max(info.StarCount, notify.StarCount);
 				info.IsAllCombo |= request.IsAllCombo;
 				m_Campaign.CampaignStep = Math.Max(m_Campaign.CampaignStep, stage.ID);
 				_AddExp(stage.RewardExp);
+				notify.RefreshCharacters = _AddTeamExp(stage.RewardCharacterExp);
 				notify.RefreshStage = info;
 				notify.RefreshAct = _Act(stage.ActKey);
 
@@ -678,7 +684,6 @@ namespace GameServer
 					var reward = _Pick(rewards, x => x.Prob);
 					m_CampaignRewards.Add(new CampaignReward { Number = number, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount });
 				}
-				notify.RefreshCharacters = new List<CharacterInfo>();
 				notify.RefreshItems = new List<ItemInfo>();
 				if (m_CampaignRewards.Count > 0)
 				{
@@ -686,9 +691,29 @@ namespace GameServer
 					m_Campaign.RewardCount = 1;
 				}
 				notify.Rewards = m_CampaignRewards;
+
+				// 곡의 최고 점수 (처음 깬 곡은 클라이언트에서 해금)
+				var music = m_Musics.Find(x => x.MusicKey == m_Campaign.EnterMusicKey);
+				if (music == null)
+					m_Musics.Add(music = new MusicInfo { MusicKey = m_Campaign.EnterMusicKey });
+				music.Score = Math.Max(music.Score, request.Score);
+				notify.RefreshMusic = music;
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
+		}
+
+		// 클리어 조건 (CommonDefine.ClearConditionType) 을 보낸 점수, 콤보, 미스로
+		private static bool _Met(BaseCommon.BaseStage_Clear_Condition condition, CampaignLeaveRequest request)
+		{
+			switch ((CommonDefine.ClearConditionType)condition.ClearCondition)
+			{
+				case CommonDefine.ClearConditionType.Score: return request.Score >= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.Combo: return request.Combo >= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.Miss: return request.Miss <= condition.ClearConditionNum;
+				case CommonDefine.ClearConditionType.AllCombo: return request.IsAllCombo;
+				default: return request.IsMissionComplete;		// 보내지 않는 값 (별, 퍼펙트, 팀 생존) 은 클라이언트가 본 미션으로
+			}
 		}
 
 		public CampaignBonusNotify CampaignBonus(CampaignBonusRequest request)
@@ -990,6 +1015,7 @@ namespace GameServer
 
 			m_User.ShowcaseSta -= floor.PlayPriceCount;
 			m_ShowcaseFloor = floor.ID;
+			m_PlaySlot = request.PlaySlot;
 			return new ShowcaseEnterNotify { ShowcaseSta = m_User.ShowcaseSta, RefreshShowcase = m_Showcase };
 		}
 
@@ -1013,6 +1039,7 @@ namespace GameServer
 				notify.Rewards = new List<CampaignReward> { reward };
 				m_Showcase.BestFloor = Math.Max(m_Showcase.BestFloor, floor.ID);
 				_AddExp(floor.RewardExp);
+				notify.RefreshCharacters.AddRange(_AddTeamExp(floor.RewardCharacterExp));
 			}
 			notify.RefreshShowcase = m_Showcase;
 			return notify;
@@ -1562,6 +1589,32 @@ namespace GameServer
 			BaseCommon.BasePlayer_Level_Exp level;
 			while (m_Tables.BasePlayer_Level_Exps_Id.TryGetValue(m_User.Level, out level) && m_User.Exp >= level.ExpSum && m_Tables.BasePlayer_Level_Exps_Id.ContainsKey(m_User.Level + 1))
 				m_User.Level++;
+		}
+
+		// 플레이한 팀 (m_PlaySlot) 의 캐릭터마다 경험치
+		private List<CharacterInfo> _AddTeamExp(int exp)
+		{
+			var team = new List<CharacterInfo>();
+			var preset = m_Presets.Find(x => x.Slot == m_PlaySlot);
+			foreach (long srl in preset != null ? new[] { preset.CharacterEquip1, preset.CharacterEquip2, preset.CharacterEquip3, preset.CharacterEquip4, preset.CharacterEquip5 } : new long[0])
+			{
+				var character = m_Characters.Find(x => x.CharacterSrl == srl);
+				if (character == null)
+					continue;
+				_AddCharacterExp(character, exp);
+				team.Add(character);
+			}
+			return team;
+		}
+
+		// 캐릭터 레벨 L 은 누적 경험치 Expsum 까지 (bt_character_level_exp), MaxLv 까지
+		private void _AddCharacterExp(CharacterInfo character, int exp)
+		{
+			BaseCommon.BaseCharacter_Level_Exp level;
+			character.Exp += exp;
+			var baseCharacter = m_Tables.BaseCharacters.Find(x => x.Id == character.CharacterKey);
+			while (m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level) && character.Exp >= level.Expsum && (baseCharacter == null || character.Level < baseCharacter.MaxLv))
+				character.Level++;
 		}
 
 		// 값 치르기 (CommonDefine.MoneyType)

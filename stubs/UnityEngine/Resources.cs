@@ -85,6 +85,7 @@ namespace UnityEngine
 				if (holds != null)
 				{
 					GameObject prefab = Engine.BuildPrefab(holds, name);
+					AddClipEvents(prefab, path);
 					return type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
 				}
 			}
@@ -153,8 +154,10 @@ namespace UnityEngine
 		// prefabs.txt: "UI/PanelName = ClassName" (the class a prefab holds), "ClassName + Other + …" (the other
 		// components that the art puts beside that class wherever it stands), "ClassName.field < otherField" (or "< ." for the owner's own object),
 		// "ClassName.field > CellClass" (the cells of a reused list, objects of that class under the field's object),
-		// "ClassName.field.eventList > Method", "ClassName.arrayField = Class1, Class2, …",
-		// "ClassName.listField[].member = values", "ClassName.field.member = value" and "ClassName.field !" (the art keeps it hidden)
+		// "ClassName.field.eventList > Method", "UI/PanelName.Clip > Method" (the clip's end event),
+		// "ClassName.field.Clip ^ child !child" (the clip of the field's animation shows, or hides, those children),
+		// "ClassName.arrayField = Class1, Class2, …", "ClassName.listField[].member = values",
+		// "ClassName.field.member = value" and "ClassName.field !" (the art keeps it hidden)
 		static void ReadPrefabList()
 		{
 			if (s_prefabList != null)
@@ -167,9 +170,24 @@ namespace UnityEngine
 					continue;
 				foreach (string line in File.ReadAllLines(list))
 				{
-					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!' });
+					int eq = line.IndexOfAny(new[] { '=', '+', '<', '>', '!', '^' });
 					if (eq > 0 && !line.TrimStart().StartsWith("#"))
 						s_prefabList[line.Substring(0, eq).Trim()] = line.Substring(eq).Trim();
+				}
+			}
+		}
+
+		// "UI/PanelName.Clip > Method": the prefab's animation has that clip, and the art's event at the clip's end calls the method
+		static void AddClipEvents(GameObject prefab, string path)
+		{
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(path + ".", StringComparison.OrdinalIgnoreCase) && entry.Key.IndexOf('.', path.Length + 1) < 0 && entry.Value.StartsWith(">"))
+				{
+					AnimationClip clip = new AnimationClip();
+					clip.name = entry.Key.Substring(path.Length + 1);
+					clip.m_endEvent = entry.Value.Substring(1).Trim();
+					(prefab.GetComponent<Animation>() ?? prefab.AddComponent<Animation>()).AddClip(clip, clip.name);
 				}
 			}
 		}
@@ -227,6 +245,18 @@ namespace UnityEngine
 			}
 		}
 
+		// "ClassName.field.Clip ^ child …": the clip of the field's animation shows those children of its object
+		internal static IEnumerable<KeyValuePair<string, string[]>> ArtClips(Type type, string field)
+		{
+			ReadPrefabList();
+			string prefix = type.Name + "." + field + ".";
+			foreach (KeyValuePair<string, string> entry in s_prefabList)
+			{
+				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith("^"))
+					yield return new KeyValuePair<string, string[]>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+			}
+		}
+
 		// "ClassName.field = Class1, Class2, …": the art's objects of that array field, one of each class (subclasses of its type)
 		// ("A | B, C | …" in a [Serializable] value class: the classes of the entry-th value of an array of them)
 		internal static Type[] ArtClasses(Type type, string field, int entry = -1)
@@ -238,7 +268,7 @@ namespace UnityEngine
 			string[] entries = classes.Substring(1).Split('|');
 			if (entries.Length > 1 && (entry < 0 || entry >= entries.Length))
 				return null;
-			return Array.ConvertAll(entries[entries.Length > 1 ? entry : 0].Split(','), name => ComponentClass(name.Trim()));
+			return Array.ConvertAll(entries[entries.Length > 1 ? entry : 0].Split(','), name => name.Trim() == "GameObject" ? typeof(GameObject) : ComponentClass(name.Trim()));
 		}
 
 		// "ClassName + Other + …", or "ClassName.field + Other + …" for the components on a plain object of that field
