@@ -9,18 +9,23 @@ using Xunit;
 public class RankingJobTests
 {
 	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
-	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101): that play is the Game scene's; its outcome is set
-	// here on the server's account and given to the client as a CampaignLeave's refresh would.
-	static void Played(GameRun run, int level)
+	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101) on the tour's first stage, past the guided
+	// tutorials (TutorialStep 7): the server's account before the client logs in; then the lobby.
+	public static GameRun Played(int level)
 	{
-		User(run).Level = level;
-		Singleton<AccountManager>.Instance.SetLevel(level, 0);
-		Singleton<AccountMusicManager>.Instance.RefreshMusicInfo(new RCommon.MusicInfo { MusicKey = 10101, Score = 100000 });
+		GameRun run = new GameRun();
+		GameServer.GameAccount account = run.HeldAccount();
+		account.User.Level = level;
+		account.User.TutorialStep = 7;
+		account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1, MusicKey = 10101 });
+		account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000 });
+		run.ToLobby();
+		return run;
 	}
 
 	static RCommon.UserInfo User(GameRun run)
 	{
-		return (RCommon.UserInfo)typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
+		return run.Server.Account.User;
 	}
 
 	// The texts of the active labels of that name in the panel of that name.
@@ -38,10 +43,8 @@ public class RankingJobTests
 	[Fact]
 	public void SingleRankingSongToRankInfo()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptSingleRank.objUnlock");
@@ -60,10 +63,8 @@ public class RankingJobTests
 	[Fact]
 	public void DailyChallengeDays()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptWeeklyScore.objUnlock");
@@ -88,10 +89,8 @@ public class RankingJobTests
 	[Fact]
 	public void ShowcaseFloor()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(5))
 		{
-			run.ToLobby();
-			Played(run, 5);
 			run.Click("btnClose");
 			run.Click("showcaseUserLock.objUnlock");
 			Assert.Contains("Score 100,000 or more", GameRun.Labels("labelClearConditionBody"));		// floor 1 (bt_showcase)
@@ -106,14 +105,11 @@ public class RankingJobTests
 	[Fact]
 	public void Leaderboards()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			// a single-ranking play of First Light (Easy) as the Game scene reports it
 			run.Server.Account.SingleEnter(new RCommon.SingleEnterRequest { MusicKey = 10101 });
 			run.Server.Account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
-			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.TutoAllComplete, true);		// past the ranking tutorial
 			run.Click("btnClose");
 			run.Click("btnSingleMode");
 			run.Click("scriptSingleRank.objUnlock");

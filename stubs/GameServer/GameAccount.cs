@@ -46,6 +46,7 @@ namespace GameServer
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
+		private readonly List<MusicInfo> m_Musics = new List<MusicInfo>();		// 투어에서 깬 곡마다 가장 높은 점수 (싱글 모드에서 곡이 열림)
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
 		private readonly Dictionary<int, int> m_BestMusicKeys = new Dictionary<int, int>();		// 곡 (MusicGroup) 마다 가장 높은 점수를 낸 난이도의 MusicKey
@@ -177,6 +178,7 @@ namespace GameServer
 			m_Periods.Clear();
 			m_HonorList = null;
 			m_HonorBoughts.Clear();
+			m_Musics.Clear();
 			m_MusicHists.Clear();
 			m_BestMusicKeys.Clear();
 			m_SinglePoint = 0;
@@ -186,6 +188,7 @@ namespace GameServer
 			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
+			m_CampaignStaTime = m_RankingStaTime = m_SkillPointTime = DateTime.Now;		// 회복 시계는 계정과 함께 시작
 
 			// 가입 보상 (bt_reward_common 의 Gold, Cash : PanelPopupRewardRegister 가 보여줌)
 			var gold = m_Tables.BaseReward_Commons.Find(x => x.RewardType == (int)eRewardType.Gold);
@@ -227,6 +230,7 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
+				Musics = m_Musics,
 				Acts = m_Acts,
 				Schedules = _Schedules(),
 				Friend = m_Friend,
@@ -656,6 +660,13 @@ namespace GameServer
 				_AddExp(stage.RewardExp);
 				notify.RefreshStage = info;
 				notify.RefreshAct = _Act(stage.ActKey);
+				notify.RefreshMusic = m_Musics.Find(x => x.MusicKey == m_Campaign.EnterMusicKey);
+				if (notify.RefreshMusic == null)
+				{
+					notify.RefreshMusic = new MusicInfo { MusicKey = m_Campaign.EnterMusicKey };
+					m_Musics.Add(notify.RefreshMusic);
+				}
+				notify.RefreshMusic.Score = Math.Max(notify.RefreshMusic.Score, request.Score);
 
 				// 보상 상자 둘 (bt_stage_reward_group, 스테이지의 RewardItemKey) : 첫째는 지금, 둘째는 CampaignBonus 로
 				var rewards = m_Tables.BaseStage_Reward_Groups.FindAll(x => x.ID == stage.RewardItemKey);
@@ -740,20 +751,37 @@ namespace GameServer
 					hist = new SingleMusicHistInfo { MusicGroup = group };
 					m_MusicHists.Add(hist);
 				}
-				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
+				// 플레이 전의 순위 (점수가 없으면 Ranking 0)
+				notify.PreMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
+				notify.PreMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
+				notify.PreMyPointRank = _MyRank(m_SinglePoint, 0, 0);
 				if (request.Score > hist.Score)
 					m_BestMusicKeys[group] = m_SingleMusicKey;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
 				m_SinglePoint += request.CharacterPlusPoint;
 				notify.MusicHist = hist;
-				notify.PreMyMusicRank = before;
 				notify.RecentMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
 				notify.MusicLeaderboard = new List<RankInfo> { notify.RecentMyMusicRank };
 				notify.RecentMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
 				notify.ScoreLeaderboard = new List<RankInfo> { notify.RecentMyScoreRank };
 				notify.RecentMyPointRank = _MyRank(m_SinglePoint, 0, 0);
 				notify.PointLeaderboard = new List<RankInfo> { notify.RecentMyPointRank };
+
+				// 등급 (C 1 ~ SS 5) 의 보상 그룹 (bt_music 의 …GradeRewardGroupId) 에서 보상 하나 (bt_single_reward_group), 경험치는 SinglePlayerExp
+				if (music != null)
+				{
+					int[] groups = { music.CGradeRewardGroupId, music.BGradeRewardGroupId, music.AGradeRewardGroupId, music.SGradeRewardGroupId, music.SSGradeRewardGroupId };
+					var reward = _Pick(m_Tables.BaseSingle_Reward_Groups.FindAll(x => x.ID == groups[Math.Clamp(request.Grade, 1, 5) - 1]), x => x.Prob);
+					notify.RefreshCharacters = new List<CharacterInfo>();
+					notify.RefreshItems = new List<ItemInfo>();
+					if (reward != null)
+					{
+						notify.Rewards = new List<CampaignReward> { new CampaignReward { Number = 1, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount } };
+						_AddReward(notify.Rewards[0].Type, reward.RewardValue, reward.RewardCount, notify.RefreshCharacters, notify.RefreshItems);
+					}
+					_AddExp(music.SinglePlayerExp);
+				}
 			}
 			return notify;
 		}
