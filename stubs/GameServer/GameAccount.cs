@@ -47,7 +47,6 @@ namespace GameServer
 		private AttendanceInfo m_Attendance;
 		private DateTime m_AttendanceDate;
 		private FriendInfo m_Friend;
-		private readonly List<MusicInfo> m_Musics = new List<MusicInfo>();		// 투어에서 깬 곡마다 가장 높은 점수 (싱글 모드에서 곡이 열림)
 		private readonly List<SingleMusicHistInfo> m_MusicHists = new List<SingleMusicHistInfo>();
 		private int m_SingleMusicKey;
 		private readonly Dictionary<int, int> m_BestMusicKeys = new Dictionary<int, int>();		// 곡 (MusicGroup) 마다 가장 높은 점수를 낸 난이도의 MusicKey
@@ -180,7 +179,6 @@ namespace GameServer
 			m_Periods.Clear();
 			m_HonorList = null;
 			m_HonorBoughts.Clear();
-			m_Musics.Clear();
 			m_MusicHists.Clear();
 			m_BestMusicKeys.Clear();
 			m_SinglePoint = 0;
@@ -232,7 +230,6 @@ namespace GameServer
 				Items = m_Items,
 				Campaign = m_Campaign,
 				Stages = m_Stages,
-				Musics = m_Musics,
 				Acts = m_Acts,
 				Musics = m_Musics,
 				Schedules = _Schedules(),
@@ -664,13 +661,6 @@ namespace GameServer
 				_AddExp(stage.RewardExp);
 				notify.RefreshStage = info;
 				notify.RefreshAct = _Act(stage.ActKey);
-				notify.RefreshMusic = m_Musics.Find(x => x.MusicKey == m_Campaign.EnterMusicKey);
-				if (notify.RefreshMusic == null)
-				{
-					notify.RefreshMusic = new MusicInfo { MusicKey = m_Campaign.EnterMusicKey };
-					m_Musics.Add(notify.RefreshMusic);
-				}
-				notify.RefreshMusic.Score = Math.Max(notify.RefreshMusic.Score, request.Score);
 
 				// 보상 상자 둘 (bt_stage_reward_group, 스테이지의 RewardItemKey) : 첫째는 지금, 둘째는 CampaignBonus 로
 				var rewards = m_Tables.BaseStage_Reward_Groups.FindAll(x => x.ID == stage.RewardItemKey);
