@@ -795,8 +795,9 @@ namespace UnityEngine
 				}
 				else if (ft.IsArray && Resources.Blank(f.Name, ft.GetElementType()) != null)
 				{
-					Array array = Array.CreateInstance(ft.GetElementType(), FillCount);		// the art's clips, images…: blank placeholders
-					for (int i = 0; i < FillCount; i++)
+					Type[] art = Resources.ArtClasses(c.GetType(), f.Name);		// as many as prefabs.txt lists, where it does
+					Array array = Array.CreateInstance(ft.GetElementType(), art != null ? art.Length : FillCount);		// the art's clips, images…: blank placeholders
+					for (int i = 0; i < array.Length; i++)
 						array.SetValue(Resources.Blank(f.Name + "[" + i + "]", ft.GetElementType()), i);
 					f.SetValue(c, array);
 				}
@@ -843,14 +844,12 @@ namespace UnityEngine
 			GameObject child = new GameObject(name);
 			child.transform.SetParent(owner.transform, false);
 			child.m_activeSelf = !Resources.Hidden(owner.GetType(), name.Split('[')[0]);		// the art keeps it hidden until the code shows it
-			if (type == typeof(GameObject))
+			if (type == typeof(GameObject) || type == typeof(Transform))
 			{
 				foreach (Type other in Resources.Beside(owner.GetType(), name.Split('[')[0]))
 					Fill(NewComponent(child, other), depth + 1);
-				return child;
+				return type == typeof(GameObject) ? (Object)child : child.transform;
 			}
-			if (type == typeof(Transform))
-				return child.transform;
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
