@@ -28,6 +28,34 @@ public class RankingJobTests
 		return run.Server.Account.User;
 	}
 
+	// Lets the Game scene's song play on in unpaced frames: its first note (at 2 s, on that lane) touched, the others
+	// left alone, until the song ends; the result then waits on the network.
+	public static void PlaySong(int lane)
+	{
+		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
+		while (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f)
+			Engine.Frame(1f / 30f);
+		Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(lane)), 0.1f);
+		while (Singleton<GameStateManager>.Instance.CurrentInGameState == INGAMESTATE.Play)
+			Engine.Frame(1f / 30f);
+	}
+
+	// The season's first song (First Light, Easy) from the lobby's ranking modes, played to its end.
+	public static void PlaySingleRanking(GameRun run)
+	{
+		run.Click("btnSingleMode");
+		run.Click("scriptSingleRank.objUnlock");
+		run.Click("0");
+		run.Click("btnSelected");
+		run.Click("tabList4[0]");
+		run.Click("scriptBtnReady");
+		run.Click("btnPlay");
+		for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+			run.Wait(0.5f);
+		Assert.Equal(4, run.Server.Account.User.SingleRankingSta);		// SingleEnter: one ranking stamina
+		PlaySong(1);
+	}
+
 	// The texts of the active labels of that name in the panel of that name.
 	static List<string> Labels(string panel, string name)
 	{
@@ -40,23 +68,35 @@ public class RankingJobTests
 		return texts;
 	}
 
+	// 29: a song of the season played; SingleLeave: its grade's reward, the result with the new record, the song's
+	// ranking risen (the viewer, the boast to friends), and back to the season's songs with the song's best score
 	[Fact]
-	public void SingleRankingSongToRankInfo()
+	public void SingleRankingSongPlayedToItsResultWithANewRecord()
 	{
 		using (GameRun run = Played(2))
 		{
 			run.Click("btnClose");
-			run.Click("btnSingleMode");
-			run.Click("scriptSingleRank.objUnlock");
-			Assert.NotNull(run.WaitFor("PanelPopupRankSongSelect(Clone)"));
-			run.Click("0");
-			run.Click("btnSelected");
-			run.Click("tabList4[0]");
-			run.Click("scriptBtnReady");
-			run.Click("btnPlay");
-			run.Wait(3f);
-			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
-			Assert.Equal("Game", Application.loadedLevelName);
+			PlaySingleRanking(run);
+			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
+			int score = MonoSingleton<InGamePlayer>.Instance.Score;
+			Assert.True(score > 0);
+			Assert.Equal(1, MonoSingleton<InGamePlayer>.Instance.Gamedata.isNewRecord.Int);
+			Assert.Equal((int)CommonDefine.Grade.SSGrade - 4, MonoSingleton<InGamePlayer>.Instance.Gamedata.grade.Int);		// C: below the B score
+			Assert.Contains(GameRun.Labels("labelReward")[0], new[] { "300", "600", "5" });		// bt_single_reward_group 1 (First Light's C grade)
+
+			run.Click("btnOk");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupSingleRankingResultSuccess(Clone)", "labelHighScore"));
+			run.Click("btnNextStage");
+			Assert.Equal(new[] { "Song ranking" }, GameRun.Labels("lblSingleHead"));		// the song's ranking risen: first on its board
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordRanker(Clone)", "labelScore"));
+			run.Click("btnImpress");
+			Assert.NotNull(GameRun.Find("PanelPopupFriendBoast(Clone)"));
+			run.Click("btnClose");
+			run.Click("btnOK");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupRankSongSelect(Clone)", "labelHighScore"));
+			Assert.Equal(score, run.Server.Account.SingleMusicRank(new RCommon.SingleMusicRankRequest { MusicGroupKey = 101 }).MusicHist.Score);
 		}
 	}
 

@@ -933,15 +933,16 @@ namespace GameServer
 
 		public DailyChallengeEnterNotify DailyChallengeEnter(DailyChallengeEnterRequest request)
 		{
-			// 오늘 코스는 랭킹 스태미나 하나, 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
+			// 오늘 곡은 랭킹 스태미나 DailyRankEnterTicket (여러 곡의 코스는 DailyRankEnterTicketCourse), 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
 			int today = _ChallengeDayKey();
 			if (request.DayKey > today || request.DayKey < 1)
 				return _Error(new DailyChallengeEnterNotify(), eErrorType.DailyChallenge_NextDays);
 			if (request.DayKey == today)
 			{
-				if (m_User.SingleRankingSta < 1)
+				int ticket = _Config(m_Tables.BaseWeekly_Music_Groups.Exists(x => x.DayGroupId == m_ChallengeSeason * 10 + today && x.CourseFlag != 0) ? "DailyRankEnterTicketCourse" : "DailyRankEnterTicket");
+				if (m_User.SingleRankingSta < ticket)
 					return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
-				m_User.SingleRankingSta--;
+				m_User.SingleRankingSta -= ticket;
 			}
 			else if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("DailyRankEnterCash") * (today - request.DayKey)))
 				return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Cash_is_Lack);
@@ -963,6 +964,10 @@ namespace GameServer
 				m_ChallengeScores.TryGetValue(m_ChallengeDayKey, out best);
 				m_ChallengeScores[m_ChallengeDayKey] = Math.Max(best, request.Score);
 				notify.Score = request.Score;
+				// 등급 (ClearGrade) 의 골드 (bt_weekly_reward_group, 리그의 줄)
+				var reward = m_Tables.BaseWeekly_Reward_Groups.Find(x => x.ID == (int)_MyLeague().League && x.ClearGrade == request.Grade && x.RewardType == (int)eRewardType.Gold);
+				notify.RewardGold = reward != null ? reward.RewardCount : 0;
+				m_User.Gold += notify.RewardGold;
 			}
 			m_ChallengeDayKey = 0;
 			notify.SeasonIndex = m_ChallengeSeason;
