@@ -100,8 +100,11 @@ public class RankingJobTests
 		}
 	}
 
+	// 31, 26: the league list; Monday's course of two songs (a past day's for cash), one after the other in the Game
+	// scene; DailyChallengeLeave: its grade's gold, the result, the league's ranking risen, and back to the days with
+	// the course's score on the league list (DailyChallengeRank)
 	[Fact]
-	public void DailyChallengeDays()
+	public void DailyChallengeCoursePlayedToItsResult()
 	{
 		using (GameRun run = Played(2))
 		{
@@ -119,10 +122,28 @@ public class RankingJobTests
 			int today = ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1;		// the week starts on Monday (WeeklyScoreResetDay 1)
 			if (today > 1)
 				run.Click("btnOk");		// a past day's course costs DailyRankEnterCash (10) a day
-			run.Wait(3f);
+			for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+				run.Wait(0.5f);
 			Assert.Equal(100 - 10 * (today - 1), User(run).Cash);		// DailyChallengeEnter: Monday's course
-			Assert.Equal(today > 1 ? 5 : 4, User(run).SingleRankingSta);
-			Assert.Equal("Game", Application.loadedLevelName);
+			Assert.Equal(today > 1 ? 5 : 3, User(run).SingleRankingSta);		// today's course: DailyRankEnterTicketCourse (2)
+			Assert.Contains("1 / 2", GameRun.Labels("m_labelCourseCount"));
+			PlaySong(1);		// First Light
+			PlaySong(4);		// Neon Runner, in the same scene
+			Assert.Contains("2 / 2", GameRun.Labels("m_labelCourseCount"));
+
+			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
+			int score = MonoSingleton<InGamePlayer>.Instance.Score;
+			Assert.True(score > 0);
+			Assert.Equal(new[] { "500" }, GameRun.Labels("labelReward"));		// bt_weekly_reward_group: the Beginner league's C grade
+			run.Click("btnOk");
+			Assert.NotNull(GameRun.Find("PanelPopupScoreRankingResultSuccess(Clone)"));
+			run.Click("btnNextStage");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordDaily(Clone)", "labelScore"));		// first in the league
+			run.Click("btnOK");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			run.Click("btnScoreRank");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupRankListLeague(Clone)", "labelScore"));
 		}
 	}
 
