@@ -39,6 +39,43 @@ public class LobbyJobTests
 		}
 	}
 
+	// 9, 12: back in the lobby after a levelling play (a season's song: First Light's SinglePlayerExp 10 of the 300 that
+	// level 3 asks, bt_player_level_exp), the entry chain's level-up popup comes first; then the level reward is taken
+	// from the bar's button (LevelReward: bt_levelrewardgift 3, 20 cash, to the mailbox)
+	[Fact]
+	public void AfterALevellingPlayTheLevelUpPopupComesAndTheLevelRewardIsTaken()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 2);		// First Light cleared on the tour
+			account.User.Exp = 290;
+			account.User.LevelRewardStep = 2;
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			RankingJobTests.PlaySingleRanking(run);
+			run.WaitFor("PanelPopupScoreRankResultReward(Clone)");
+			run.Click("btnOk");
+			run.Click("btnMainmenu");
+			run.Click("btnOK");		// the song's ranking risen
+
+			Assert.NotNull(run.WaitFor("PanelPopupLvUp(Clone)"));
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+			Assert.Equal(new[] { "3" }, GameRun.Labels("labelLavel"));
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupLvUp(Clone)"));
+			Assert.Contains("Lv.3", GameRun.Labels("labelLevel"));
+
+			run.Click("btnLevelReward");
+			Assert.Contains("Level 3 reward", GameRun.Labels("labelTitle"));
+			run.Click("btnOk");
+			Assert.Equal(3, account.User.LevelRewardStep);
+			GiftInfo gift = account.GiftList(new GiftListRequest()).GiftInfos.Find(x => x.RewardCount == 20);
+			Assert.Equal(eGiftRewardType.User, gift.RewardType);
+			Assert.Null(GameRun.Find("objRewardNotice"));		// no reward left
+		}
+	}
+
 	// Options → coupon: the typed code, split in fours, sent; the server has issued none, so it is refused.
 	[Fact]
 	public void ACouponCodeIsTypedSentAndRefused()

@@ -11,16 +11,22 @@ public class RankingJobTests
 	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
 	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101) on the tour's first stage, past the guided
 	// tutorials (TutorialStep 7): the server's account before the client logs in; then the lobby.
-	public static GameRun Played(int level)
+	static GameRun Played(int level)
 	{
 		GameRun run = new GameRun();
+		HeldPlayer(run, level);
+		run.ToLobby();
+		return run;
+	}
+
+	internal static GameServer.GameAccount HeldPlayer(GameRun run, int level)
+	{
 		GameServer.GameAccount account = run.HeldAccount();
 		account.User.Level = level;
 		account.User.TutorialStep = 7;
 		account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1, MusicKey = 10101 });
 		account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000 });
-		run.ToLobby();
-		return run;
+		return account;
 	}
 
 	static RCommon.UserInfo User(GameRun run)
@@ -30,7 +36,7 @@ public class RankingJobTests
 
 	// Lets the Game scene's song play on in unpaced frames: its first note (at 2 s, on that lane) touched, the others
 	// left alone, until the song ends; the result then waits on the network.
-	public static void PlaySong(int lane)
+	static void PlaySong(int lane)
 	{
 		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
 		while (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f)
@@ -41,7 +47,7 @@ public class RankingJobTests
 	}
 
 	// The season's first song (First Light, Easy) from the lobby's ranking modes, played to its end.
-	public static void PlaySingleRanking(GameRun run)
+	internal static void PlaySingleRanking(GameRun run)
 	{
 		run.Click("btnSingleMode");
 		run.Click("scriptSingleRank.objUnlock");
