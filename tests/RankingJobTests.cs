@@ -25,7 +25,7 @@ public class RankingJobTests
 		account.User.Level = level;
 		account.User.TutorialStep = 7;
 		account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1, MusicKey = 10101 });
-		account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000 });
+		account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, IsMissionComplete = true });
 		return account;
 	}
 

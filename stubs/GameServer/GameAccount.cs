@@ -57,6 +57,7 @@ namespace GameServer
 		private int m_ChallengeDayKey;
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
+		private int m_FailCount;		// 투어의 실패한 플레이 (bt_fail_reward 의 FailCount 마다 선물)
 		private long m_NextSrl = 1;
 		private DateTime m_CampaignStaTime;
 		private DateTime m_RankingStaTime;
@@ -686,6 +687,14 @@ namespace GameServer
 					m_Musics.Add(music = new MusicInfo { MusicKey = m_Campaign.EnterMusicKey });
 				music.Score = Math.Max(music.Score, request.Score);
 				notify.RefreshMusic = music;
+			}
+			else if (!request.IsStop && m_Tables.BaseFail_Rewards.Count > 0 && ++m_FailCount >= m_Tables.BaseFail_Rewards[0].FailCount)
+			{
+				// FailCount 번 실패하면 선물 하나를 우편함으로 (로비의 PanelPopupMsgGiftInfoResult)
+				var fail = m_Tables.BaseFail_Rewards[0];
+				m_FailCount = 0;
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)fail.GiftType, fail.GiftValue, fail.GiftCount);
+				notify.FailedReward = m_Gifts[m_Gifts.Count - 1];
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
