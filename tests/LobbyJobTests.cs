@@ -76,6 +76,67 @@ public class LobbyJobTests
 		}
 	}
 
+	// 9, 17: a player at the review level (review_check_level 15, past facebook_check_level 10) is asked for a review
+	// and offered the Facebook page on entering the lobby; the page's visit is recorded on the server (InducementPopup)
+	[Fact]
+	public void AtTheReviewLevelTheEntryChainAsksForAReviewAndOffersTheFacebookPage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = run.HeldAccount();
+			account.User.Level = 15;
+			account.User.TutorialStep = 7;
+			run.ToLobby();
+			run.Click("btnClose");
+			Assert.Contains("Please leave us a review!", GameRun.Labels("labelText"));
+			run.Click("btnOk");		// the attendance
+			Assert.NotNull(GameRun.Find("PanelPopupMsgFacebook(Clone)"));
+			run.Click("btnOk");		// to the page
+			run.Wait(1f);
+			Assert.Equal(new List<int> { (int)eIndecementType.FacebookLike }, account.User.InducementPopups);
+			Assert.Null(GameRun.Find("PanelPopupMsgFacebook(Clone)"));
+			run.Click("btnOk");		// to the store's review page; then the page's reward message, queued behind it
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxHeadText(Clone)"));
+			Assert.Contains("Like our page and get a reward!", GameRun.Labels("labelText"));
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxText(Clone)"));
+		}
+	}
+
+	// 9: a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the mailbox)
+	// back to the lobby with the failed result's leaving
+	[Fact]
+	public void AThirdFailedPlayBringsItsGiftToTheLobby()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 1);		// stage 1 cleared
+			for (int i = 0; i < 2; i++)
+			{
+				account.CampaignEnter(new CampaignEnterRequest { StageKey = 2, MusicKey = 10201 });
+				account.CampaignLeave(new CampaignLeaveRequest { Score = 1000, IsAllCharacterDie = true });
+			}
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("campaignUserLock.objUnlock");
+			UICamera.Click(run.WaitFor("2/2/objNormal"));		// stage 2, its mission: Miss 5 or fewer
+			run.Wait(3f);
+			run.Click("btnEnter");
+			run.Click("btnPlayEasy");
+			run.Click("btnPlay");
+			for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState < INGAMESTATE.SongEnd; i++)
+				Engine.Frame(1f / 30f);		// no touch: every note missed
+			run.Click("btnMainmenu");		// the failed result
+			Assert.NotNull(run.WaitFor("PanelPopupMsgGiftInfoResult(Clone)"));
+			Assert.Equal(new[] { "Tour Stamina x5" }, GameRun.Labels("labelItemName"));
+			GiftInfo gift = account.GiftList(new GiftListRequest()).GiftInfos.Find(x => x.RewardType == eGiftRewardType.User && x.RewardValue == (int)eGiftRewardSubUserType.CampaignSta);
+			Assert.Equal(5, gift.RewardCount);
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgGiftInfoResult(Clone)"));
+		}
+	}
+
 	// Options → coupon: the typed code, split in fours, sent; the server has issued none, so it is refused.
 	[Fact]
 	public void ACouponCodeIsTypedSentAndRefused()
