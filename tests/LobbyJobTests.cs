@@ -103,14 +103,15 @@ public class LobbyJobTests
 		}
 	}
 
-	// 9: a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the mailbox)
-	// back to the lobby with the failed result's leaving
+	// 9, 43: a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the
+	// mailbox) back to the tour map with the failed result's leaving; then, at the hot deal's level (hotdeal_min_level 5,
+	// bt_hotdeal's tour deal), the starter package is offered
 	[Fact]
-	public void AThirdFailedPlayBringsItsGiftToTheLobby()
+	public void AThirdFailedPlayBringsItsGiftAndTheTourMapItsHotDeal()
 	{
 		using (GameRun run = new GameRun())
 		{
-			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 1);		// stage 1 cleared
+			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 5);		// stage 1 cleared
 			for (int i = 0; i < 2; i++)
 			{
 				account.CampaignEnter(new CampaignEnterRequest { StageKey = 2, MusicKey = 10201 });
@@ -127,13 +128,19 @@ public class LobbyJobTests
 			run.Click("btnPlay");
 			for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState < INGAMESTATE.SongEnd; i++)
 				Engine.Frame(1f / 30f);		// no touch: every note missed
-			run.Click("btnMainmenu");		// the failed result
+			run.Click("btnNextStage");		// the failed result: back to the tour map
 			Assert.NotNull(run.WaitFor("PanelPopupMsgGiftInfoResult(Clone)"));
 			Assert.Equal(new[] { "Tour Stamina x5" }, GameRun.Labels("labelItemName"));
 			GiftInfo gift = account.GiftList(new GiftListRequest()).GiftInfos.Find(x => x.RewardType == eGiftRewardType.User && x.RewardValue == (int)eGiftRewardSubUserType.CampaignSta);
 			Assert.Equal(5, gift.RewardCount);
 			run.Click("btnOk");
 			Assert.Null(GameRun.Find("PanelPopupMsgGiftInfoResult(Clone)"));
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxEvent(Clone)"));
+			Assert.Equal(new[] { "3,300" }, GameRun.Labels("labelCost"));		// bt_store 701
+			run.Click("btnClose");		// today's deal: closing it asks first
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxEvent(Clone)"));
+			Assert.NotNull(GameRun.Find("PanelCampaign(Clone)"));
 		}
 	}
 
