@@ -60,6 +60,7 @@ public class PlayJobTests
 			run.Click("btnOk");
 			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
 			Assert.Contains("Keep the whole team alive", GameRun.Labels("labelMission"));
+			Assert.Contains("EXP +30", GameRun.Labels("labelExp"));		// the team's characters: the stage's RewardCharacterExp
 
 			run.Click("btnMainmenu");		// the song's first clear unlocks it: its popup, then the lobby
 			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
@@ -68,6 +69,9 @@ public class PlayJobTests
 			Assert.Contains("1/15", GameRun.Labels("labelStar"));
 			Assert.NotNull(GameRun.Find("1/objNormal/starCounts[0]"));
 			Assert.Null(GameRun.Find("1/objNormal/starCounts[1]"));
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, not open yet: its conditions
+			Assert.NotNull(run.WaitFor("PanelPopupHiddenStage(Clone)"));
+			Assert.Contains("Three stars on 2 stages of this act (0/3)", GameRun.Labels("labelHint"));
 		}
 	}
 
@@ -90,6 +94,43 @@ public class PlayJobTests
 			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
 				run.Wait(0.5f);
 			Assert.Equal("Mainmenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheActStarRewardIsTakenOnceTheActsStarsAreThere()
+	{
+		using (GameRun run = new GameRun())
+		{
+			// the account has cleared the act's five stages all combo over their target scores: three stars each
+			GameServer.GameAccount account = run.HeldAccount();
+			for (int stage = 1; stage <= 5; stage++)
+			{
+				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = stage, MusicKey = 10101 });
+				account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, Combo = 26, IsAllCombo = true, IsMissionComplete = true });
+			}
+			run.ToLobby();
+			run.Click("campaignUserLock.objUnlock");
+			Assert.Contains("15/15", GameRun.Labels("labelStar"));
+
+			// a stage of the act chosen (its song roll and info), then back on the tour map: CampaignActReward
+			UICamera.Click(Engine.Find("1/1/objNormal"));
+			run.Wait(3f);
+			run.Click("btnEnter");
+			run.Click("btnClose");
+			run.Click("btnClose");
+			run.Click("campaignUserLock.objUnlock");
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignClearAllStar(Clone)"));
+			Assert.Contains("You received 100.", GameRun.Labels("labelData"));
+			Assert.Equal(200, account.User.Cash);		// 100 and bt_act_star_reward's 100
+			run.Click("btnOk");
+
+			run.Click("btnSongListOpen");		// the act's songs: First Light cleared, the other still locked
+			Assert.Contains("Yuna - First Light", GameRun.Labels("labelLockSongName"));
+			Assert.Contains("Locked", GameRun.Labels("labelSongName"));
+			run.Click("btnClose");
+			UICamera.Click(Engine.Find("6/6/objHidden"));		// the hidden stage, open with three stars on two stages: the boss popup
+			Assert.NotNull(run.WaitFor("PanelPopupCampaignStageBoss(Clone)"));
 		}
 	}
 
