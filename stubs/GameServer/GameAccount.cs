@@ -191,7 +191,6 @@ namespace GameServer
 			m_Attendance = new AttendanceInfo { AttendanceType = 1, AttendanceRewardStep = 1 };
 			m_AttendanceDate = DateTime.MinValue;
 			m_Friend = new FriendInfo { MyProfileID = request.ProfileID, FriendList = new List<FriendListInfo>() };
-			m_CampaignStaTime = m_RankingStaTime = m_SkillPointTime = DateTime.Now;		// 회복 시계는 계정과 함께 시작
 
 			// 가입 보상 (bt_reward_common 의 Gold, Cash : PanelPopupRewardRegister 가 보여줌)
 			var gold = m_Tables.BaseReward_Commons.Find(x => x.RewardType == (int)eRewardType.Gold);
