@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The ranking modes as the player reaches them from the lobby's btnSingleMode: the mode select, the season's song
-// select and a song's ranking info, the daily challenge's days and league, the showcase's floors.
+// select and a song's ranking info, the daily challenge's days and league, the showcase's floors; songs played to
+// their results.
 public class RankingJobTests
 {
 	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
@@ -39,10 +39,10 @@ public class RankingJobTests
 	static void PlaySong(int lane)
 	{
 		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
-		while (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f)
+		for (int i = 0; i < 30 * 60 && (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f); i++)
 			Engine.Frame(1f / 30f);
 		Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(lane)), 0.1f);
-		while (Singleton<GameStateManager>.Instance.CurrentInGameState == INGAMESTATE.Play)
+		for (int i = 0; i < 30 * 60 && Singleton<GameStateManager>.Instance.CurrentInGameState == INGAMESTATE.Play; i++)
 			Engine.Frame(1f / 30f);
 	}
 
