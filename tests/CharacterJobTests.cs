@@ -118,7 +118,7 @@ public class CharacterJobTests
 			for (int i = 0; i < 100 && !account.Characters.Exists(x => x.Name == "Lena"); i++)
 			{
 				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 5 });
-				account.CampaignLeave(new RCommon.CampaignLeaveRequest());
+				account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, IsMissionComplete = true });
 			}
 			run.ToLobby();
 			run.Click("btnClose");

@@ -40,6 +40,111 @@ public class LobbyJobTests
 		}
 	}
 
+	// 9, 12: back in the lobby after a levelling play (a season's song: First Light's SinglePlayerExp 10 of the 300 that
+	// level 3 asks, bt_player_level_exp), the entry chain's level-up popup comes first; then the level reward is taken
+	// from the bar's button (LevelReward: bt_levelrewardgift 3, 20 cash, to the mailbox)
+	[Fact]
+	public void AfterALevellingPlayTheLevelUpPopupComesAndTheLevelRewardIsTaken()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 2);		// First Light cleared on the tour
+			account.User.Exp = 290;
+			account.User.LevelRewardStep = 2;
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			RankingJobTests.PlaySingleRanking(run);
+			run.WaitFor("PanelPopupScoreRankResultReward(Clone)");
+			run.Click("btnOk");
+			run.Click("btnMainmenu");
+			run.Click("btnOK");		// the song's ranking risen
+
+			Assert.NotNull(run.WaitFor("PanelPopupLvUp(Clone)"));
+			Assert.Equal("Mainmenu", Application.loadedLevelName);
+			Assert.Equal(new[] { "3" }, GameRun.Labels("labelLavel"));
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupLvUp(Clone)"));
+			Assert.Contains("Lv.3", GameRun.Labels("labelLevel"));
+
+			run.Click("btnLevelReward");
+			Assert.Contains("Level 3 reward", GameRun.Labels("labelTitle"));
+			run.Click("btnOk");
+			Assert.Equal(3, account.User.LevelRewardStep);
+			GiftInfo gift = account.GiftList(new GiftListRequest()).GiftInfos.Find(x => x.RewardCount == 20);
+			Assert.Equal(eGiftRewardType.User, gift.RewardType);
+			Assert.Null(GameRun.Find("objRewardNotice"));		// no reward left
+		}
+	}
+
+	// 9, 17: a player at the review level (review_check_level 15, past facebook_check_level 10) is asked for a review
+	// and offered the Facebook page on entering the lobby; the page's visit is recorded on the server (InducementPopup)
+	[Fact]
+	public void AtTheReviewLevelTheEntryChainAsksForAReviewAndOffersTheFacebookPage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = run.HeldAccount();
+			account.User.Level = 15;
+			account.User.TutorialStep = 7;
+			run.ToLobby();
+			run.Click("btnClose");
+			Assert.Contains("Please leave us a review!", GameRun.Labels("labelText"));
+			run.Click("btnOk");		// the attendance
+			Assert.NotNull(GameRun.Find("PanelPopupMsgFacebook(Clone)"));
+			run.Click("btnOk");		// to the page
+			run.Wait(1f);
+			Assert.Equal(new List<int> { (int)eIndecementType.FacebookLike }, account.User.InducementPopups);
+			Assert.Null(GameRun.Find("PanelPopupMsgFacebook(Clone)"));
+			run.Click("btnOk");		// to the store's review page; then the page's reward message, queued behind it
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxHeadText(Clone)"));
+			Assert.Contains("Like our page and get a reward!", GameRun.Labels("labelText"));
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxText(Clone)"));
+		}
+	}
+
+	// 9, 43: a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the
+	// mailbox) back to the tour map with the failed result's leaving; then, at the hot deal's level (hotdeal_min_level 5,
+	// bt_hotdeal's tour deal), the starter package is offered
+	[Fact]
+	public void AThirdFailedPlayBringsItsGiftAndTheTourMapItsHotDeal()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = RankingJobTests.HeldPlayer(run, 5);		// stage 1 cleared
+			for (int i = 0; i < 2; i++)
+			{
+				account.CampaignEnter(new CampaignEnterRequest { StageKey = 2, MusicKey = 10201 });
+				account.CampaignLeave(new CampaignLeaveRequest { Score = 1000, IsAllCharacterDie = true });
+			}
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			run.Click("campaignUserLock.objUnlock");
+			UICamera.Click(run.WaitFor("2/2/IconNormal"));		// stage 2, its mission: Miss 5 or fewer
+			run.Wait(3f);
+			run.Click("BtnEnter");
+			run.Click("BtnPlayEasy");
+			run.Click("BtnPlay");
+			for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState < INGAMESTATE.SongEnd; i++)
+				Engine.Frame(1f / 30f);		// no touch: every note missed
+			run.Click("btnNextStage");		// the failed result: back to the tour map
+			Assert.NotNull(run.WaitFor("PanelPopupMsgGiftInfoResult(Clone)"));
+			Assert.Equal(new[] { "Tour Stamina x5" }, GameRun.Labels("labelItemName"));
+			GiftInfo gift = account.GiftList(new GiftListRequest()).GiftInfos.Find(x => x.RewardType == eGiftRewardType.User && x.RewardValue == (int)eGiftRewardSubUserType.CampaignSta);
+			Assert.Equal(5, gift.RewardCount);
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgGiftInfoResult(Clone)"));
+			Assert.NotNull(run.WaitFor("PanelPopupMsgBoxEvent(Clone)"));
+			Assert.Equal(new[] { "3,300" }, GameRun.Labels("labelCost"));		// bt_store 701
+			run.Click("btnClose");		// today's deal: closing it asks first
+			run.Click("btnOk");
+			Assert.Null(GameRun.Find("PanelPopupMsgBoxEvent(Clone)"));
+			Assert.NotNull(GameRun.Find("PanelCampaign(Clone)"));
+		}
+	}
+
 	// Options → coupon: the typed code, split in fours, sent; one the server has not issued is refused; an issued one
 	// (the server stand-in's Coupons.txt) is taken, its gift in the mailbox, and refused the second time.
 	[Fact]

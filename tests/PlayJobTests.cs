@@ -62,9 +62,7 @@ public class PlayJobTests
 			Assert.Contains("Keep the whole team alive", GameRun.Labels("labelMission"));
 			Assert.Contains("EXP +30", GameRun.Labels("labelExp"));		// the team's characters: the stage's RewardCharacterExp
 
-			run.Click("btnMainmenu");		// the song's first clear unlocks it: its popup, then the lobby
-			Assert.Contains("First Light", GameRun.Labels("labelSongName"));
-			run.Click("btnClose");
+			run.Click("btnMainmenu");		// to the lobby (First Light is open from the start: no song unlock popup)
 			run.Click("campaignUserLock.objUnlock");
 			Assert.Contains("1/15", GameRun.Labels("labelStar"));
 			Assert.NotNull(GameRun.Find("1/IconNormal/starCounts[0]"));

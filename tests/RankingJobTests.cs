@@ -1,26 +1,65 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The ranking modes as the player reaches them from the lobby's btnSingleMode: the mode select, the season's song
-// select and a song's ranking info, the daily challenge's days and league, the showcase's floors.
+// select and a song's ranking info, the daily challenge's days and league, the showcase's floors; songs played to
+// their results.
 public class RankingJobTests
 {
 	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
-	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101): that play is the Game scene's; its outcome is set
-	// here on the server's account and given to the client as a CampaignLeave's refresh would.
-	static void Played(GameRun run, int level)
+	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101) on the tour's first stage, past the guided
+	// tutorials (TutorialStep 7): the server's account before the client logs in; then the lobby.
+	static GameRun Played(int level)
 	{
-		User(run).Level = level;
-		Singleton<AccountManager>.Instance.SetLevel(level, 0);
-		Singleton<AccountMusicManager>.Instance.RefreshMusicInfo(new RCommon.MusicInfo { MusicKey = 10101, Score = 100000 });
+		GameRun run = new GameRun();
+		HeldPlayer(run, level);
+		run.ToLobby();
+		return run;
+	}
+
+	internal static GameServer.GameAccount HeldPlayer(GameRun run, int level)
+	{
+		GameServer.GameAccount account = run.HeldAccount();
+		account.User.Level = level;
+		account.User.TutorialStep = 7;
+		account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1, MusicKey = 10101 });
+		account.CampaignLeave(new RCommon.CampaignLeaveRequest { Score = 100000, IsMissionComplete = true });
+		return account;
 	}
 
 	static RCommon.UserInfo User(GameRun run)
 	{
-		return (RCommon.UserInfo)typeof(GameServer.GameAccount).GetField("m_User", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(run.Server.Account);
+		return run.Server.Account.User;
+	}
+
+	// Lets the Game scene's song play on in unpaced frames: its first note (at 2 s, on that lane) touched, the others
+	// left alone, until the song ends; the result then waits on the network.
+	static void PlaySong(int lane)
+	{
+		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
+		for (int i = 0; i < 30 * 60 && (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f); i++)
+			Engine.Frame(1f / 30f);
+		Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(lane)), 0.1f);
+		for (int i = 0; i < 30 * 60 && Singleton<GameStateManager>.Instance.CurrentInGameState == INGAMESTATE.Play; i++)
+			Engine.Frame(1f / 30f);
+	}
+
+	// The season's first song (First Light, Easy) from the lobby's ranking modes, played to its end.
+	internal static void PlaySingleRanking(GameRun run)
+	{
+		run.Click("BtnModeSelect");
+		run.Click("scriptSingleRank.objUnlock");
+		run.Click("0");
+		run.Click("BtnSelect");
+		run.Click("EasyTab");
+		run.Click("BtnReady");
+		run.Click("BtnPlay");
+		for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+			run.Wait(0.5f);
+		Assert.Equal(4, run.Server.Account.User.SingleRankingSta);		// SingleEnter: one ranking stamina
+		PlaySong(1);
 	}
 
 	// The texts of the active labels of that name in the panel of that name.
@@ -35,35 +74,46 @@ public class RankingJobTests
 		return texts;
 	}
 
+	// 29: a song of the season played; SingleLeave: its grade's reward, the result with the new record, the song's
+	// ranking risen (the viewer, the boast to friends), and back to the season's songs with the song's best score
 	[Fact]
-	public void SingleRankingSongToRankInfo()
+	public void SingleRankingSongPlayedToItsResultWithANewRecord()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			run.Click("btnClose");
-			run.Click("BtnModeSelect");
-			run.Click("scriptSingleRank.objUnlock");
-			Assert.NotNull(run.WaitFor("PanelPopupRankSongSelect(Clone)"));
-			run.Click("0");
-			run.Click("BtnSelect");
-			run.Click("EasyTab");
-			run.Click("BtnReady");
-			run.Click("BtnPlay");
-			run.Wait(3f);
-			Assert.Equal(4, User(run).SingleRankingSta);		// SingleEnter: one ranking stamina
-			Assert.Equal("Game", Application.loadedLevelName);
+			PlaySingleRanking(run);
+			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
+			int score = MonoSingleton<InGamePlayer>.Instance.Score;
+			Assert.True(score > 0);
+			Assert.Equal(1, MonoSingleton<InGamePlayer>.Instance.Gamedata.isNewRecord.Int);
+			Assert.Equal((int)CommonDefine.Grade.SSGrade - 4, MonoSingleton<InGamePlayer>.Instance.Gamedata.grade.Int);		// C: below the B score
+			Assert.Contains(GameRun.Labels("labelReward")[0], new[] { "300", "600", "5" });		// bt_single_reward_group 1 (First Light's C grade)
+
+			run.Click("btnOk");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupSingleRankingResultSuccess(Clone)", "labelHighScore"));
+			run.Click("btnNextStage");
+			Assert.Equal(new[] { "Song ranking" }, GameRun.Labels("lblSingleHead"));		// the song's ranking risen: first on its board
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordRanker(Clone)", "labelScore"));
+			run.Click("btnImpress");
+			Assert.NotNull(GameRun.Find("PanelPopupFriendBoast(Clone)"));
+			run.Click("btnClose");
+			run.Click("btnOK");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupRankSongSelect(Clone)", "labelHighScore"));
+			Assert.Equal(score, run.Server.Account.SingleMusicRank(new RCommon.SingleMusicRankRequest { MusicGroupKey = 101 }).MusicHist.Score);
 		}
 	}
 
+	// 31, 26: the league list; Monday's course of two songs (a past day's for cash), one after the other in the Game
+	// scene; DailyChallengeLeave: its grade's gold, the result, the league's ranking risen, and back to the days with
+	// the course's score on the league list (DailyChallengeRank)
 	[Fact]
-	public void DailyChallengeDays()
+	public void DailyChallengeCoursePlayedToItsResult()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			run.Click("btnClose");
 			run.Click("BtnModeSelect");
 			run.Click("scriptWeeklyScore.objUnlock");
@@ -78,20 +128,36 @@ public class RankingJobTests
 			int today = ((int)DateTime.Today.DayOfWeek + 6) % 7 + 1;		// the week starts on Monday (WeeklyScoreResetDay 1)
 			if (today > 1)
 				run.Click("btnOk");		// a past day's course costs DailyRankEnterCash (10) a day
-			run.Wait(3f);
+			for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
+				run.Wait(0.5f);
 			Assert.Equal(100 - 10 * (today - 1), User(run).Cash);		// DailyChallengeEnter: Monday's course
-			Assert.Equal(today > 1 ? 5 : 4, User(run).SingleRankingSta);
-			Assert.Equal("Game", Application.loadedLevelName);
+			Assert.Equal(today > 1 ? 5 : 3, User(run).SingleRankingSta);		// today's course: DailyRankEnterTicketCourse (2)
+			Assert.Contains("1 / 2", GameRun.Labels("m_labelCourseCount"));
+			PlaySong(1);		// First Light
+			PlaySong(4);		// Neon Runner, in the same scene
+			Assert.Contains("2 / 2", GameRun.Labels("m_labelCourseCount"));
+
+			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
+			int score = MonoSingleton<InGamePlayer>.Instance.Score;
+			Assert.True(score > 0);
+			Assert.Equal(new[] { "500" }, GameRun.Labels("labelReward"));		// bt_weekly_reward_group: the Beginner league's C grade
+			run.Click("btnOk");
+			Assert.NotNull(GameRun.Find("PanelPopupScoreRankingResultSuccess(Clone)"));
+			run.Click("btnNextStage");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordDaily(Clone)", "labelScore"));		// first in the league
+			run.Click("btnOK");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			run.Click("btnScoreRank");
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupRankListLeague(Clone)", "labelScore"));
 		}
 	}
 
 	[Fact]
 	public void ShowcaseFloor()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(5))
 		{
-			run.ToLobby();
-			Played(run, 5);
 			run.Click("btnClose");
 			run.Click("showcaseUserLock.objUnlock");
 			Assert.Contains("Score 100,000 or more", GameRun.Labels("labelClearConditionBody"));		// floor 1 (bt_showcase)
@@ -106,14 +172,11 @@ public class RankingJobTests
 	[Fact]
 	public void Leaderboards()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = Played(2))
 		{
-			run.ToLobby();
-			Played(run, 2);
 			// a single-ranking play of First Light (Easy) as the Game scene reports it
 			run.Server.Account.SingleEnter(new RCommon.SingleEnterRequest { MusicKey = 10101 });
 			run.Server.Account.SingleLeave(new RCommon.SingleLeaveRequest { Score = 150000, CharacterPlusPoint = 30 });
-			Singleton<LocalData>.Instance.SaveBool(LocalData.DataType.TutoAllComplete, true);		// past the ranking tutorial
 			run.Click("btnClose");
 			run.Click("BtnModeSelect");
 			run.Click("scriptSingleRank.objUnlock");

@@ -62,6 +62,7 @@ namespace GameServer
 		private int m_ChallengeDayKey;
 		private ShowcaseInfo m_Showcase;
 		private int m_ShowcaseFloor;
+		private int m_FailCount;		// 투어의 실패한 플레이 (bt_fail_reward 의 FailCount 마다 선물)
 		private long m_NextSrl = 1;
 		private DateTime m_CampaignStaTime;
 		private DateTime m_RankingStaTime;
@@ -699,6 +700,14 @@ namespace GameServer
 				music.Score = Math.Max(music.Score, request.Score);
 				notify.RefreshMusic = music;
 			}
+			else if (!request.IsStop && m_Tables.BaseFail_Rewards.Count > 0 && ++m_FailCount >= m_Tables.BaseFail_Rewards[0].FailCount)
+			{
+				// FailCount 번 실패하면 선물 하나를 우편함으로 (로비의 PanelPopupMsgGiftInfoResult)
+				var fail = m_Tables.BaseFail_Rewards[0];
+				m_FailCount = 0;
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)fail.GiftType, fail.GiftValue, fail.GiftCount);
+				notify.FailedReward = m_Gifts[m_Gifts.Count - 1];
+			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
 		}
@@ -779,20 +788,37 @@ namespace GameServer
 					hist = new SingleMusicHistInfo { MusicGroup = group };
 					m_MusicHists.Add(hist);
 				}
-				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
+				// 플레이 전의 순위 (점수가 없으면 Ranking 0)
+				notify.PreMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
+				notify.PreMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
+				notify.PreMyPointRank = _MyRank(m_SinglePoint, 0, 0);
 				if (request.Score > hist.Score)
 					m_BestMusicKeys[group] = m_SingleMusicKey;
 				hist.Score = Math.Max(hist.Score, request.Score);
 				hist.AllCombo |= request.IsAllCombo;
 				m_SinglePoint += request.CharacterPlusPoint;
 				notify.MusicHist = hist;
-				notify.PreMyMusicRank = before;
 				notify.RecentMyMusicRank = _MyRank(hist.Score, group, m_SingleMusicKey);
 				notify.MusicLeaderboard = new List<RankInfo> { notify.RecentMyMusicRank };
 				notify.RecentMyScoreRank = _MyRank(m_MusicHists.Sum(x => x.Score), 0, 0);
 				notify.ScoreLeaderboard = new List<RankInfo> { notify.RecentMyScoreRank };
 				notify.RecentMyPointRank = _MyRank(m_SinglePoint, 0, 0);
 				notify.PointLeaderboard = new List<RankInfo> { notify.RecentMyPointRank };
+
+				// 등급 (C 1 ~ SS 5) 의 보상 그룹 (bt_music 의 …GradeRewardGroupId) 에서 보상 하나 (bt_single_reward_group), 경험치는 SinglePlayerExp
+				if (music != null)
+				{
+					int[] groups = { music.CGradeRewardGroupId, music.BGradeRewardGroupId, music.AGradeRewardGroupId, music.SGradeRewardGroupId, music.SSGradeRewardGroupId };
+					var reward = _Pick(m_Tables.BaseSingle_Reward_Groups.FindAll(x => x.ID == groups[Math.Clamp(request.Grade, 1, 5) - 1]), x => x.Prob);
+					notify.RefreshCharacters = new List<CharacterInfo>();
+					notify.RefreshItems = new List<ItemInfo>();
+					if (reward != null)
+					{
+						notify.Rewards = new List<CampaignReward> { new CampaignReward { Number = 1, Type = (eRewardType)reward.RewardType, Value = reward.RewardValue, Count = reward.RewardCount } };
+						_AddReward(notify.Rewards[0].Type, reward.RewardValue, reward.RewardCount, notify.RefreshCharacters, notify.RefreshItems);
+					}
+					_AddExp(music.SinglePlayerExp);
+				}
 			}
 			return notify;
 		}
@@ -931,15 +957,16 @@ namespace GameServer
 
 		public DailyChallengeEnterNotify DailyChallengeEnter(DailyChallengeEnterRequest request)
 		{
-			// 오늘 코스는 랭킹 스태미나 하나, 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
+			// 오늘 곡은 랭킹 스태미나 DailyRankEnterTicket (여러 곡의 코스는 DailyRankEnterTicketCourse), 지난 날은 하루마다 DailyRankEnterCash 캐시 (XtsDataManager.GetDailyRankEnterCash)
 			int today = _ChallengeDayKey();
 			if (request.DayKey > today || request.DayKey < 1)
 				return _Error(new DailyChallengeEnterNotify(), eErrorType.DailyChallenge_NextDays);
 			if (request.DayKey == today)
 			{
-				if (m_User.SingleRankingSta < 1)
+				int ticket = _Config(m_Tables.BaseWeekly_Music_Groups.Exists(x => x.DayGroupId == m_ChallengeSeason * 10 + today && x.CourseFlag != 0) ? "DailyRankEnterTicketCourse" : "DailyRankEnterTicket");
+				if (m_User.SingleRankingSta < ticket)
 					return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
-				m_User.SingleRankingSta--;
+				m_User.SingleRankingSta -= ticket;
 			}
 			else if (!_Pay((int)CommonDefine.MoneyType.Cash, _Config("DailyRankEnterCash") * (today - request.DayKey)))
 				return _Error(new DailyChallengeEnterNotify(), eErrorType.SingleEnter_Cash_is_Lack);
@@ -961,6 +988,10 @@ namespace GameServer
 				m_ChallengeScores.TryGetValue(m_ChallengeDayKey, out best);
 				m_ChallengeScores[m_ChallengeDayKey] = Math.Max(best, request.Score);
 				notify.Score = request.Score;
+				// 등급 (ClearGrade) 의 골드 (bt_weekly_reward_group, 리그의 줄)
+				var reward = m_Tables.BaseWeekly_Reward_Groups.Find(x => x.ID == (int)_MyLeague().League && x.ClearGrade == request.Grade && x.RewardType == (int)eRewardType.Gold);
+				notify.RewardGold = reward != null ? reward.RewardCount : 0;
+				m_User.Gold += notify.RewardGold;
 			}
 			m_ChallengeDayKey = 0;
 			notify.SeasonIndex = m_ChallengeSeason;
