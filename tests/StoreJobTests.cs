@@ -252,7 +252,7 @@ public class StoreJobTests
 			{
 				GameServer.GameAccount mina = run.Server.Account.Player("2001");
 				mina.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = 1 });
-				mina.CampaignLeave(new RCommon.CampaignLeaveRequest());
+				mina.CampaignLeave(new RCommon.CampaignLeaveRequest { IsMissionComplete = true });
 				run.ToLobby();
 				run.Click("campaignUserLock.objUnlock");
 				run.Click("Mina");

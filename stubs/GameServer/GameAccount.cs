@@ -1108,7 +1108,7 @@ namespace GameServer
 			if (line != null)
 			{
 				player.CampaignEnter(new CampaignEnterRequest { StageKey = int.Parse(line[3]) });
-				player.CampaignLeave(new CampaignLeaveRequest());
+				player.CampaignLeave(new CampaignLeaveRequest { IsMissionComplete = true });
 			}
 			return player;
 		}
