@@ -155,6 +155,40 @@ public class LobbyJobTests
 		}
 	}
 
+	// The shop and team tutorial, for a level-1 account that has done the ranking one: the defender's button on the
+	// lobby's shop, the gacha tab, the tutorial gacha's free draw (its result closed), the store's back, the lobby's
+	// team, its change, the first character's centre, a team slot, the change's end; the server keeps the shop done.
+	[Fact]
+	public void TheShopAndTeamTutorialLeadsFromTheLobbyToTheTeam()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			string[][] steps = { new[] { "PanelBar(Clone)", "BtnShop" }, new[] { "PanelPopupStore(Clone)", "BtnTapGacha" }, new[] { "GachaHigh3", "BtnFree" },
+				new[] { "PanelPopupStore(Clone)", "BtnBack" }, new[] { "PanelBar(Clone)", "BtnCharacter" }, new[] { "PanelPopupTeam(Clone)", "BtnChange" },
+				new[] { "slotPossess(Clone): 0x0", "TutoCenter" }, new[] { "PanelPopupTeam(Clone)", "BtnChangeComplete" } };
+			foreach (string[] step in steps)
+			{
+				if (step[1] == "BtnBack")
+					run.Click("btnOkCenter");		// the free draw's result
+				if (step[1] == "BtnChangeComplete")
+					run.Click("slotTeamBtn[0]");		// the defender leaves the team's slots free
+				run.Wait(0.5f);
+				GameObject button = run.WaitFor("tButton");
+				Transform target = Array.Find(run.WaitFor(step[0]).GetComponentsInChildren<Transform>(true), t => t.name == step[1]);
+				Assert.True(target != null, "no " + step[1] + " in " + step[0]);
+				Assert.Equal(target.position, button.transform.position);
+				run.Click("tButton");
+			}
+			run.Wait(1f);
+			Assert.Null(GameRun.Find("tButton"));
+			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.SHOP_COMPLETE), run.Server.Account.User.TutorialStep);
+		}
+	}
+
 	// An operator's notice, pushed by the server while the player is in the lobby, comes up as a message box.
 	[Fact]
 	public void TheServersAdminNoticeComesUpInTheLobby()

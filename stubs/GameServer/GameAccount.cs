@@ -263,7 +263,7 @@ namespace GameServer
 		public RefreshTutorialNotify RefreshTutorial(RefreshTutorialRequest request)
 		{
 			m_User.TutorialStep = request.TutorialStep;
-			return new RefreshTutorialNotify();
+			return new RefreshTutorialNotify { RefreshTutorialStep = m_User.TutorialStep };
 		}
 
 		public AttendanceCheckNotify AttendanceCheck(AttendanceCheckRequest request)

@@ -742,7 +742,7 @@ namespace UnityEngine
 					f.SetValue(c, child);
 					Type cell = Resources.CellsUnder(owner.GetType(), f.Name);		// the cells of a reused list
 					for (int i = 0; cell != null && i < FillCount; i++)
-						MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth);
+						WithArt(owner, f.Name + "[" + i + "]", MakeChild(child is GameObject ? ((GameObject)child).transform : (Component)child, cell.Name, cell, depth));
 				}
 				else if (ft.IsArray && ft.GetArrayRank() == 1 && IsReference(ft.GetElementType()))
 				{
