@@ -125,7 +125,8 @@ public class LobbyJobTests
 		}
 	}
 
-	// The tour tutorial, for an account that has done the ranking one: at each step the defender's button lies on the
+	// The tour tutorial, for an account that has done the ranking and shop ones and reached the tour's level
+	// (TourModeUnlockUserLevel 2): at each step the defender's button lies on the
 	// art's button that the step names (the lobby's story mode, act 1's first stage, the song roll's enter, Easy, play),
 	// and a touch on it moves the tutorial on; at the play the server keeps the tour tutorial done.
 	[Fact]
@@ -133,7 +134,8 @@ public class LobbyJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
+			run.HeldAccount().User.TutorialStep = (int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.SHOP_COMPLETE);
+			run.Server.Account.User.Level = 2;
 			run.ToLobby();
 			run.Click("btnClose");
 			run.Click("btnOk");
@@ -151,7 +153,7 @@ public class LobbyJobTests
 				run.Click(step[2]);
 			}
 			run.Wait(1f);
-			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.MUST_TOUR_COMPLETE), run.Server.Account.User.TutorialStep);
+			Assert.Equal((int)CommonDefine.TutoStep.ALLCLEAR, run.Server.Account.User.TutorialStep);
 		}
 	}
 

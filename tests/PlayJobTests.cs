@@ -46,10 +46,11 @@ public class PlayJobTests
 		}
 	}
 
-	// Lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.
+	// A player at the tour's level: lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.
 	// (One run: the sign-in stand-in stays signed in for a second run in the same process.)
 	static void ToPlay(GameRun run)
 	{
+		run.HeldAccount().User.Level = 2;		// the tour's level (TourModeUnlockUserLevel)
 		run.ToLobby();
 		run.Click("campaignUserLock.objUnlock");		// the campaign button beside its lock
 		Assert.Contains("Act 1", GameRun.Labels("labelActName"));

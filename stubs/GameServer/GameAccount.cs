@@ -263,7 +263,7 @@ namespace GameServer
 		public RefreshTutorialNotify RefreshTutorial(RefreshTutorialRequest request)
 		{
 			m_User.TutorialStep = request.TutorialStep;
-			return new RefreshTutorialNotify { RefreshTutorialStep = m_User.TutorialStep };
+			return new RefreshTutorialNotify();
 		}
 
 		public AttendanceCheckNotify AttendanceCheck(AttendanceCheckRequest request)
@@ -741,6 +741,8 @@ namespace GameServer
 					m_MusicHists.Add(hist);
 				}
 				var before = hist.Score > 0 ? _MyRank(hist.Score, group, m_SingleMusicKey) : null;
+				if (music != null)
+					_AddExp(music.SinglePlayerExp);		// the song's player exp (bt_music)
 				if (request.Score > hist.Score)
 					m_BestMusicKeys[group] = m_SingleMusicKey;
 				hist.Score = Math.Max(hist.Score, request.Score);
