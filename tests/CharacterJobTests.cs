@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The team and the character sheet as the player uses them: from the lobby's btnTeam, a character of the team's
+// The team and the character sheet as the player uses them: from the lobby's team button (BtnCharacter), a character of the team's
 // list (its cells come with the art) opens the sheet, whose buttons send the character commands to the server.
 public class CharacterJobTests
 {
@@ -15,7 +15,7 @@ public class CharacterJobTests
 		run.HeldAccount().User.Level = userLevel;
 		run.ToLobby();
 		run.Click("btnClose");
-		run.Click("btnTeam");
+		run.Click("BtnCharacter");
 		run.Click("UIObjectCharacterSlot");
 		run.Wait(1f);
 		Assert.Contains("Rina", GameRun.Labels("labelName"));

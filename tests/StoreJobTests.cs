@@ -2,11 +2,12 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The store, mail and friends jobs as the player plays them from the lobby's PanelBar (btnShop, btnMailBox, btnKaKaoFriend).
+// The store, mail and friends jobs as the player plays them from the lobby's PanelBar (BtnShop, btnMailBox, btnKaKaoFriend).
 public class StoreJobTests
 {
-	// the store popup's tabs (PanelPopupStore.tapStore, as the art orders them) and their slots
-	const string Cash = "tapStore[0]", GameMoney = "tapStore[1]", Gacha = "tapStore[2]", Honor = "tapStore[3]", Event = "tapStore[6]";
+	// the store popup's tabs (PanelPopupStore.tapStore, as the art orders them and names the gacha's) and their slots
+	// (each menu's third: GachaHigh3)
+	const string Cash = "tapStore[0]", GameMoney = "tapStore[1]", Gacha = "BtnTapGacha", Honor = "tapStore[3]", Event = "tapStore[6]";
 
 	static void ClickPath(GameRun run, string path)
 	{
@@ -55,7 +56,7 @@ public class StoreJobTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToLobby();
-			run.Click("btnShop");
+			run.Click("BtnShop");
 			Tab(run, GameMoney);
 			BuySlot(run, GameMoney, 0);		// Gold x10,000 for 10 cash
 			Assert.Contains("Gold x10,000", GameRun.Labels("labelHead"));
@@ -94,10 +95,10 @@ public class StoreJobTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToLobby();
-			run.Click("btnShop");
+			run.Click("BtnShop");
 			Tab(run, Honor);
 			Assert.NotNull(run.WaitFor("labelHonorBottom"));
-			Assert.NotNull(Engine.Find(Honor + "/btnActive/panelShopMenu/gridStore/listShopSlot[2]/btnBuy"));
+			Assert.NotNull(Engine.Find(Honor + "/btnActive/panelShopMenu/gridStore/GachaHigh3/btnBuy"));
 			BuySlot(run, Honor, 0);
 			WaitForText(run, "labelText", "Not enough honor.");
 			ClickPath(run, Honor + "/btnRefreshHonor");
@@ -112,8 +113,9 @@ public class StoreJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
+			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.ALLCLEAR;		// the store without the shop tutorial
 			run.ToLobby();
-			run.Click("btnShop");
+			run.Click("BtnShop");
 			Tab(run, Cash);
 			BuySlot(run, Cash, 0);			// Cash x30, unpaid
 			WaitForText(run, "labelText", "The purchase did not go through.");
