@@ -8,7 +8,7 @@ using Xunit;
 // select and a song's ranking info, the daily challenge's days and league, the showcase's floors.
 public class RankingJobTests
 {
-	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
+	// A player who has played the campaign up to the level the ranking modes ask for (SingleScoreRankModeUnlockUserLevel 2,
 	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101): that play is the Game scene's; its outcome is set
 	// here on the server's account and given to the client as a CampaignLeave's refresh would.
 	static void Played(GameRun run, int level)
