@@ -254,7 +254,8 @@ public class LobbyJobTests
 		}
 	}
 
-	// The tour tutorial, for an account that has done the ranking one: at each step the defender's button lies on the
+	// The tour tutorial, for an account that has done the ranking and shop ones and reached the tour's level
+	// (TourModeUnlockUserLevel 2): at each step the defender's button lies on the
 	// art's button that the step names (the lobby's story mode, act 1's first stage, the song roll's enter, Easy, play),
 	// and a touch on it moves the tutorial on; at the play the server keeps the tour tutorial done.
 	[Fact]
@@ -262,7 +263,8 @@ public class LobbyJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
+			run.HeldAccount().User.TutorialStep = (int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.SHOP_COMPLETE);
+			run.Server.Account.User.Level = 2;
 			run.ToLobby();
 			run.Click("btnClose");
 			run.Click("btnOk");
@@ -280,7 +282,41 @@ public class LobbyJobTests
 				run.Click(step[2]);
 			}
 			run.Wait(1f);
-			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.MUST_TOUR_COMPLETE), run.Server.Account.User.TutorialStep);
+			Assert.Equal((int)CommonDefine.TutoStep.ALLCLEAR, run.Server.Account.User.TutorialStep);
+		}
+	}
+
+	// The shop and team tutorial, for a level-1 account that has done the ranking one: the defender's button on the
+	// lobby's shop, the gacha tab, the tutorial gacha's free draw (its result closed), the store's back, the lobby's
+	// team, its change, the first character's centre, a team slot, the change's end; the server keeps the shop done.
+	[Fact]
+	public void TheShopAndTeamTutorialLeadsFromTheLobbyToTheTeam()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("btnOk");
+			string[][] steps = { new[] { "PanelBar(Clone)", "BtnShop" }, new[] { "PanelPopupStore(Clone)", "BtnTapGacha" }, new[] { "GachaHigh3", "BtnFree" },
+				new[] { "PanelPopupStore(Clone)", "BtnBack" }, new[] { "PanelBar(Clone)", "BtnCharacter" }, new[] { "PanelPopupTeam(Clone)", "BtnChange" },
+				new[] { "slotPossess(Clone): 0x0", "TutoCenter" }, new[] { "PanelPopupTeam(Clone)", "BtnChangeComplete" } };
+			foreach (string[] step in steps)
+			{
+				if (step[1] == "BtnBack")
+					run.Click("btnOkCenter");		// the free draw's result
+				if (step[1] == "BtnChangeComplete")
+					run.Click("slotTeamBtn[0]");		// the defender leaves the team's slots free
+				run.Wait(0.5f);
+				GameObject button = run.WaitFor("tButton");
+				Transform target = Array.Find(run.WaitFor(step[0]).GetComponentsInChildren<Transform>(true), t => t.name == step[1]);
+				Assert.True(target != null, "no " + step[1] + " in " + step[0]);
+				Assert.Equal(target.position, button.transform.position);
+				run.Click("tButton");
+			}
+			run.Wait(1f);
+			Assert.Null(GameRun.Find("tButton"));
+			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.SHOP_COMPLETE), run.Server.Account.User.TutorialStep);
 		}
 	}
 

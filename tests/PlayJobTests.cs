@@ -102,6 +102,7 @@ public class PlayJobTests
 		{
 			// the account has cleared the act's five stages all combo over their target scores: three stars each
 			GameServer.GameAccount account = run.HeldAccount();
+			account.User.Level = 2;		// the tour's level
 			for (int stage = 1; stage <= 5; stage++)
 			{
 				account.CampaignEnter(new RCommon.CampaignEnterRequest { StageKey = stage, MusicKey = 10101 });
@@ -143,10 +144,11 @@ public class PlayJobTests
 		Assert.Equal(state, Singleton<GameStateManager>.Instance.CurrentInGameState);
 	}
 
-	// Lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.
+	// A player at the tour's level: lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.
 	// (One run: the sign-in stand-in stays signed in for a second run in the same process.)
 	static void ToPlay(GameRun run)
 	{
+		run.HeldAccount().User.Level = 2;		// the tour's level (TourModeUnlockUserLevel)
 		run.ToLobby();
 		run.Click("campaignUserLock.objUnlock");		// the campaign button beside its lock
 		Assert.Contains("Act 1", GameRun.Labels("labelActName"));

@@ -8,7 +8,7 @@ using Xunit;
 // their results.
 public class RankingJobTests
 {
-	// A player who has played the campaign up to the level the ranking modes ask for (SingleModeUnlockUserLevel 2,
+	// A player who has played the campaign up to the level the ranking modes ask for (SingleScoreRankModeUnlockUserLevel 2,
 	// ShowCaseModeUnlockLevel 5) and cleared First Light (10101) on the tour's first stage, past the guided
 	// tutorials (TutorialStep 7): the server's account before the client logs in; then the lobby.
 	static GameRun Played(int level)
