@@ -858,11 +858,11 @@ namespace UnityEngine
 			Component c = NewComponent(child, type);
 			Fill(c, depth + 1);
 			AddBeside(c, depth + 1);
-			foreach (KeyValuePair<string, string[]> clip in Resources.ArtClips(owner.GetType(), name))
+			foreach (KeyValuePair<string, string> clip in Resources.ArtEvents(owner.GetType(), name, "^"))
 			{
 				AnimationClip shows = new AnimationClip();		// a clip of the art's animation, showing children of its object
 				shows.name = clip.Key;
-				shows.m_shows = clip.Value;
+				shows.m_shows = clip.Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				((Animation)c).AddClip(shows, clip.Key);
 			}
 			foreach (KeyValuePair<string, string> art in Resources.ArtEvents(owner.GetType(), name))

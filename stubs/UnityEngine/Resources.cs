@@ -233,7 +233,8 @@ namespace UnityEngine
 		}
 
 		// "ClassName.field.eventList > Method": the art has that event list of the field's object call the owner's method;
-		// with '=', "ClassName.field.member = value": a value the art gives the field's object or a component on it
+		// with '=', "ClassName.field.member = value": a value the art gives the field's object or a component on it;
+		// with '^', "ClassName.field.Clip ^ child !child": the children of its object that the clip of the field's animation shows or hides
 		internal static IEnumerable<KeyValuePair<string, string>> ArtEvents(Type type, string field, string mark = ">")
 		{
 			ReadPrefabList();
@@ -242,18 +243,6 @@ namespace UnityEngine
 			{
 				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith(mark))
 					yield return new KeyValuePair<string, string>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Trim());
-			}
-		}
-
-		// "ClassName.field.Clip ^ child …": the clip of the field's animation shows those children of its object
-		internal static IEnumerable<KeyValuePair<string, string[]>> ArtClips(Type type, string field)
-		{
-			ReadPrefabList();
-			string prefix = type.Name + "." + field + ".";
-			foreach (KeyValuePair<string, string> entry in s_prefabList)
-			{
-				if (entry.Key.StartsWith(prefix) && entry.Value.StartsWith("^"))
-					yield return new KeyValuePair<string, string[]>(entry.Key.Substring(prefix.Length), entry.Value.Substring(1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
 			}
 		}
 
