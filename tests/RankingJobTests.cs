@@ -92,6 +92,7 @@ public class RankingJobTests
 
 			run.Click("btnOk");
 			Assert.Contains(score.ToString("n0"), Labels("PanelPopupSingleRankingResultSuccess(Clone)", "labelHighScore"));
+			Assert.Contains("EXP +20", GameRun.Labels("labelExp"));		// the team: First Light (Easy)'s SingleCharExp
 			run.Click("btnNextStage");
 			Assert.Equal(new[] { "Song ranking" }, GameRun.Labels("lblSingleHead"));		// the song's ranking risen: first on its board
 			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordRanker(Clone)", "labelScore"));

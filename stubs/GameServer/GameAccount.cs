@@ -770,6 +770,7 @@ namespace GameServer
 				m_User.SingleRankingSta--;
 			}
 			m_SingleMusicKey = request.MusicKey;
+			m_PlaySlot = request.PlaySlot;
 			return new SingleEnterNotify { SingleRankingSta = m_User.SingleRankingSta };
 		}
 
@@ -805,7 +806,7 @@ namespace GameServer
 				notify.RecentMyPointRank = _MyRank(m_SinglePoint, 0, 0);
 				notify.PointLeaderboard = new List<RankInfo> { notify.RecentMyPointRank };
 
-				// 등급 (C 1 ~ SS 5) 의 보상 그룹 (bt_music 의 …GradeRewardGroupId) 에서 보상 하나 (bt_single_reward_group), 경험치는 SinglePlayerExp
+				// 등급 (C 1 ~ SS 5) 의 보상 그룹 (bt_music 의 …GradeRewardGroupId) 에서 보상 하나 (bt_single_reward_group), 경험치는 SinglePlayerExp, 팀은 SingleCharExp
 				if (music != null)
 				{
 					int[] groups = { music.CGradeRewardGroupId, music.BGradeRewardGroupId, music.AGradeRewardGroupId, music.SGradeRewardGroupId, music.SSGradeRewardGroupId };
@@ -818,6 +819,7 @@ namespace GameServer
 						_AddReward(notify.Rewards[0].Type, reward.RewardValue, reward.RewardCount, notify.RefreshCharacters, notify.RefreshItems);
 					}
 					_AddExp(music.SinglePlayerExp);
+					notify.RefreshCharacters.AddRange(_AddTeamExp(music.SingleCharExp));
 				}
 			}
 			return notify;
