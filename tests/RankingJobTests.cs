@@ -103,6 +103,7 @@ public class RankingJobTests
 			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
 				run.Wait(0.5f);
 			Assert.Contains(score.ToString("n0"), Labels("PanelPopupRankSongSelect(Clone)", "labelHighScore"));
+			Assert.InRange(MonoSingleton<Timer>.Instance.GetTime(Timer.TIME_TYPE.SINGLERANK_RESET_REMAIN), 1, 7 * 24 * 3600);		// to the next reset day (Monday)
 			Assert.Equal(score, run.Server.Account.SingleMusicRank(new RCommon.SingleMusicRankRequest { MusicGroupKey = 101 }).MusicHist.Score);
 		}
 	}

@@ -832,7 +832,7 @@ namespace GameServer
 			var season = _SingleSeason();
 			var notify = new ModeInfoSingleRankNotify { IsSimple = request.IsSimple, SeasonIndex = season != null ? season.ID : 0 };
 			if (season != null)
-				notify.SingleRankingRemainTime = (int)Math.Max(0, (DateTime.Parse(season.SingleRankingEndTime) - DateTime.Now).TotalSeconds);
+				notify.SingleRankingRemainTime = (int)(DateTime.Today.AddDays((season.SingleRankingScoreResetDay - (int)DateTime.Today.DayOfWeek + 6) % 7 + 1) - DateTime.Now).TotalSeconds;		// 다음 리셋 요일 (SingleRankingScoreResetDay, DayOfWeek) 의 0 시까지
 			notify.SingleMusicRanks = m_MusicHists.ConvertAll(x => _MyRank(x.Score, x.MusicGroup, 0));
 			return notify;
 		}
