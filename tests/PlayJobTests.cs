@@ -87,6 +87,7 @@ public class PlayJobTests
 			ToState(INGAMESTATE.Clear);		// the song ends; ShowcaseLeave: no touch, below the floor's clear score
 			run.WaitFor("PanelPopupShowCaseResultFailed(Clone)");
 			Assert.Contains("0", GameRun.Labels("labelCurrentScore"));
+			Assert.Contains("100,000", GameRun.Labels("labelTargetScore"));		// the floor's clear score (MusicClearScoreStar1Add)
 			Assert.Equal(2, run.Server.Account.User.ShowcaseSta);
 			run.Click("btnMainmenu");
 			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)

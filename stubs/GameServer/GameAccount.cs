@@ -1059,9 +1059,9 @@ namespace GameServer
 				return _Error(new ShowcaseLeaveNotify(), eErrorType.Showcase_Is_Not_Playing);
 			m_ShowcaseFloor = 0;
 
-			// 깨면 (MusicClearBaseScore 이상) 처음은 FirstClearReward, 다시는 ClearReward
+			// 깨면 (MusicClearScoreStar1Add, 클라이언트가 보이는 목표 점수 이상) 처음은 FirstClearReward, 다시는 ClearReward
 			var notify = new ShowcaseLeaveNotify { IsStop = request.IsStop, IsAllCharacterDie = request.IsAllCharacterDie, IsMissionComplete = request.IsMissionComplete, RefreshCharacters = new List<CharacterInfo>(), RefreshItems = new List<ItemInfo>() };
-			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && request.Score >= floor.MusicClearBaseScore;
+			notify.IsClear = !request.IsStop && !request.IsAllCharacterDie && request.Score >= floor.MusicClearScoreStar1Add;
 			if (notify.IsClear)
 			{
 				bool first = floor.ID > m_Showcase.BestFloor;
