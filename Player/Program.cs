@@ -100,6 +100,7 @@ public static class Player
 			CoolbombPool bombs = (CoolbombPool)c;
 			bombs.defaultCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
 			bombs.longCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
+			bombs.dragCoolbombPool.originalObject = Root(typeof(CoolbombObject)).gameObject;
 		});
 	}
 
@@ -193,7 +194,7 @@ public static class Player
 				break;
 			case "touch":
 				// a finger on a lane of the hit line, held for a moment or the seconds given
-				if (TimeLine.Instance == null || word.Length < 2)
+				if (TimeLine.Instance == null || Camera.main == null || word.Length < 2)
 				{
 					Console.WriteLine("no lanes");
 					break;

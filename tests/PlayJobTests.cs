@@ -12,19 +12,27 @@ public class PlayJobTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToPlay(run);
+			ToPlay(run, "BtnPlayNormal");
 			Assert.Equal(25, MonoSingleton<Timer>.Instance.GetStaminaData(Timer.TIME_TYPE.CAMPAIGN_STA).currentCount);		// 30 less the stage's 5
 
-			// song_a_ez: the first note on lane 1 at 2 s is touched on time, the next (lane 4 at 3 s) is left alone
+			// song_a_nm: the first note on lane 1 at 2 s is touched on time, the next (lane 4 at 2.5 s, lane 2 at 3 s) are left alone
 			PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
 			while (song.CurTime < 1.96f)
 				Engine.Frame(1f / 30f);
 			Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(1)), 0.1f);
-			while (song.CurTime < 3.5f)
+			while (song.CurTime < 3.4f)
 				Engine.Frame(1f / 30f);
 			GameData data = MonoSingleton<InGamePlayer>.Instance.Gamedata;
 			Assert.Equal(1, data.judgmentCount[(int)CommonDefine.Judgment.Perfect].Int);
-			Assert.Equal(1, data.judgmentCount[(int)CommonDefine.Judgment.Miss].Int);
+			Assert.Equal(2, data.judgmentCount[(int)CommonDefine.Judgment.Miss].Int);
+
+			// the drag note on lane 2 at 6 s: a finger held on the lane as it passes is judged
+			while (song.CurTime < 5.9f)
+				Engine.Frame(1f / 30f);
+			Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(2)), 0.3f);
+			while (song.CurTime < 6.3f)
+				Engine.Frame(1f / 30f);
+			Assert.Equal(2, data.judgmentCount[(int)CommonDefine.Judgment.Perfect].Int);
 			Assert.True(MonoSingleton<InGamePlayer>.Instance.Score > 0);
 			Assert.Contains(MonoSingleton<InGamePlayer>.Instance.Score.ToString("n0"), GameRun.Labels("labelScore"));
 
@@ -37,6 +45,7 @@ public class PlayJobTests
 			for (float t = 0f; t < 5f && !MonoSingleton<PatternPlayer>.Instance.IsPlaying; t += 0.5f)
 				run.Wait(0.5f);
 			Assert.True(MonoSingleton<PatternPlayer>.Instance.IsPlaying);
+			Assert.Empty(GameRun.Labels("labelCountDown"));		// the countdown gone at its end
 
 			run.Click("btnPause");
 			run.Click("btnMainmenu");		// CampaignLeave with IsStop
@@ -144,9 +153,9 @@ public class PlayJobTests
 		Assert.Equal(state, Singleton<GameStateManager>.Instance.CurrentInGameState);
 	}
 
-	// A player at the tour's level: lobby → tour map → stage 1's song roll → its info → Easy → play: the Game scene with the song playing.
+	// A player at the tour's level: lobby → tour map → stage 1's song roll → its info → a difficulty (Easy) → play: the Game scene with the song playing.
 	// (One run: the sign-in stand-in stays signed in for a second run in the same process.)
-	static void ToPlay(GameRun run)
+	static void ToPlay(GameRun run, string difficulty = "BtnPlayEasy")
 	{
 		run.HeldAccount().User.Level = 2;		// the tour's level (TourModeUnlockUserLevel)
 		run.ToLobby();
@@ -161,7 +170,7 @@ public class PlayJobTests
 		Assert.Contains("First Light", GameRun.Labels("labelSongName"));
 		run.Click("BtnEnter");
 		Assert.Contains("Normal", GameRun.Labels("labelPattenStageName"));
-		run.Click("BtnPlayEasy");
+		run.Click(difficulty);
 		Assert.NotNull(run.WaitFor("BtnPlay"));
 		run.Click("BtnPlay");		// RefreshLeagueInfo → CampaignEnter → the Game scene
 		for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
