@@ -762,8 +762,14 @@ namespace GameServer
 
 		public SingleEnterNotify SingleEnter(SingleEnterRequest request)
 		{
-			// 자유 곡이 아니면 랭킹 스태미나 하나
-			if (!request.IsFreePlay)
+			// 잠긴 곡 (난이도) 은 bt_music 의 CashPlayType 재화로 CashPlayValue, 자유 곡이 아니면 랭킹 스태미나 하나
+			BaseCommon.BaseMusic music;
+			if (request.IsLockPlay)
+			{
+				if (!m_Tables.BaseMusics_MusicKey.TryGetValue(request.MusicKey, out music) || !_Pay(music.CashPlayType, music.CashPlayValue))
+					return _Error(new SingleEnterNotify(), eErrorType.SingleEnter_Cash_is_Lack);
+			}
+			else if (!request.IsFreePlay)
 			{
 				if (m_User.SingleRankingSta < 1)
 					return _Error(new SingleEnterNotify(), eErrorType.SingleEnter_Stamina_is_Lack);
