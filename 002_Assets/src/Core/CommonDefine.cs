@@ -658,9 +658,9 @@ public static class CommonDefine
 	/// <summary>튜토리얼 완료 비트. ALLCLEAR 이상이면 모두 끝.</summary>
 	public enum TutoStep
 	{
-		SHOP_COMPLETE = 1 << 0,
-		MUST_RANKING_COMPLETE = 1 << 1,
-		MUST_TOUR_COMPLETE = 1 << 2,
+		MUST_RANKING_COMPLETE = 1 << 0,
+		MUST_TOUR_COMPLETE = 1 << 1,
+		SHOP_COMPLETE = 1 << 2,
 		ALLCLEAR = SHOP_COMPLETE | MUST_RANKING_COMPLETE | MUST_TOUR_COMPLETE,
 		Last = 1 << 3,
 		All = Last,
