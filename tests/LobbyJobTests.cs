@@ -286,29 +286,45 @@ public class LobbyJobTests
 		}
 	}
 
-	// The shop and team tutorial, for a level-1 account that has done the ranking one: the defender's button on the
-	// lobby's shop, the gacha tab, the tutorial gacha's free draw (its result closed), the store's back, the lobby's
-	// team, its change, the first character's centre, a team slot, the change's end; the server keeps the shop done.
+	// A new account's ranking tutorial to its play (the mode select, single ranking, the song and its select, Easy, ready,
+	// play); the result's next stage brings the lobby's main screen with the shop and team tutorial: the defender's
+	// button on the lobby's shop, the gacha tab, the tutorial gacha's free draw (its result closed), the store's back,
+	// the lobby's team, its change, the first character's centre, a team slot, the change's end, each with its
+	// message; the server keeps the ranking and shop done, and a later gacha gives its result with no tutorial step.
 	[Fact]
 	public void TheShopAndTeamTutorialLeadsFromTheLobbyToTheTeam()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = ToLobby())
 		{
-			run.HeldAccount().User.TutorialStep = (int)CommonDefine.TutoStep.MUST_RANKING_COMPLETE;
-			run.ToLobby();
 			run.Click("btnClose");
 			run.Click("btnOk");
+			foreach (string button in new[] { "tButton", "tButton", "0", "tButton", "tEasyButton", "tButton", "tButton" })
+			{
+				run.Wait(1.5f);		// the step's panel comes first
+				run.Click(button);
+			}
+			run.WaitFor("btnPause");		// the Game scene
+			RankingJobTests.PlaySong(1);
+			run.Click("btnOk");		// the grade's reward
+			run.Click("btnNextStage");
+			run.Click("btnOK");		// the song's ranking risen
+			Assert.NotNull(run.WaitFor("PanelBar(Clone)"));
 			string[][] steps = { new[] { "PanelBar(Clone)", "BtnShop" }, new[] { "PanelPopupStore(Clone)", "BtnTapGacha" }, new[] { "GachaHigh3", "BtnFree" },
 				new[] { "PanelPopupStore(Clone)", "BtnBack" }, new[] { "PanelBar(Clone)", "BtnCharacter" }, new[] { "PanelPopupTeam(Clone)", "BtnChange" },
 				new[] { "slotPossess(Clone): 0x0", "TutoCenter" }, new[] { "PanelPopupTeam(Clone)", "BtnChangeComplete" } };
+			int message = 11;
 			foreach (string[] step in steps)
 			{
 				if (step[1] == "BtnBack")
 					run.Click("btnOkCenter");		// the free draw's result
 				if (step[1] == "BtnChangeComplete")
+				{
+					Assert.Equal(new[] { Localization.Get("Tutorial_Character_Msg_" + message++) }, GameRun.Labels("labelMessage"));
 					run.Click("slotTeamBtn[0]");		// the defender leaves the team's slots free
+				}
 				run.Wait(0.5f);
 				GameObject button = run.WaitFor("tButton");
+				Assert.Equal(new[] { Localization.Get("Tutorial_Character_Msg_" + message++) }, GameRun.Labels("labelMessage"));
 				Transform target = Array.Find(run.WaitFor(step[0]).GetComponentsInChildren<Transform>(true), t => t.name == step[1]);
 				Assert.True(target != null, "no " + step[1] + " in " + step[0]);
 				Assert.Equal(target.position, button.transform.position);
@@ -317,6 +333,14 @@ public class LobbyJobTests
 			run.Wait(1f);
 			Assert.Null(GameRun.Find("tButton"));
 			Assert.Equal((int)(CommonDefine.TutoStep.MUST_RANKING_COMPLETE | CommonDefine.TutoStep.SHOP_COMPLETE), run.Server.Account.User.TutorialStep);
+
+			run.Click("btnClose");		// the team
+			run.Click("BtnShop");
+			run.Click("BtnTapGacha/btnShop");
+			run.Click("BtnTapGacha/btnActive/panelShopMenu/gridStore/listShopSlot[1]/btnBuy");		// the special gacha
+			run.Click("btnBuy");
+			Assert.NotNull(run.WaitFor("PanelPopupGachaResulstOne(Clone)"));
+			Assert.Null(GameRun.Find("tButton"));
 		}
 	}
 

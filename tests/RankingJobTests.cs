@@ -36,7 +36,7 @@ public class RankingJobTests
 
 	// Lets the Game scene's song play on in unpaced frames: its first note (at 2 s, on that lane) touched, the others
 	// left alone, until the song ends; the result then waits on the network.
-	static void PlaySong(int lane)
+	internal static void PlaySong(int lane)
 	{
 		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
 		for (int i = 0; i < 30 * 60 && (Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play || song.CurTime < 1.96f); i++)
