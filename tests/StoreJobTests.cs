@@ -157,16 +157,19 @@ public class StoreJobTests
 		}
 	}
 
-	// 45: friends through the Kakao stand-in: invite one who doesn't play, send stamina and a boast to one who does
+	// 45: friends through the Kakao stand-in: invite one who doesn't play; each who plays listed, stamina sent to one,
+	// and after a ranking result a boast to another
 	[Fact]
 	public void FriendsInviteAndSend()
 	{
 		KakaoFriends.testAppFriends.Add(new KakaoFriends.Friend { userid = "2001", nickname = "Mina", profileImageUrl = "", supportedDevice = true });
+		KakaoFriends.testAppFriends.Add(new KakaoFriends.Friend { userid = "2002", nickname = "Joon", profileImageUrl = "", supportedDevice = true });
 		KakaoFriends.testFriends.Add(new KakaoFriends.Friend { userid = "3001", nickname = "Jisoo", profileImageUrl = "", supportedDevice = true });
 		try
 		{
 			using (GameRun run = new GameRun())
 			{
+				RankingJobTests.HeldPlayer(run, 2);
 				run.ToLobby();
 				run.Click("btnKaKaoFriend");		// FriendListSync, then the invite tab: friends who don't play
 				Assert.Contains("Jisoo", GameRun.Labels("labelName"));
@@ -177,10 +180,20 @@ public class StoreJobTests
 				run.Click("btnCenterOk");
 				run.Click("btnFriend");			// friends who play
 				Assert.Contains("Mina", GameRun.Labels("labelName"));
-				run.Click("btnInvate");
+				Assert.Contains("Joon", GameRun.Labels("labelName"));
+				ClickPath(run, "1/btnInvate");
 				run.Click("btnOk");				// FriendGiftSend
-				WaitForText(run, "labelTextMsg1", "You sent stamina to Mina.");
+				WaitForText(run, "labelTextMsg1", "You sent stamina to Joon.");
 				Assert.NotNull(GameRun.Find("btnInvateTime"));
+				run.Click("btnCenterOk");
+				run.Click("btnClose");
+				RankingJobTests.PlaySingleRanking(run);
+				run.Click("btnOk");
+				run.Click("btnNextStage");
+				run.Click("btnImpress");		// the boast list: friends who play
+				ClickPath(run, "0/btnInvate");
+				run.Click("btnOk");				// FriendBoastSend
+				WaitForText(run, "labelTextMsg1", "You boasted to Mina.");
 			}
 		}
 		finally
