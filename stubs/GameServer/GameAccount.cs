@@ -950,8 +950,7 @@ namespace GameServer
 		public DailyChallengeRankNotify DailyChallengeRank(DailyChallengeRankRequest request)
 		{
 			var notify = new DailyChallengeRankNotify { MyLeagueInfo = _MyLeague(), RemainTime = _ChallengeRemainTime() };
-			if (notify.MyLeagueInfo.Score > 0)
-				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.MyLeagueInfo.Score, 0, 0) };
+			notify.LeagueTops = _LeagueTops(notify.MyLeagueInfo);
 			return notify;
 		}
 
@@ -996,8 +995,7 @@ namespace GameServer
 			m_ChallengeDayKey = 0;
 			notify.SeasonIndex = m_ChallengeSeason;
 			notify.RecentMyRank = _MyLeague();
-			if (notify.RecentMyRank.Score > 0)
-				notify.LeagueTops = new List<RankInfo> { _MyRank((int)notify.RecentMyRank.Score, 0, 0) };
+			notify.LeagueTops = _LeagueTops(notify.RecentMyRank);
 			notify.RankSta = m_User.SingleRankingSta;
 			notify.RemainTime = _ChallengeRemainTime();
 			return notify;
@@ -1028,7 +1026,17 @@ namespace GameServer
 		private DailyChallengeLeagueInfo _MyLeague()
 		{
 			long score = m_ChallengeScores.Values.Sum();
-			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeSeason, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = score > 0 ? 1 : 0, Score = score };
+			return new DailyChallengeLeagueInfo { SeasonIndex = m_ChallengeSeason, League = eLeagueType.Beginner, LeagueIndex = 1, Rank = m_ChallengeScores.Count > 0 ? 1 : 0, Score = score };
+		}
+
+		// 리그 순위표 : 이번 주 코스를 깬 플레이어는 점수가 0 이어도 리그에 선다 (1 등부터)
+		private List<RankInfo> _LeagueTops(DailyChallengeLeagueInfo league)
+		{
+			if (league.Rank == 0)
+				return null;
+			RankInfo mine = _MyRank((int)league.Score, 0, 0);
+			mine.Ranking = league.Rank;
+			return new List<RankInfo> { mine };
 		}
 		#endregion
 
