@@ -176,7 +176,7 @@ public class CharacterJobTests
 		return int.Parse(soul.Substring(0, soul.IndexOf('/')));
 	}
 
-	// 36: the random level-up's exp raises the character's level
+	// 36: the random level-up's exp raises the character's level; its price (level 1's 10) is paid in cash
 	[Fact]
 	public void RandomLevelUpShowsTheNewLevel()
 	{
@@ -188,6 +188,7 @@ public class CharacterJobTests
 			Assert.True(run.WaitFor("PanelPopupRandomLvUpResult(Clone)") != null);
 			Assert.DoesNotContain("Lv.1", GameRun.Labels("labelLevelNum"));
 			Assert.Contains(GameRun.Labels("labelLevelPlusNum")[0], new[] { "+1", "+2" });
+			Assert.Contains("90", GameRun.Labels("labelCash"));
 		}
 	}
 }

@@ -488,12 +488,12 @@ namespace GameServer
 
 		public CharacterRandomLevelUpNotify CharacterRandomLevelUp(CharacterRandomLevelUpRequest request)
 		{
-			// 값 (bt_character_level_exp 의 RandLvCost 골드) 을 내고 bt_character_random_level_up 의 한 줄만큼 경험치
+			// 값 (bt_character_level_exp 의 RandLvCost 캐시) 을 내고 bt_character_random_level_up 의 한 줄만큼 경험치
 			var character = m_Characters.Find(x => x.CharacterSrl == request.CharacterSrl);
 			BaseCommon.BaseCharacter_Level_Exp level;
 			if (character == null || !m_Tables.BaseCharacter_Level_Exps_Id.TryGetValue(character.Level, out level))
 				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_Character_NotFound);
-			if (!_Pay((int)CommonDefine.MoneyType.Gold, level.RandLvCost))
+			if (!_Pay((int)CommonDefine.MoneyType.Cash, level.RandLvCost))
 				return _Error(new CharacterRandomLevelUpNotify(), eErrorType.DB_GameMoney_Update_Failed);
 
 			var exp = _Pick(m_Tables.BaseCharacter_Random_Level_Ups, x => 1);

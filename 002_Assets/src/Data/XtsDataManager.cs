@@ -643,7 +643,7 @@ public class XtsDataManager : MonoSingleton<XtsDataManager>
 	public void GetRandomLevelUpMoney(int level, out CommonDefine.MoneyType moneyType, out int moneyValue)
 	{
 		BaseCharacter_Level_Exp exp;
-		moneyType = CommonDefine.MoneyType.Gold;
+		moneyType = CommonDefine.MoneyType.Cash;
 		moneyValue = m_baseDataManager.BaseCharacter_Level_Exps_Id.TryGetValue(level, out exp) ? exp.RandLvCost : 0;
 	}
 
