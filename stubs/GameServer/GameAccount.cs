@@ -707,6 +707,8 @@ namespace GameServer
 				m_FailCount = 0;
 				_AddGift(eGiftCategoryType.None, (eGiftRewardType)fail.GiftType, fail.GiftValue, fail.GiftCount);
 				notify.FailedReward = m_Gifts[m_Gifts.Count - 1];
+				notify.FailedReward.Subject = fail.FailTextTitle;
+				notify.FailedReward.Content = fail.FailTextDesc;
 			}
 			notify.RefreshCampaign = m_Campaign;
 			return notify;
