@@ -13,7 +13,7 @@ public class PlayJobTests
 		using (GameRun run = new GameRun())
 		{
 			ToPlay(run, "BtnPlayNormal");
-			Assert.Equal(25, MonoSingleton<Timer>.Instance.GetStaminaData(Timer.TIME_TYPE.CAMPAIGN_STA).currentCount);		// 30 less the stage's 5
+			Assert.Equal(29, MonoSingleton<Timer>.Instance.GetStaminaData(Timer.TIME_TYPE.CAMPAIGN_STA).currentCount);		// 30 less the stage's 1 (the play popup's -1)
 
 			// song_a_nm: the first note on lane 1 at 2 s is touched on time, the next (lane 4 at 2.5 s, lane 2 at 3 s) are left alone
 			PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;

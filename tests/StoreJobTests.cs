@@ -194,6 +194,8 @@ public class StoreJobTests
 				ClickPath(run, "0/btnInvate");
 				run.Click("btnOk");				// FriendBoastSend
 				WaitForText(run, "labelTextMsg1", "You boasted to Mina.");
+				Assert.Contains("You got Cash 5.", GameRun.Labels("labelTextMsg2"));		// the day's first boast: bt_friends_share_gift 1, mailed
+				Assert.Contains(run.Server.Account.GiftList(new RCommon.GiftListRequest()).GiftInfos, x => x.RewardValue == 4 && x.RewardCount == 5);
 			}
 		}
 		finally

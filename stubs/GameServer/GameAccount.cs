@@ -1174,6 +1174,10 @@ namespace GameServer
 			m_Friend.DaillyMessageCount++;
 			m_Friend.DaillyBoastCount++;
 			friend.BoastSendLastTime = _Now();
+			// 그날 몇 번째 자랑인가 (bt_friends_share_gift 의 Id, PanelPopupMsgBoxMessageKko 가 보이는 보상) 의 선물을 우편함으로
+			BaseCommon.BaseFriends_Share_Gift share;
+			if (m_Tables.BaseFriends_Share_Gifts_Id.TryGetValue(m_Friend.DaillyBoastCount, out share))
+				_AddGift(eGiftCategoryType.None, (eGiftRewardType)share.ShareRewardGiftType, share.ShareRewardGiftValue, share.ShareRewardNum);
 			return new FriendBoastSendNotify { targetProfileID = friend.ProfileID, DaillyBoastCount = m_Friend.DaillyBoastCount, DaillyMessageCount = m_Friend.DaillyMessageCount, BoastSendLastTime = friend.BoastSendLastTime, DailyRefreshDate = m_Friend.DailyRefreshDate };
 		}
 
