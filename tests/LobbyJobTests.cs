@@ -175,8 +175,7 @@ public class LobbyJobTests
 			run.Click("btnOk");
 			Assert.Null(GameRun.Find("PanelPopupCoupon(Clone)"));
 			run.Click("btnMailBox");
-			run.Click("btnGet");		// the day's attendance first
-			run.Click("btnOk");
+			Assert.Contains("Gold x1000", GameRun.Labels("labelItemName"));		// the day's attendance, each mail listed
 			Assert.Contains("Gold x500", GameRun.Labels("labelItemName"));
 
 			run.Click("btnClose");
