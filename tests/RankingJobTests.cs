@@ -51,6 +51,7 @@ public class RankingJobTests
 	{
 		run.Click("BtnModeSelect");
 		run.Click("scriptSingleRank.objUnlock");
+		Assert.Equal(new[] { "First Light", "Neon Runner" }, GameRun.Labels("labelSongName"));		// the season's songs, each listed
 		run.Click("0");
 		run.Click("BtnSelect");
 		run.Click("EasyTab");
