@@ -45,7 +45,7 @@ public class LibraryTests
 		using (var server = new LocalServer(async ctx =>
 		{
 			var ws = (await ctx.AcceptWebSocketAsync(null)).WebSocket;
-			foreach (int seed in new[] { 2, 3, 1, 4, 2, 5 })
+			foreach (int seed in new[] { 2, 3, 1, 2, 4, 5 })
 			{
 				var pk = new Packet("Msg", "c" + seed, seed);
 				pk.Serialize(null, false, false);

@@ -69,6 +69,18 @@ namespace ZenvoNia.Client
             if (pk.Seed == recvWaitingCount)
             {
                 Excute(pk);
+                lock (lockRecvPackets)
+                {
+                    foreach (var recvSeed in recvPackets.ToArray())
+                    {
+                        recvWaitingCount = packetEventManager.RecvPacketCount + 1;
+                        if (recvSeed.Seed != recvWaitingCount)
+                            break;
+
+                        Excute(recvSeed);
+                        recvPackets.Remove(recvSeed);
+                    }
+                }
                 return;
             }
             
