@@ -329,7 +329,8 @@ namespace ZenvoNia.Client
             {
                 isFirstConnected = false;
                 AsyncWriteLog("CertifiedSuccessed -- FirstConnected");
-                FirstConnectedEvent();
+                if (FirstConnectedEvent != null)
+                    FirstConnectedEvent();
             }
             else
             {                
