@@ -134,6 +134,8 @@ namespace ZenvoNia.Client
                                         break;
                                 }
 
+                                try
+                                {
                                 //데이타를 읽어 들이는 부분입니다.
                                 var buffer = new byte[GalnevexHttpRequest.kMaxBytesToRead];
                                 int currentTotalDownloadSize = 0;
@@ -166,7 +168,11 @@ namespace ZenvoNia.Client
                                         break;
                                 }
 
-                                outFile.Close();
+                                }
+                                finally
+                                {
+                                    if (null != outFile) outFile.Close();
+                                }
                             }
                         }
                         break;
