@@ -138,6 +138,9 @@ namespace ZenvoNia.Client.BaseDatas
                 {
                     var find = VersionDatas.Find(x => x.Name == updateData.Name);
                     find.Version = updateData.Version;
+                    find.Size = updateData.Size;
+                    find.Path = updateData.Path;
+                    find.UpdateDateTicks = updateData.UpdateDateTicks;
                 }
 
                 _WriteVersionInfos();
