@@ -25,11 +25,11 @@ namespace ZenvoNia.Client
             command = _command;
             param = _param;
 
-            List<int> codes = new List<int>();
+            List<Delegate> codes = new List<Delegate>();
             var list = _action.GetInvocationList();
             foreach(var del in list)
             {
-                if(codes.Exists(x => x == del.GetHashCode()))
+                if(codes.Exists(x => x.Equals(del)))
                 {
                     _action -= del as Action<T>;
                     var e = new Exception(string.Format("Error : Action Exist !!! -- Method : {0}", del.Method.Name));
@@ -37,7 +37,7 @@ namespace ZenvoNia.Client
                 }
                 else
                 {
-                    codes.Add(del.GetHashCode());
+                    codes.Add(del);
                 }
             }
 
