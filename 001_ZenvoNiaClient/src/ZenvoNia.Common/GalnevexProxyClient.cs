@@ -174,7 +174,8 @@ namespace ZenvoNia.Client
                     }
                     break;
                 case ProxyState.DataPatchEnd:
-                    connectionInfo.DataManager.LoadDatas();
+                    if (connectionInfo.DataManager != null)
+                        connectionInfo.DataManager.LoadDatas();
                     NextStep();
                     break;
             }
