@@ -101,6 +101,11 @@ public class PanelPopupRankSongSelect : UIPopupPanel
 				return;
 			}
 			AccountDailyChallengeMyLeagueInfo challengeMyLeagueInfo = Singleton<AccountRankingManager>.Instance.GetChallengeMyLeagueInfo();
+			if (challengeMyLeagueInfo == null)
+			{
+				this.RankingStartPopup();
+				return;
+			}
 			if (Singleton<LocalData>.Instance.LoadInt(LocalData.DataType.DailyRankingCurrentLeague) != challengeMyLeagueInfo.league && Singleton<LocalData>.Instance.LoadInt(LocalData.DataType.DailyRankingCurrentLeague) != 0)
 			{
 				PanelPopupRankLeagueReward panel = MonoSingleton<PopupUI>.Instance.GetPanel<PanelPopupRankLeagueReward>("PanelPopupRankLeagueReward");
