@@ -84,6 +84,9 @@ public class UIObjectSlotPossessCharacter : UIReuseScrollViewCell
 
 		m_accoutcharacter = accoutcharacter;
 
+		if (objAllObject != null)
+			objAllObject.SetActive(true);
+
 		if (textureGrayImage != null)
 			textureGrayImage.gameObject.SetActive(false);
 
