@@ -200,7 +200,7 @@ public class UIObjectSlotReward : MonoBehaviour
 				spriteCharacterGrade.MakePixelPerfect();
 			}
 
-			if (account_gamecharcater.BaseGradeEffectData.Id >= 1)
+			if (account_gamecharcater.BaseGradeEffectData != null && account_gamecharcater.BaseGradeEffectData.Id >= 1)
 			{
 				if (spriteAttr != null)
 				{
