@@ -208,7 +208,8 @@ public class UIObjectSlotStageIcon : UIPopupPanel
 				continue;
 
 			BaseCommon.BaseCharacter basechar_data;
-			MonoSingleton<XtsDataManager>.Instance.TryGetBaseCharacter(liststageRewardInf[i].rewardTypeValue, out basechar_data);
+			if (!MonoSingleton<XtsDataManager>.Instance.TryGetBaseCharacter(liststageRewardInf[i].rewardTypeValue, out basechar_data))
+				continue;
 
 			spriteGrade.spriteName = CommonDefine.CHAR_GRADE_ICON_NAMES[basechar_data.GradeMin];
 			spriteGradeShadow.spriteName = CommonDefine.CHAR_GRADE_SHADOW_ICON_NAMES[basechar_data.GradeMax];
