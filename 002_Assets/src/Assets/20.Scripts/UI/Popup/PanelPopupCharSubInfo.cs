@@ -131,6 +131,7 @@ public class PanelPopupCharSubInfo : PanelPopupCharSub
                     labelSoulGachaBtn.text = Localization.Get( "btnLabelMaxGradeSuccess" );
                 }
                 else {
+                    scriptSoulGacha.SetEnable( true );
                     labelSoulGachaBtn.text = Localization.Get( "btnLabelSoulGacha" );
                 }
             }
