@@ -75,6 +75,7 @@ public class UIObjectSimpleCharStatWithEquip : UIObjectSimpleCharStat
         
             if (sprAttribGaugeItem != null)
             {
+                sprAttribGaugeItem.gameObject.SetActive(true);
                 sprAttribGaugeItem.fillAmount = MonoSingleton<XtsDataManager>.Instance.GetAttrValue01(data.Attribute, data.AttributeValue);
             }
         }
