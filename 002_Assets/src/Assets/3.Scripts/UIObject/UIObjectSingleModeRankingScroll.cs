@@ -40,7 +40,7 @@ public class UIObjectSingleModeRankingScroll : MonoBehaviour
         }
 
         m_listData.Clear();
-        m_listData = rankList;
+        m_listData.AddRange(rankList);
 
         wrapContent.ResetContents(rankList.Count);
         wrapContent.SetCenter(myIndex, true);
