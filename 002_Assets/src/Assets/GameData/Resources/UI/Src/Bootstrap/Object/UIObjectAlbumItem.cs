@@ -491,6 +491,7 @@ public class UIObjectAlbumItem : MonoBehaviour
 		labelSongName.text = string.Empty;
 		labelSingerName.text = string.Empty;
 		labelHighScore.text = string.Empty;
+		labelHighScore.gameObject.SetActive(true);
 		labelFreeInfo.text = string.Empty;
 		objFreeInfoRoot.SetActive(false);
 		
