@@ -77,6 +77,7 @@ public class SkillManager : Singleton<SkillManager>
             }
             else if (_skill.SkillEffectApplyType == (int)CommonDefine.SkillEffectType.FullType || _skill.SkillEffectApplyType == (int)CommonDefine.SkillEffectType.OnceType)
             {
+                startTime = MonoSingleton<PatternPlayer>.Instance.TotalPlayTime;
                 isOn = true;
             }
         }
@@ -482,7 +483,28 @@ public class SkillManager : Singleton<SkillManager>
 
     public float skillJudgmentTime
     {
-        get { return RefreshValue(m_dictJudgmentTime); }
+        get { return RefreshValueAll(m_dictJudgmentTime); }
+    }
+    private float RefreshValueAll(Dictionary<int, List<SkillValueData>> _dict)
+    {
+        float returnValue = 0;
+        foreach (List<SkillValueData> list in _dict.Values)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i].RefreshSkill();
+                if (list[i].isOn)
+                {
+                    returnValue += list[i].skillValue;
+                }
+                else
+                {
+                    list.RemoveAt(i);
+                    i--;
+                }
+            }
+        }
+        return returnValue;
     }
     public void AddJudgmentTime(int charIdx, AccountGameCharacterSkill skill, bool isFullSkill)
     {
@@ -1095,8 +1117,29 @@ public class SkillManager : Singleton<SkillManager>
     {
         get
         {
-            return RefreshBool(m_dictGoodToPerfect);
+            return RefreshBoolAll(m_dictGoodToPerfect);
         }
+    }
+    private bool RefreshBoolAll(Dictionary<int, List<SkillBoolData>> _dict)
+    {
+        bool returnValue = false;
+        foreach (List<SkillBoolData> list in _dict.Values)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i].RefreshSkill();
+                if (list[i].isOn)
+                {
+                    returnValue = true;
+                }
+                else
+                {
+                    list.RemoveAt(i);
+                    i--;
+                }
+            }
+        }
+        return returnValue;
     }
     public void AddGoodToPerfect(int charIdx, AccountGameCharacterSkill skill, bool isFullSkill)
     {
