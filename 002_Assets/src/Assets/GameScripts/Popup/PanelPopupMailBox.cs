@@ -347,6 +347,11 @@ public class PanelPopupMailBox : UIPopupPanel
 			
 			if(realIndex < 0)
 			{
+				if(m_listActivated.Count == 0)
+				{
+					return;
+				}
+				
 				nPos = (-realIndex) % m_listActivated.Count;
 				nPos = ((m_listActivated.Count) - nPos) % m_listActivated.Count; // 음수인경우 양수로 처리
 			}
