@@ -245,6 +245,13 @@ public class AccountRankingManager : Singleton<AccountRankingManager>
         if (leagueInfo == null)
             return;
 
+        if (m_AccountChallengeMyLeagueInfo == null)
+        {
+            m_BeforeAccountChallengeMyLeagueInfo = null;
+            m_AccountChallengeMyLeagueInfo = new AccountDailyChallengeMyLeagueInfo(leagueInfo);
+            return;
+        }
+
         if (m_BeforeAccountChallengeMyLeagueInfo == null)
             m_BeforeAccountChallengeMyLeagueInfo = m_AccountChallengeMyLeagueInfo.Clone();
 
@@ -653,7 +660,9 @@ public class AccountRankingManager : Singleton<AccountRankingManager>
 
         isInitHistSingleScoreRanking = true;
 
-        if (m_BeforeSeasonSingleScoreRanking != null)
+        if (m_BeforeSeasonSingleScoreRanking == null)
+            m_BeforeSeasonSingleScoreRanking = new SingleHistInfo();
+
         {
             m_BeforeSeasonSingleScoreRanking.Refresh(histInfo);
         }
@@ -774,7 +783,7 @@ public class AccountRankingManager : Singleton<AccountRankingManager>
         {
             for (int i = 0; i < _friendList.Count; i++)
             {
-                m_listUserSinglePointRanking.Add(new AccountSingleScoreRankingInfo(_friendList[i]));
+                m_listUserSinglePointRanking.Add(new AccountSinglePointRankingInfo(_friendList[i]));
             }
         }
 
