@@ -312,7 +312,10 @@ public class PanelPopupResultSuccessMusicInfo : MonoBehaviour
 
 		if(findCount > 0)
 		{
-			labelRecommandTeamStarScore.text = Localization.Get("NumberPlus",bonusStar);
+			if(labelRecommandTeamStarScore != null)
+			{
+				labelRecommandTeamStarScore.text = Localization.Get("NumberPlus",bonusStar);
+			}
 			labelRecommandCharacterEquipState.text = Localization.Get("PanelPopupCampaignStagePlay_Recommend_STATE_Type1",findCount,bonusStar);
 
 		}
