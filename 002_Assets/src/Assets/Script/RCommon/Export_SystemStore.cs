@@ -23,7 +23,7 @@ namespace RCommon
 			}
 			if(json.ContainsKey("GUT") && json["GUT"] != null)
 			{
-				data.GachaUseType = (eStoreGachaUseType)((int)json["GUT"]);
+				data.GachaUseType = (eStoreGachaUseType)(Convert.ToInt32(json["GUT"]));
 			}
 		}
 		public static void Serialize_StoreBuyNotify(StoreBuyNotify data, ref Dictionary<string, System.Object> json)
@@ -252,7 +252,7 @@ namespace RCommon
 			}
 			if(json.ContainsKey("TY") && json["TY"] != null)
 			{
-				data.Type = (eRewardType)((int)json["TY"]);
+				data.Type = (eRewardType)(Convert.ToInt32(json["TY"]));
 			}
 			if(json.ContainsKey("VA") && json["VA"] != null)
 			{
@@ -286,7 +286,7 @@ namespace RCommon
 			}
 			if(json.ContainsKey("RT") && json["RT"] != null)
 			{
-				data.RefreshType = (eHonorRefreshType)((int)json["RT"]);
+				data.RefreshType = (eHonorRefreshType)(Convert.ToInt32(json["RT"]));
 			}
 		}
 		public static void Serialize_StoreHonorRefreshNotify(StoreHonorRefreshNotify data, ref Dictionary<string, System.Object> json)
@@ -418,7 +418,7 @@ namespace RCommon
 			}
 			if(json.ContainsKey("L") && json["L"] != null)
 			{
-				data.LoginMode = (eLoginMode)((int)json["L"]);
+				data.LoginMode = (eLoginMode)(Convert.ToInt32(json["L"]));
 			}
 			if(json.ContainsKey("N") && json["N"] != null) data.Nick = (string)json["N"];
 			if(json.ContainsKey("PID") && json["PID"] != null) data.ProfileID = (string)json["PID"];
@@ -666,14 +666,14 @@ namespace RCommon
 			}
 			if(json.ContainsKey("GiftType") && json["GiftType"] != null)
 			{
-				data.GiftType = (eGiftCategoryType)((int)json["GiftType"]);
+				data.GiftType = (eGiftCategoryType)(Convert.ToInt32(json["GiftType"]));
 			}
 			if(json.ContainsKey("Sender") && json["Sender"] != null) data.Sender = (string)json["Sender"];
 			if(json.ContainsKey("Subject") && json["Subject"] != null) data.Subject = (string)json["Subject"];
 			if(json.ContainsKey("Content") && json["Content"] != null) data.Content = (string)json["Content"];
 			if(json.ContainsKey("RewardType") && json["RewardType"] != null)
 			{
-				data.RewardType = (eGiftRewardType)((int)json["RewardType"]);
+				data.RewardType = (eGiftRewardType)(Convert.ToInt32(json["RewardType"]));
 			}
 			if(json.ContainsKey("RewardValue") && json["RewardValue"] != null)
 			{
