@@ -63,7 +63,7 @@ public class CoolbombObject : MonoBehaviourObject
 		}
 		else
 		{
-			if (sprAnim.IsPlaying(animationName))
+			if (sprAnim != null && sprAnim.IsPlaying(animationName))
 			{
 				if (string.IsNullOrEmpty(animationOutName) == false)
 				{
@@ -91,6 +91,7 @@ public class CoolbombObject : MonoBehaviourObject
 	public void Stop()
 	{
 		StopCoroutine("AutoOff");
+		isAutoOffPlaying = false;
 
 		if (string.IsNullOrEmpty(animationOutName))
 		{
