@@ -176,12 +176,14 @@ public class CharacterJobTests
 		return int.Parse(soul.Substring(0, soul.IndexOf('/')));
 	}
 
-	// 36: the random level-up's exp raises the character's level; its price (level 1's 10) is paid in cash
+	// 36: the random level-up's exp raises the character's level and stars; its price (level 1's 10) is paid in cash
 	[Fact]
 	public void RandomLevelUpShowsTheNewLevel()
 	{
 		using (GameRun run = ToSheet(3))
 		{
+			AccountGameCharacter rina = Singleton<AccountGameCharacterManager>.Instance.GetGameCharacters().Find(x => x.CharacterName == "Rina");
+			int starPoint = rina.StarPoint;
 			run.Click("scriptRandomLvup");
 			run.Click("btnOk");
 			run.Wait(1f);
@@ -189,6 +191,7 @@ public class CharacterJobTests
 			Assert.DoesNotContain("Lv.1", GameRun.Labels("labelLevelNum"));
 			Assert.Contains(GameRun.Labels("labelLevelPlusNum")[0], new[] { "+1", "+2" });
 			Assert.Contains("90", GameRun.Labels("labelCash"));
+			Assert.Equal(new[] { "+" + (rina.StarPoint - starPoint) }, GameRun.Labels("labelStarPointPlus"));		// the stars before: her skill grade kept
 		}
 	}
 }

@@ -18,6 +18,7 @@ public class AccountGameCharacter
 		
 		Level = level;
 		GradeLevel = m_baseCharacter.GradeMax;
+		m_accountGameCharacterSkill.SkillGrade = (byte)skill_level;
 
 		m_accountGameCharacterItems[0].UpdateData(equip1, equip_enchant, this);
 		m_accountGameCharacterItems[1].UpdateData(equip2, equip_enchant, this);
@@ -42,6 +43,7 @@ public class AccountGameCharacter
 		GradeLevel = accountGameCharacter.GradeLevel;
 		SoulCount = accountGameCharacter.SoulCount;
 		RegDate = accountGameCharacter.RegDate;
+		m_accountGameCharacterSkill.SkillGrade = accountGameCharacter.m_accountGameCharacterSkill.SkillGrade;
 		
 		for( int i = 0; i < (int)CommonDefine.max_equip_slot; ++i )
 		{
