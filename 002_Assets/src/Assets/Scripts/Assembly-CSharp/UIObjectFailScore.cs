@@ -29,7 +29,7 @@ public class UIObjectFailScore : UIObjectFailType
 		switch(Singleton<GlobalData>.Instance.GameMode)
 		{
 		case RCommon.eGameMode.CampaignMode:
-			float modul = MonoSingleton<XtsDataManager>.Instance.GetStarScoreModulus(Singleton<GlobalData>.Instance.SelectMusicKey, music_info.eSongDifficult);
+			float modul = MonoSingleton<XtsDataManager>.Instance.GetStarScoreModulus(Singleton<GlobalData>.Instance.SelectStageKey, music_info.eSongDifficult);
 			recommand_score = (int)((int)music_info.iStarScore1 * modul);
 			break;
 		case RCommon.eGameMode.SingleRankingMode:
