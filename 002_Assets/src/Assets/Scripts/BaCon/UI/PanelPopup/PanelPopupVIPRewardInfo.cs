@@ -56,6 +56,9 @@ public class PanelPopupVIPRewardInfo : MonoBehaviour
                 int idx = 0;
                 for (int i = 0; i < lst.Count; i++)
                 {
+                    if (idx >= m_listSlot.Count)
+                        m_listSlot.Add(CreateVIPInfoSlot(i));
+                    m_listSlot[idx].gameObject.SetActive(true);
                     if (i + 1 < lst.Count)
                     {
                         m_listSlot[idx].SetData(
@@ -79,6 +82,9 @@ public class PanelPopupVIPRewardInfo : MonoBehaviour
                         idx++;
                     }
                 }
+                for (int j = idx; j < m_listSlot.Count; j++)
+                    m_listSlot[j].gameObject.SetActive(false);
+                gridSlot.Reposition();
             }
             else
             {
