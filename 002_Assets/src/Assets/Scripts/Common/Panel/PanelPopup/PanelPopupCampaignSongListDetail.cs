@@ -64,7 +64,7 @@ public class PanelPopupCampaignSongListDetail : UIPopupPanel
 		for (int i = 0; i < this.m_vTapbtn.Count; ++i) 
 		{
 			int xx					= 100;
-			this.m_vTapbtn[i].SetActKey						= xx * (i+1) + pAct.ActType;
+			this.m_vTapbtn[i].SetActKey						= xx * (this.m_CurrentAct + i) + pAct.ActType;
 			this.m_vTapbtn[i].eventActSelect				= EventTapAct;
 		}
 
@@ -73,7 +73,7 @@ public class PanelPopupCampaignSongListDetail : UIPopupPanel
 			this.m_vTapbtn[i].TapClear(true);
 		}
 
-		this.m_vTapbtn[m_tapCount-1].TapPlay();
+		this.m_vTapbtn[m_tapCount - this.m_CurrentAct].TapPlay();
 	}
 
 	void ActSongListSet()
@@ -163,6 +163,12 @@ public class PanelPopupCampaignSongListDetail : UIPopupPanel
 				this.m_vTapbtn.Add(tap);
 			}
 			this.m_LastAct				= this.m_CurrentAct + i;
+		}
+
+		for (int i = 0; i < this.m_vTapbtn.Count; ++i) 
+		{
+			this.m_vTapbtn[i].SetActKey						= 100 * (this.m_CurrentAct + i) + this.m_actkey % 100;
+			this.m_vTapbtn[i].eventActSelect				= EventTapAct;
 		}
 		
 		this.gridPanelTap.Reposition();
