@@ -53,7 +53,10 @@ public class PanelPopupPieceInfoTapStat : MonoBehaviour
             this.labelAttribItemStat.text = Localization.Get("NumberPlus", nValueNum);
             
             if (this.sprAttribGaugeItem != null)
+            {
+                this.sprAttribGaugeItem.gameObject.SetActive(true);
                 this.sprAttribGaugeItem.fillAmount = MonoSingleton<XtsDataManager>.Instance.GetAttrValue01(data.Attribute, data.AttributeValue);
+            }
         }
         else
         {
