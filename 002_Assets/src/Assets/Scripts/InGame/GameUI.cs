@@ -440,6 +440,12 @@ public class GameUI : MonoBehaviour
 			
 			case eGameMode.SingleRankingMode:
 			{
+				if ( m_listRewards.Count == 0 )
+				{
+					Singleton<GameStateManager>.Instance.ChangeState( INGAMESTATE.Result );
+					break;
+				}
+
 				PanelPopupScoreRankResultReward panel = MonoSingleton<PopupUI>.Instance.GetPanel<PanelPopupScoreRankResultReward>( "PanelPopupScoreRankResultReward" );
 				panel.eventOut = () => { Singleton<GameStateManager>.Instance.ChangeState( INGAMESTATE.Result ); };
 
