@@ -115,8 +115,11 @@ public class RankingJobTests
 	[Fact]
 	public void DailyChallengeCoursePlayedToItsResult()
 	{
-		using (GameRun run = Played(2))
+		using (GameRun run = new GameRun())
 		{
+			GameServer.GameAccount account = HeldPlayer(run, 2);
+			account.CharacterSkillUpgrade(new RCommon.CharacterSkillUpgradeRequest { CharacterSrl = account.Characters[0].CharacterSrl });		// Yuna's skill 1001 ("Recovers 5% HP every 30 notes") to grade 1
+			run.ToLobby();
 			run.Click("btnClose");
 			run.Click("BtnModeSelect");
 			run.Click("scriptWeeklyScore.objUnlock");
@@ -136,9 +139,16 @@ public class RankingJobTests
 			Assert.Equal(100 - 10 * (today - 1), User(run).Cash);		// DailyChallengeEnter: Monday's course
 			Assert.Equal(today > 1 ? 5 : 3, User(run).SingleRankingSta);		// today's course: DailyRankEnterTicketCourse (2)
 			Assert.Contains("1 / 2", GameRun.Labels("m_labelCourseCount"));
+			// Yuna's heal on the course's 30th note (missed ones having cost HP): the team's HP just after it is each character's
+			// heal remainHp, 5% more than its HP (up to its max; it rounds down, under 1 HP each), not about twice its HP
+			float healed = 0f, healedRate = -1f;
+			InGamePlayer player = MonoSingleton<InGamePlayer>.Instance;
+			player.eventHeal += heal => healed += Mathf.Min(heal.remainHp, heal.maxHp) / (float)heal.maxHp / 5f;
+			player.eventHPUpdated += rate => { if (healed > 0f && healedRate < 0f) healedRate = rate; };
 			PlaySong(1);		// First Light
 			PlaySong(4);		// Neon Runner, in the same scene
 			Assert.Contains("2 / 2", GameRun.Labels("m_labelCourseCount"));
+			Assert.InRange(healedRate, healed, healed + 0.001f);
 
 			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
 			int score = MonoSingleton<InGamePlayer>.Instance.Score;

@@ -153,7 +153,7 @@ public class InGamePlayer : MonoSingleton<InGamePlayer> {
             heal.remainHp = (int)(m_vGameCharacterTurn[i].Hp * (_hp + 1));
             Utility.SafeInvoke(eventHeal, heal);
 
-            m_vGameCharacterTurn[i].Heal(m_vGameCharacterTurn[i].Hp * (_hp + 1f));
+            m_vGameCharacterTurn[i].Heal(m_vGameCharacterTurn[i].Hp * _hp);
         }
 
         UpdateHPState();
@@ -624,9 +624,10 @@ public class InGamePlayer : MonoSingleton<InGamePlayer> {
         bool isLive = m_vGameCharacterTurn[gameCharacterIdx].IsLive;
         damage *= (1f - defence_percent);
         m_vGameCharacterTurn[gameCharacterIdx].Damage(damage);
-        if (!isLive && Singleton<SkillManager>.Instance.FirstRevival) {
+        if (isLive && !m_vGameCharacterTurn[gameCharacterIdx].IsLive && Singleton<SkillManager>.Instance.FirstRevival) {
             int hp = (int)(m_vGameCharacterTurn[gameCharacterIdx].HpMax * (1 + Singleton<SkillManager>.Instance.RevivalHp));
-            m_vGameCharacterTurn[gameCharacterIdx].Heal(hp);
+            m_vGameCharacterTurn[gameCharacterIdx].ResetHp();
+            m_vGameCharacterTurn[gameCharacterIdx].Damage(Mathf.Max(0, m_vGameCharacterTurn[gameCharacterIdx].HpMax - hp));
             isLive = true;
         }
 
