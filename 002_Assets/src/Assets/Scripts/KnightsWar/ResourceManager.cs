@@ -561,7 +561,7 @@ public class ResourceManager : MonoSingleton<ResourceManager>
 	public void LoadSongData( int music_key )
 	{
 		XtsDataManager.MusicInfo data;
-		MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo( Singleton<GlobalData>.Instance.SelectMusicKey, out data );
+		MonoSingleton<XtsDataManager>.Instance.TryGetMusicInfo( music_key, out data );
 
 		if( data == null )
 		{
@@ -590,7 +590,7 @@ public class ResourceManager : MonoSingleton<ResourceManager>
 
 			if (data == null)
 			{
-				return;
+				continue;
 			}
 
 
