@@ -213,10 +213,12 @@ public class OpenPopupManager : Singleton<OpenPopupManager> {
     {
         if(LocalData.Instance.CheckDailyShowable()) {
             HotDeal.Instance.HotDealConditionRemove();
-            LocalData.Instance.SaveDailyData();
             RCommon.AttendanceInfo info = AccountManager.Instance.GetAttendaneData();
             if (info != null) {
+                LocalData.Instance.SaveDailyData();
                 ShowDailyPopup(info.IsReward);
+            } else {
+                NextOpenPopup();
             }
 
         }else{
