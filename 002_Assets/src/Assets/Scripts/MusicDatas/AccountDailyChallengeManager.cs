@@ -195,7 +195,9 @@ public class AccountDailyChallengeMusicRankingInfo : AccountRankingInfo
 
     public new AccountDailyChallengeMusicRankingInfo Clone()
     {
-        return new AccountDailyChallengeMusicRankingInfo(dayKey,  league,  score,  ranking,  musicKeys,  nick,  isMyFriend,  profileID,  profileImg, AllowInfo);
+        AccountDailyChallengeMusicRankingInfo clone = new AccountDailyChallengeMusicRankingInfo(dayKey,  league,  score,  ranking,  musicKeys,  nick,  isMyFriend,  profileID,  profileImg, AllowInfo);
+        clone.leagueSub = leagueSub;
+        return clone;
     }
 }
 
