@@ -100,7 +100,7 @@ public class PanelPopupStore : UIPopupPanel
 		else if (MonoSingleton<TutorialManager>.Instance.CurrentMustStep == TutorialManager.TUTO_MUST_STEP.CLOSE_SHOP)
 		{
 			m_baseStore		= MonoSingleton<XtsDataManager>.Instance.GetTutoGacha();
-			m_SetStoreType	= (CommonDefine.StoreMenuType) m_baseStore.StoreType;
+			m_SetStoreType	= (CommonDefine.StoreMenuType) m_baseStore.StoreMenuType;
 			m_estoreGachatype		= eStoreGachaUseType.Free;
 
 			EventBuyOk(m_baseStore.StoreID);
