@@ -715,6 +715,10 @@ public class PatternPlayer : MonoSingleton<PatternPlayer>
 		case CommonDefine.PatternEventType.Drag:
             isJudgmentEnd = JudgmentDragNote( eventInfo, out outJudgment, out skillType );
             break;
+
+		case CommonDefine.PatternEventType.Hidden:
+            isJudgmentEnd = JudgmentHiddenNote( eventInfo, out outJudgment, out skillType );
+            break;
 		}
 
         return isJudgmentEnd;
