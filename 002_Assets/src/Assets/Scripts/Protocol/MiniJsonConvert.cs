@@ -161,7 +161,7 @@ namespace RCommon
             }
             if (json.ContainsKey("MO") && json["MO"] != null)
             {
-                data.Mode = (RCommon.eGameMode)(System.Int32)json["MO"];
+                data.Mode = (RCommon.eGameMode)Convert.ToInt32(json["MO"]);
             }
         }
         public static void Serialize_BuySuperOnceItemNotify(RCommon.BuySuperOnceItemNotify data, ref System.Collections.Generic.Dictionary<string, object> json)
