@@ -151,7 +151,8 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
          }
          catch (Exception)
          {
-
+            Utility.SafeInvoke(eventConnect, false);
+            return;
          }
       }
       else
@@ -162,6 +163,8 @@ public class RWebSocketClientManager : MonoSingleton<RWebSocketClientManager>
          }
          catch(Exception)
          {
+            Utility.SafeInvoke(eventConnect, false);
+            return;
          }
       }
 
