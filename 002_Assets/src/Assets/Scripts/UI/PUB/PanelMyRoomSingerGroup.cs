@@ -9,6 +9,10 @@ public class PanelMyRoomSingerGroup : MonoBehaviour {
 
     public void Play(List<AccountGameCharacter> vAccountGameCharacter) {
         originalSlot.SetActive(false);
+        foreach (GameObject slot in m_vSlot) {
+            slot.transform.parent = null;
+            GameObject.Destroy(slot);
+        }
         m_vSlot.Clear();
         
         int sortOrder = 0;
