@@ -30,6 +30,7 @@ public class PanelPopupScoutScene : UIPopupPanel
 	public void RewardSetData(BaseCharacter baseCharacter, int expCount)
 	{
 		scriptImage.LoadImage(baseCharacter.Asset);
+		m_characterId = baseCharacter.Id;
 		AccountGameCharacter accountGameCharacter;
 		if (!Singleton<AccountGameCharacterManager>.Instance.TryGetGameCharacterFromCharId(baseCharacter.Id, false, out accountGameCharacter))
 		{
