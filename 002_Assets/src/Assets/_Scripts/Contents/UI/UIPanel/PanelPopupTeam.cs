@@ -756,9 +756,18 @@ public class PanelPopupTeam : UIPopupPanel
 				// 최대 승급 도달, 승급 목록에서 제거
 				if(temp.GradeLevel == temp.BaseCharacterData.GradeMin)
 				{
+					Dictionary<byte, List<long>> saved_equip = new Dictionary<byte, List<long>>();
+					foreach(var item in m_dicEquipSrl)
+					{
+						saved_equip.Add(item.Key, new List<long>(item.Value));
+					}
 					Clear(false);
 					HaveCharacterRefresh();
 					SetCurrEquip();
+					foreach(var item in saved_equip)
+					{
+						m_dicEquipSrl[item.Key] = item.Value;
+					}
 				}
 			}
 		}
