@@ -687,7 +687,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("R") && null != json["R"])
 			{
-				data.DailyChallengeLeagueType = (eLeagueType)(int)json["R"];
+				data.DailyChallengeLeagueType = (eLeagueType)System.Convert.ToInt32(json["R"]);
 			}
 			if (json.ContainsKey("S") && null != json["S"])
 			{
@@ -766,11 +766,11 @@ namespace RCommon
 			}
 			if (json.ContainsKey("LM") && null != json["LM"])
 			{
-				data.LoginMode = (eLoginMode)(int)json["LM"];
+				data.LoginMode = (eLoginMode)System.Convert.ToInt32(json["LM"]);
 			}
 			if (json.ContainsKey("TM") && null != json["TM"])
 			{
-				data.TransferMode = (eTransferMode)(int)json["TM"];
+				data.TransferMode = (eTransferMode)System.Convert.ToInt32(json["TM"]);
 			}
 			if (json.ContainsKey("NI") && null != json["NI"])
 			{
@@ -790,7 +790,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("OST") && null != json["OST"])
 			{
-				data.OSType = (eOSType)(int)json["OST"];
+				data.OSType = (eOSType)System.Convert.ToInt32(json["OST"]);
 			}
 			if (json.ContainsKey("OSV") && null != json["OSV"])
 			{
@@ -840,7 +840,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("LM") && null != json["LM"])
 			{
-				data.LoginMode = (eLoginMode)(int)json["LM"];
+				data.LoginMode = (eLoginMode)System.Convert.ToInt32(json["LM"]);
 			}
 		}
 		public static void Serialize_StoreItemReward(StoreItemReward data, ref System.Collections.Generic.Dictionary<string, object> json)
@@ -854,7 +854,7 @@ namespace RCommon
 		{
 			if (json.ContainsKey("Type") && null != json["Type"])
 			{
-				data.Type = (eRewardType)(int)json["Type"];
+				data.Type = (eRewardType)System.Convert.ToInt32(json["Type"]);
 			}
 			if (json.ContainsKey("Value") && null != json["Value"])
 			{
