@@ -59,6 +59,7 @@ public class LobbyJobTests
 			run.Click("btnOk");
 			run.Click("btnMainmenu");
 			run.Click("btnOK");		// the song's ranking risen
+			run.Click("btnOK");		// the season's score ranking risen
 
 			Assert.NotNull(run.WaitFor("PanelPopupLvUp(Clone)"));
 			Assert.Equal("Mainmenu", Application.loadedLevelName);
@@ -307,6 +308,7 @@ public class LobbyJobTests
 			run.Click("btnOk");		// the grade's reward
 			run.Click("btnNextStage");
 			run.Click("btnOK");		// the song's ranking risen
+			run.Click("btnOK");		// the season's score ranking risen
 			Assert.NotNull(run.WaitFor("PanelBar(Clone)"));
 			string[][] steps = { new[] { "PanelBar(Clone)", "BtnShop" }, new[] { "PanelPopupStore(Clone)", "BtnTapGacha" }, new[] { "GachaHigh3", "BtnFree" },
 				new[] { "PanelPopupStore(Clone)", "BtnBack" }, new[] { "PanelBar(Clone)", "BtnCharacter" }, new[] { "PanelPopupTeam(Clone)", "BtnChange" },

@@ -76,7 +76,8 @@ public class RankingJobTests
 	}
 
 	// 29: a song of the season played; SingleLeave: its grade's reward, the result with the new record, the song's
-	// ranking risen (the viewer, the boast to friends), and back to the season's songs with the song's best score
+	// ranking risen (the viewer, the boast to friends), the season's score ranking risen, and back to the season's songs
+	// with the song's best score
 	[Fact]
 	public void SingleRankingSongPlayedToItsResultWithANewRecord()
 	{
@@ -100,6 +101,9 @@ public class RankingJobTests
 			run.Click("btnImpress");
 			Assert.NotNull(GameRun.Find("PanelPopupFriendBoast(Clone)"));
 			run.Click("btnClose");
+			run.Click("btnOK");
+			Assert.Equal(new[] { "Score ranking" }, GameRun.Labels("lblSingleHead"));		// then the season's first score: first on its board
+			Assert.Contains(score.ToString("n0"), Labels("PanelPopupNewRecordScoreRank(Clone)", "labelScore"));
 			run.Click("btnOK");
 			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
 				run.Wait(0.5f);

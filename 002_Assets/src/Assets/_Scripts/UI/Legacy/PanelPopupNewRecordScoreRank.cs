@@ -40,7 +40,7 @@ public class PanelPopupNewRecordScoreRank : PanelPopupNewRecordRankViewer
 
 		m_singleRankNotify = (RCommon.SingleLeaveNotify)notify;
 
-		if (m_singleRankNotify.PreMyScoreRank.Ranking > m_singleRankNotify.RecentMyScoreRank.Ranking || m_singleRankNotify.PreMyScoreRank.Ranking == 0 && m_singleRankNotify.RecentMyScoreRank.Ranking < 0)
+		if (m_singleRankNotify.PreMyScoreRank.Ranking > m_singleRankNotify.RecentMyScoreRank.Ranking || m_singleRankNotify.PreMyScoreRank.Ranking == 0 && m_singleRankNotify.RecentMyScoreRank.Ranking > 0)
 		{
 			if(lblSingleHead != null)
 			{
