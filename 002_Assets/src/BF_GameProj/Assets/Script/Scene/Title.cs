@@ -755,6 +755,7 @@ public class Title : MonoSingleton<Title> {
 			MonoSingleton<MessageBoxUI>.Instance.OpenMessageBox( notify.ErrorMessage,
 				                                                     () =>
 				                                                     {
+					ResetTitleScene();
 				}, null );
 		}
 	}
