@@ -200,7 +200,7 @@ public class CustomUIWrapTableContent : MonoBehaviour
         if (mPanel == null)
             Awaken(false);
 
-        int center_idx = (int)(mChildren.Count * 0.5f + 0.5f);
+        int center_idx = mChildren.Count / 2;
         int idx = data_index - center_idx;
 
         mFirstTime = true;
