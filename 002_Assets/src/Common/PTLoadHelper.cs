@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 // ------------------------------------------------------------------
 /// <summary>
@@ -29,12 +30,12 @@ public class PTLoadHelper
         XmlNode songInfoNode     = headerNode.SelectSingleNode("songinfo");
 
         string version      = versionNode.Attributes["date"].Value;
-        float tempo         = System.Convert.ToSingle(songInfoNode.Attributes["tempo"].Value);
-        float tpm           = System.Convert.ToSingle(songInfoNode.Attributes["tpm"].Value);
-        float totalTick     = System.Convert.ToSingle(songInfoNode.Attributes["tick"].Value);
-        float totalSecond   = System.Convert.ToSingle(songInfoNode.Attributes["ms"].Value) * 1000.0f;
-        int trackCnt        = System.Convert.ToInt32(songInfoNode.Attributes["track_cnt"].Value);
-        float tps           = System.Convert.ToSingle(songInfoNode.Attributes["tps"].Value);
+        float tempo         = System.Convert.ToSingle(songInfoNode.Attributes["tempo"].Value, CultureInfo.InvariantCulture);
+        float tpm           = System.Convert.ToSingle(songInfoNode.Attributes["tpm"].Value, CultureInfo.InvariantCulture);
+        float totalTick     = System.Convert.ToSingle(songInfoNode.Attributes["tick"].Value, CultureInfo.InvariantCulture);
+        float totalSecond   = System.Convert.ToSingle(songInfoNode.Attributes["ms"].Value, CultureInfo.InvariantCulture) / 1000.0f;
+        int trackCnt        = System.Convert.ToInt32(songInfoNode.Attributes["track_cnt"].Value, CultureInfo.InvariantCulture);
+        float tps           = System.Convert.ToSingle(songInfoNode.Attributes["tps"].Value, CultureInfo.InvariantCulture);
 
         patternInfo.SetHeaderInfo(version ,tempo, tpm, totalTick ,totalSecond, trackCnt, tps);
 
@@ -59,7 +60,7 @@ public class PTLoadHelper
                 foreach (XmlAttribute attrInfo in attrColl)
                 {
                     if (attrInfo.Name == "tick") { tick = System.Convert.ToInt32(attrInfo.Value); }
-                    else if (attrInfo.Name == "dur") { dur = System.Convert.ToSingle(attrInfo.Value); }
+                    else if (attrInfo.Name == "dur") { dur = System.Convert.ToSingle(attrInfo.Value, CultureInfo.InvariantCulture); }
                     else if (attrInfo.Name == "attr") { attr = System.Convert.ToInt32(attrInfo.Value); }
                     else if (attrInfo.Name == "ins") { ins = System.Convert.ToInt32(attrInfo.Value); }
                     else if (attrInfo.Name == "tempo") { noteTempo = System.Convert.ToInt32(attrInfo.Value); }
