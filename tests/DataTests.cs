@@ -79,6 +79,10 @@ public class DataTests
 		load("bt_char_for_art", "<L><BaseChar_For_Art Id=\"1\" CoordinateX=\"-20\" WidthSize=\"512\" CostumeType=\"base\" /></L>");
 		load("bt_combo", "<L><BaseCombo ComboMin=\"10\" ComboMax=\"19\" BonusScore=\"50\" /></L>");
 		load("bt_dailychallenge_season", "<L><BaseDailychallenge_Season ID=\"1\" WeeklyScoreResetDay=\"1\" WeeklyRankingStartTime=\"2026-01-01\" /></L>");
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");		// a phone that writes 1,5
+		load("bt_stage", "<L><BaseStage ID=\"1\" Star2RewardModulus=\"1.5\" /></L>");
+		System.Globalization.CultureInfo.CurrentCulture = culture;
 
 		Assert.Equal(9, tables.BaseAct_Star_Rewards[0].StarCount);
 		Assert.Equal(300, tables.BaseCharacter_Grade_Effects[0].SingMax);
@@ -88,5 +92,6 @@ public class DataTests
 		Assert.Equal(-20, tables.BaseChar_For_Arts[0].CoordinateX);
 		Assert.Equal(50, tables.BaseCombos[0].BonusScore);
 		Assert.Equal("2026-01-01", tables.BaseDailychallenge_Seasons[0].WeeklyRankingStartTime);
+		Assert.Equal(1.5f, tables.BaseStages[0].Star2RewardModulus);
 	}
 }

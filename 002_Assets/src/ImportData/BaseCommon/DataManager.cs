@@ -1,6 +1,7 @@
 using ZenvoNia.Client.BaseDatas;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace BaseCommon
@@ -269,7 +270,7 @@ public override void OnLoadData(VersionData versionData, XmlReader reader)
 						if ( reader.MoveToAttribute( "CostValue" ) )
 							data.CostValue = Convert.ToInt32(reader.GetAttribute("CostValue"));
 						if ( reader.MoveToAttribute( "CostRate" ) )
-							data.CostRate = (float)Convert.ToDouble(reader.GetAttribute("CostRate"));
+							data.CostRate = (float)Convert.ToDouble(reader.GetAttribute("CostRate"), CultureInfo.InvariantCulture);
 						if ( reader.MoveToAttribute( "EquipSlot" ) )
 							data.EquipSlot = Convert.ToInt32(reader.GetAttribute("EquipSlot"));
 						if ( reader.MoveToAttribute( "EquipEnchantKey" ) )
@@ -2040,9 +2041,9 @@ public override void OnLoadData(VersionData versionData, XmlReader reader)
 						if ( reader.MoveToAttribute( "StarScoreModulusSub" ) )
 							data.StarScoreModulusSub = Convert.ToInt32(reader.GetAttribute("StarScoreModulusSub"));
 						if ( reader.MoveToAttribute( "Star2RewardModulus" ) )
-							data.Star2RewardModulus = (float)Convert.ToDouble(reader.GetAttribute("Star2RewardModulus"));
+							data.Star2RewardModulus = (float)Convert.ToDouble(reader.GetAttribute("Star2RewardModulus"), CultureInfo.InvariantCulture);
 						if ( reader.MoveToAttribute( "Star3RewardModulus2" ) )
-							data.Star3RewardModulus2 = (float)Convert.ToDouble(reader.GetAttribute("Star3RewardModulus2"));
+							data.Star3RewardModulus2 = (float)Convert.ToDouble(reader.GetAttribute("Star3RewardModulus2"), CultureInfo.InvariantCulture);
 						if ( reader.MoveToAttribute( "PlayConditionGroupKey" ) )
 							data.PlayConditionGroupKey = Convert.ToInt32(reader.GetAttribute("PlayConditionGroupKey"));
 						if ( reader.MoveToAttribute( "PrimaryClearConditionGroupKey" ) )
