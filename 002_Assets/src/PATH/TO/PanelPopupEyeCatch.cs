@@ -230,7 +230,7 @@ public class PanelPopupEyeCatch : UIPopupPanel
 					m_loadState = 0;
 					if( m_listEyeCatch[_index].IsFlag.BoolToInt() )
 					{
-						MonoSingleton<ResourceManager>.Instance.LoadEyeCatchInitTexture( m_listEyeCatch[m_initCount].EyeCatchAsset, LoadedImage );
+						MonoSingleton<ResourceManager>.Instance.LoadEyeCatchInitTexture( m_listInitEyeCatch[m_initCount].EyeCatchAsset, LoadedImage );
 					}
 					else
 					{
