@@ -10,10 +10,7 @@ public class PanelPopupPause : UIPopupPanel
 
     protected override void OnIn(bool isFirstCall)
     {
-        if(Singleton<GlobalData>.Instance.IsTutoPlay)
-        {
-            isTuto = true;
-        }
+        isTuto = Singleton<GlobalData>.Instance.IsTutoPlay;
     }
 
 
