@@ -381,6 +381,7 @@ public class PanelPopupStoreSlot : MonoBehaviour
 
 	public void RefreshFreeGacha()
 	{
+		if(m_baseStoreGacha == null) return;
 		bool isFreeGacha = false;
 		if(m_baseStoreGacha.GachaType == (int)GachaType.Special)
 		{
