@@ -96,7 +96,7 @@ public class UIObjectSchedule : MonoBehaviour
                     }
                     else
                     {
-                        for (int i = 0, iend = m_activatedActions.scriptActions.Length; i < iend; ++i)
+                        for (int i = 0, iend = actionData[(int)State.ScheduleGet].scriptActions.Length; i < iend; ++i)
                             actionData[(int)State.ScheduleGet].scriptActions[i].SetMoney(money);
                         ChangeState(State.ScheduleGet);
                         MonoSingleton<AudioManager>.Instance.PlayAudioClip(audioGetSchedule);
