@@ -216,6 +216,17 @@ public class Mainmenu : MonoSingleton<Mainmenu>
     void WaitEyeCatch()
     {
         EyeCatchManager.eventComplete -= WaitEyeCatch;
+
+        int index = 2;
+        if (index >= (int)SceneManager.Instance.PrevScene)
+        {
+            ShowTnkAd();
+        }
+        else
+        {
+            // 팝업들 차례대로 처리하기...
+            Singleton<OpenPopupManager>.Instance.NextOpenPopup();
+        }
     }
 
     private void RegisterState(State state, State backState, System.Action _eventEnter, System.Action _eventLeave, string mainPanel, string[] addPanels, bool isShowMyRoom)
