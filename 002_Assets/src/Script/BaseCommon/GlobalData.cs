@@ -220,7 +220,7 @@ public class GlobalData :Singleton<GlobalData> {
 
 	public float SelectNoteSpeed
 	{
-		get { return (float) (CommonDefine.INGAME_SPEED_EFFECT_VALUE[(int)m_selectNoteEffect]); }
+		get { return (float) (CommonDefine.INGAME_SPEED_EFFECT_VALUE[(int)m_selectNoteSpeed]); }
 	}
 
 	public int SelectMusicGroupKey
