@@ -268,7 +268,7 @@ public class HotDeal : Singleton<HotDeal>
                             }
                             else
                             {
-                                _daycount = _daycount + 1;
+                                _daycount = (int)m_dicHotDealDayShow[_completList[i].ID.ToString()] + 1;
                                 m_dicHotDealDayShow[_completList[i].ID.ToString()] = _daycount;
                             }
                         }
@@ -280,7 +280,7 @@ public class HotDeal : Singleton<HotDeal>
                             }
                             else
                             {
-                                _daycount = _daycount + 1;
+                                _daycount = (int)m_dicHotDealDayShow[_completList[i].ID.ToString()] + 1;
                                 m_dicHotDealDayShow[_completList[i].ID.ToString()] = _daycount;
                             }
                         }
@@ -332,7 +332,7 @@ public class HotDeal : Singleton<HotDeal>
                             }
                             else
                             {
-                                _daycount = _daycount + 1;
+                                _daycount = (int)m_dicHotDealDayShow[_completList[i].ID.ToString()] + 1;
                                 m_dicHotDealDayShow[_completList[i].ID.ToString()] = _daycount;
                             }
                         }
@@ -344,7 +344,7 @@ public class HotDeal : Singleton<HotDeal>
                             }
                             else
                             {
-                                _daycount = _daycount + 1;
+                                _daycount = (int)m_dicHotDealDayShow[_completList[i].ID.ToString()] + 1;
                                 m_dicHotDealDayShow[_completList[i].ID.ToString()] = _daycount;
                             }
                         }
