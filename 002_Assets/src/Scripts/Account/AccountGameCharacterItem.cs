@@ -151,8 +151,13 @@ public class AccountGameCharacterItem
 
     public void UpdateData(int item_id, int enchant, AccountGameCharacter owner_char){
         MonoSingleton<XtsDataManager>.Instance.TryGetItem(item_id, out this.m_equip);
-        MonoSingleton<XtsDataManager>.Instance.TryGetItemEffect(this.m_equip.EquipEnchantKey, this.m_equip.EquipEnchantMax, out this.m_equipEffect);
-        this.m_isMaxEnchant = enchant >= this.m_equip.EquipEnchantMax;
+        if(this.m_equip != null){
+            MonoSingleton<XtsDataManager>.Instance.TryGetItemEffect(this.m_equip.EquipEnchantKey, enchant, out this.m_equipEffect);
+            this.m_isMaxEnchant = enchant >= this.m_equip.EquipEnchantMax;
+        }else{
+            this.m_equipEffect = null;
+            this.m_isMaxEnchant = false;
+        }
         this.m_starPoint = GetStarPoint (owner_char, item_id, (byte)enchant);
     }
 
