@@ -74,7 +74,7 @@ public class AccountGameCharacterManager : Singleton<AccountGameCharacterManager
                     }
                     else
                     {
-                        _recommendCharacter.RecommendPercentScore((CommonDefine.AddEquipType)recommendtskill_effect.SkillEffectID, recommendtskill_effect.SkillValue);
+                        _recommendCharacter.RecommendPercentScore((CommonDefine.AddEquipType)recommendtskill_effect.SkillEffectID2, recommendtskill_effect.SkillValue4);
                     }
                     if (recommendtskill_event_effect!=null)
                     {                        
@@ -95,7 +95,7 @@ public class AccountGameCharacterManager : Singleton<AccountGameCharacterManager
                         }
                         else
                         {
-                            _recommendCharacter.RecommendPercentScore((CommonDefine.AddEquipType)recommendtskill_event_effect.SkillEffectID, recommendtskill_event_effect.SkillValue);
+                            _recommendCharacter.RecommendPercentScore((CommonDefine.AddEquipType)recommendtskill_event_effect.SkillEffectID2, recommendtskill_event_effect.SkillValue4);
                         }                        
                     }
 
@@ -268,19 +268,19 @@ public class AccountGameCharacterManager : Singleton<AccountGameCharacterManager
 
         this.TryGetGameCharacterFromCharSrl (characterEquipInfo.CharacterEquip1, out accountGameCharacter);
         characters[0] = accountGameCharacter;
-        characters[0].Equip (true, (int)CommonDefine.character_leader_position == 0);
+        if (characters[0] != null) characters[0].Equip (true, (int)CommonDefine.character_leader_position == 0);
         this.TryGetGameCharacterFromCharSrl (characterEquipInfo.CharacterEquip2, out accountGameCharacter);
         characters[1] = accountGameCharacter;
-        characters[1].Equip (true, (int)CommonDefine.character_leader_position == 1);
+        if (characters[1] != null) characters[1].Equip (true, (int)CommonDefine.character_leader_position == 1);
         this.TryGetGameCharacterFromCharSrl (characterEquipInfo.CharacterEquip3, out accountGameCharacter);
         characters[2] = accountGameCharacter;
-        characters[2].Equip (true, (int)CommonDefine.character_leader_position == 2);
+        if (characters[2] != null) characters[2].Equip (true, (int)CommonDefine.character_leader_position == 2);
         this.TryGetGameCharacterFromCharSrl (characterEquipInfo.CharacterEquip4, out accountGameCharacter);
         characters[3] = accountGameCharacter;
-        characters[3].Equip (true, (int)CommonDefine.character_leader_position == 3);
+        if (characters[3] != null) characters[3].Equip (true, (int)CommonDefine.character_leader_position == 3);
         this.TryGetGameCharacterFromCharSrl (characterEquipInfo.CharacterEquip5, out accountGameCharacter);
         characters[4] = accountGameCharacter;
-        characters[4].Equip (true, (int)CommonDefine.character_leader_position == 4);
+        if (characters[4] != null) characters[4].Equip (true, (int)CommonDefine.character_leader_position == 4);
     }
 
     /// <summary>
