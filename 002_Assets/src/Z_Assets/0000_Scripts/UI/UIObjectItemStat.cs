@@ -107,6 +107,8 @@ public class UIObjectItemStatDiff : UIObjectItemStat
     public void SetData(AccountGameCharacter target_char, int item_key, int enchant)
     {
         base.SetData(item_key,enchant);
+        if (m_targetItem == null)
+            return;
         
         AccountGameCharacterItem charItem = target_char.GetAccountGameCharacterItem((CommonDefine.ItemType)m_targetItem.EquipSlot);
 
