@@ -77,7 +77,7 @@ namespace RCommon
         {
             ZenvoNia.Common.BaseRequest CachedData = (data as ZenvoNia.Common.BaseRequest);
             if (null != CachedData) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref CachedData, json);
-            if (json.ContainsKey("RT") && null != json["RT"]) data.RankType = (eRankType)((System.Int32)json["RT"]);
+            if (json.ContainsKey("RT") && null != json["RT"]) data.RankType = (eRankType)(System.Convert.ToInt32(json["RT"]));
             if (json.ContainsKey("RTC") && null != json["RTC"]) data.RankTopCount = System.Convert.ToInt32(json["RTC"]);
             if (json.ContainsKey("MGK") && null != json["MGK"]) data.MusicGroupKey = System.Convert.ToInt32(json["MGK"]);
             if (json.ContainsKey("MK") && null != json["MK"]) data.MusicKey = System.Convert.ToInt32(json["MK"]);
@@ -106,7 +106,7 @@ namespace RCommon
         {
             ZenvoNia.Common.BaseNotify CachedData = (data as ZenvoNia.Common.BaseNotify);
             if (null != CachedData) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseNotify(ref CachedData, json);
-            if (json.ContainsKey("RT") && null != json["RT"]) data.RankType = (eRankType)((System.Int32)json["RT"]);
+            if (json.ContainsKey("RT") && null != json["RT"]) data.RankType = (eRankType)(System.Convert.ToInt32(json["RT"]));
             if (json.ContainsKey("LB") && null != json["LB"]) {
                 List<object> Cached_Leaderboard = (List<object>)json["LB"];
                 data.Leaderboard = new List<RankInfo>();
@@ -310,7 +310,7 @@ namespace RCommon
         {
             ZenvoNia.Common.BaseRequest CachedData = (data as ZenvoNia.Common.BaseRequest);
             if (null != CachedData) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref CachedData, json);
-            if (json.ContainsKey("RT") && null != json["RT"]) data.ReciveType = (eGiftReciveType)((System.Int32)json["RT"]);
+            if (json.ContainsKey("RT") && null != json["RT"]) data.ReciveType = (eGiftReciveType)(System.Convert.ToInt32(json["RT"]));
             if (json.ContainsKey("GS") && null != json["GS"]) data.GiftSrl = System.Convert.ToInt64(json["GS"]);
         }
 
@@ -464,7 +464,7 @@ namespace RCommon
         {
             ZenvoNia.Common.BaseRequest CachedData = (data as ZenvoNia.Common.BaseRequest);
             if (null != CachedData) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref CachedData, json);
-            if (json.ContainsKey("A") && null != json["A"]) data.MarketType = (eMarketType)((System.Int32)json["A"]);
+            if (json.ContainsKey("A") && null != json["A"]) data.MarketType = (eMarketType)(System.Convert.ToInt32(json["A"]));
             if (json.ContainsKey("B") && null != json["B"]) data.PurchaseToken = (System.String)json["B"];
             if (json.ContainsKey("C") && null != json["C"]) data.receiptSignature = (System.String)json["C"];
             if (json.ContainsKey("D") && null != json["D"]) data.originalJson = (System.String)json["D"];

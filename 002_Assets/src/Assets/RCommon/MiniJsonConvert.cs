@@ -19,7 +19,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("TM") && json["TM"] != null)
 			{
-				data.TransferMode = (eTransferMode)(int)json["TM"];
+				data.TransferMode = (eTransferMode)Convert.ToInt32(json["TM"]);
 			}
 			if (json.ContainsKey("PID") && json["PID"] != null)
 			{
@@ -101,7 +101,7 @@ namespace RCommon
 		{
 			if (json.ContainsKey("A") && json["A"] != null)
 			{
-				data.RewardType = (eRewardType)(int)json["A"];
+				data.RewardType = (eRewardType)Convert.ToInt32(json["A"]);
 			}
 			if (json.ContainsKey("B") && json["B"] != null)
 			{
@@ -141,7 +141,7 @@ namespace RCommon
 				ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref baseRequest, json);
 			if (json.ContainsKey("A") && json["A"] != null)
 			{
-				data.Type = (eIndecementType)(int)json["A"];
+				data.Type = (eIndecementType)Convert.ToInt32(json["A"]);
 			}
 		}
 
@@ -500,7 +500,7 @@ namespace RCommon
 				ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref baseRequest, json);
 			if (json.ContainsKey("RT") && json["RT"] != null)
 			{
-				data.RankType = (eRankType)(int)json["RT"];
+				data.RankType = (eRankType)Convert.ToInt32(json["RT"]);
 			}
 			if (json.ContainsKey("SN") && json["SN"] != null)
 			{
@@ -544,7 +544,7 @@ namespace RCommon
 				ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseNotify(ref baseNotify, json);
 			if (json.ContainsKey("RT") && json["RT"] != null)
 			{
-				data.RankType = (eRankType)(int)json["RT"];
+				data.RankType = (eRankType)Convert.ToInt32(json["RT"]);
 			}
 			if (json.ContainsKey("SN") && json["SN"] != null)
 			{

@@ -418,7 +418,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("RT") && json["RT"] != null)
 			{
-				data.RankType = (eRankType)(int)json["RT"];
+				data.RankType = (eRankType)System.Convert.ToInt32(json["RT"]);
 			}
 			if (json.ContainsKey("RTC") && json["RTC"] != null)
 			{
@@ -471,7 +471,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("RT") && json["RT"] != null)
 			{
-				data.RankType = (eRankType)(int)json["RT"];
+				data.RankType = (eRankType)System.Convert.ToInt32(json["RT"]);
 			}
 			if (json.ContainsKey("LB") && json["LB"] != null)
 			{
@@ -561,7 +561,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("L") && json["L"] != null)
 			{
-				data.League = (eLeagueType)(int)json["L"];
+				data.League = (eLeagueType)System.Convert.ToInt32(json["L"]);
 			}
 			if (json.ContainsKey("I") && json["I"] != null)
 			{
@@ -608,7 +608,7 @@ namespace RCommon
 			}
 			if (json.ContainsKey("L") && json["L"] != null)
 			{
-				data.League = (eLeagueType)(int)json["L"];
+				data.League = (eLeagueType)System.Convert.ToInt32(json["L"]);
 			}
 			if (json.ContainsKey("I") && json["I"] != null)
 			{

@@ -105,7 +105,7 @@ namespace RCommon {
         public static void Deserialize_StoreMoneyBuyStartRequest(ref StoreMoneyBuyStartRequest data, Dictionary<string, object> json) {
             BaseRequest baseRequest = data;
             if (baseRequest != null) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref baseRequest, json);
-            if (json.ContainsKey("MT") && json["MT"] != null) data.MarketType = (eMarketType)(int)json["MT"];
+            if (json.ContainsKey("MT") && json["MT"] != null) data.MarketType = (eMarketType)System.Convert.ToInt32(json["MT"]);
             if (json.ContainsKey("SK") && json["SK"] != null) data.StoreKey = System.Convert.ToInt32(json["SK"]);
         }
         public static void Serialize_StoreItemInfo(StoreItemInfo data, ref Dictionary<string, object> json) {
@@ -117,10 +117,10 @@ namespace RCommon {
             json["F"] = data.GiftCount;
         }
         public static void Deserialize_StoreItemInfo(ref StoreItemInfo data, Dictionary<string, object> json) {
-            if (json.ContainsKey("TY") && json["TY"] != null) data.Type = (eRewardType)(int)json["TY"];
+            if (json.ContainsKey("TY") && json["TY"] != null) data.Type = (eRewardType)System.Convert.ToInt32(json["TY"]);
             if (json.ContainsKey("VA") && json["VA"] != null) data.Value = System.Convert.ToInt32(json["VA"]);
             if (json.ContainsKey("CO") && json["CO"] != null) data.Count = System.Convert.ToInt32(json["CO"]);
-            if (json.ContainsKey("D") && json["D"] != null) data.GiftType = (eGiftRewardType)(int)json["D"];
+            if (json.ContainsKey("D") && json["D"] != null) data.GiftType = (eGiftRewardType)System.Convert.ToInt32(json["D"]);
             if (json.ContainsKey("E") && json["E"] != null) data.GiftValue = System.Convert.ToInt32(json["E"]);
             if (json.ContainsKey("F") && json["F"] != null) data.GiftCount = System.Convert.ToInt32(json["F"]);
         }
@@ -210,11 +210,11 @@ namespace RCommon {
         }
         public static void Deserialize_GiftInfo(ref GiftInfo data, Dictionary<string, object> json) {
             if (json.ContainsKey("GS") && json["GS"] != null) data.GiftSrl = System.Convert.ToInt64(json["GS"]);
-            if (json.ContainsKey("CT") && json["CT"] != null) data.CategoryType = (eGiftCategoryType)(int)json["CT"];
+            if (json.ContainsKey("CT") && json["CT"] != null) data.CategoryType = (eGiftCategoryType)System.Convert.ToInt32(json["CT"]);
             if (json.ContainsKey("SE") && json["SE"] != null) data.Sender = (string)json["SE"];
             if (json.ContainsKey("SU") && json["SU"] != null) data.Subject = (string)json["SU"];
             if (json.ContainsKey("CO") && json["CO"] != null) data.Content = (string)json["CO"];
-            if (json.ContainsKey("RT") && json["RT"] != null) data.RewardType = (eGiftRewardType)(int)json["RT"];
+            if (json.ContainsKey("RT") && json["RT"] != null) data.RewardType = (eGiftRewardType)System.Convert.ToInt32(json["RT"]);
             if (json.ContainsKey("RV") && json["RV"] != null) data.RewardValue = System.Convert.ToInt32(json["RV"]);
             if (json.ContainsKey("RC") && json["RC"] != null) data.RewardCount = System.Convert.ToInt32(json["RC"]);
             if (json.ContainsKey("RTE") && json["RTE"] != null) data.RemainTime = System.Convert.ToInt32(json["RTE"]);
@@ -290,7 +290,7 @@ namespace RCommon {
         public static void Deserialize_GiftReciveRequest(ref GiftReciveRequest data, Dictionary<string, object> json) {
             BaseRequest baseRequest = data;
             if (baseRequest != null) ZenvoNia.Common.MiniJsonConvert.Deserialize_BaseRequest(ref baseRequest, json);
-            if (json.ContainsKey("RT") && json["RT"] != null) data.ReciveType = (eGiftReciveType)(int)json["RT"];
+            if (json.ContainsKey("RT") && json["RT"] != null) data.ReciveType = (eGiftReciveType)System.Convert.ToInt32(json["RT"]);
             if (json.ContainsKey("GS") && json["GS"] != null) data.GiftSrl = System.Convert.ToInt64(json["GS"]);
         }
         public static void Serialize_GiftItemReward(GiftItemReward data, ref Dictionary<string, object> json) {
@@ -299,7 +299,7 @@ namespace RCommon {
             json["CO"] = data.Count;
         }
         public static void Deserialize_GiftItemReward(ref GiftItemReward data, Dictionary<string, object> json) {
-            if (json.ContainsKey("TY") && json["TY"] != null) data.Type = (eRewardType)(int)json["TY"];
+            if (json.ContainsKey("TY") && json["TY"] != null) data.Type = (eRewardType)System.Convert.ToInt32(json["TY"]);
             if (json.ContainsKey("VA") && json["VA"] != null) data.Value = System.Convert.ToInt32(json["VA"]);
             if (json.ContainsKey("CO") && json["CO"] != null) data.Count = System.Convert.ToInt32(json["CO"]);
         }

@@ -213,7 +213,7 @@ namespace RCommon
             }
             if (json.ContainsKey("D") && json["D"] != null)
             {
-                data.DailyChallengeLeagueType = (eLeagueType)(int)json["D"];
+                data.DailyChallengeLeagueType = (eLeagueType)Convert.ToInt32(json["D"]);
             }
         }
 
@@ -731,11 +731,11 @@ namespace RCommon
             }
             if (json.ContainsKey("B") && json["B"] != null)
             {
-                data.LoginMode = (eLoginMode)(int)json["B"];
+                data.LoginMode = (eLoginMode)Convert.ToInt32(json["B"]);
             }
             if (json.ContainsKey("C") && json["C"] != null)
             {
-                data.OSType = (eOSType)(int)json["C"];
+                data.OSType = (eOSType)Convert.ToInt32(json["C"]);
             }
             if (json.ContainsKey("D") && json["D"] != null)
             {
