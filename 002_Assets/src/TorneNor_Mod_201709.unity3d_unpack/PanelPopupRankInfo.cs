@@ -517,11 +517,11 @@ public class PanelPopupRankInfo : UIPopupPanel
 				rankList[i].SetData(_data, _data.profileId == Singleton<AccountManager>.Instance.ProfileID, false);
 			}
 			AccountDailyChallengeMyLeagueInfo challengeMyLeagueInfo = Singleton<AccountRankingManager>.Instance.GetChallengeMyLeagueInfo();
-			if (sprRank != null)
+			if (sprRank != null && challengeMyLeagueInfo != null)
 			{
 				sprRank.spriteName = CommonDefine.LEAGUE_ICON_NAMES[challengeMyLeagueInfo.league];
 			}
-			if (labelRank != null)
+			if (labelRank != null && challengeMyLeagueInfo != null)
 			{
 				labelRank.text = CommonDefine.LEAGUE_STRING_NAMES[challengeMyLeagueInfo.league] + " - " + challengeMyLeagueInfo.leagueSub;
 			}
