@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Start and account jobs 7 and 8, as the player meets them: log out and withdraw from the options; the connection
+// Start and account jobs, as the player meets them: log out and withdraw from the options; the connection
 // lost and back, the server gone, the server under maintenance.
 public class AccountJobTests
 {

@@ -26,7 +26,7 @@ public class CharacterJobTests
 		return run;
 	}
 
-	// 33, 34: the character goes to the team's first place; leaving the team panel saves the team (PresetCharacterEquip)
+	// the character goes to the team's first place; leaving the team panel saves the team (PresetCharacterEquip)
 	[Fact]
 	public void TeamPositionChangeIsSavedAndLeadsTheRoom()
 	{
@@ -41,7 +41,7 @@ public class CharacterJobTests
 		}
 	}
 
-	// 37: a skill point and 300 gold for the skill's next grade
+	// a skill point and 300 gold for the skill's next grade
 	[Fact]
 	public void SkillUpgradeSpendsPointAndGold()
 	{
@@ -55,7 +55,7 @@ public class CharacterJobTests
 		}
 	}
 
-	// 38, 35: soul gacha for cash until the grade's souls are there, then the grade up for gold
+	// soul gacha for cash until the grade's souls are there, then the grade up for gold
 	[Fact]
 	public void SoulGachaThenGradeUp()
 	{
@@ -78,7 +78,7 @@ public class CharacterJobTests
 		}
 	}
 
-	// 38: Rina at her top grade (souls from the soul gacha, grades bought, by the server's own commands) sells her souls
+	// Rina at her top grade (souls from the soul gacha, grades bought, by the server's own commands) sells her souls
 	[Fact]
 	public void SoulSaleAtTheTopGrade()
 	{
@@ -106,7 +106,7 @@ public class CharacterJobTests
 		}
 	}
 
-	// 38: souls of a character not had yet (Lena) from the rewards of stage 5 (played by the server's own commands); the
+	// souls of a character not had yet (Lena) from the rewards of stage 5 (played by the server's own commands); the
 	// team list's last cell, her soul info, names that stage as where to farm them
 	[Fact]
 	public void SoulInfoNamesTheStageOfTheSouls()
@@ -131,7 +131,7 @@ public class CharacterJobTests
 		}
 	}
 
-	// 39: items of bt_equip_list in the held account's bag, two of them at the enchant's top (by the server's own
+	// items of bt_equip_list in the held account's bag, two of them at the enchant's top (by the server's own
 	// command): the top mic combined with the top earrings, then new earrings equipped and enchanted with the result
 	[Fact]
 	public void ItemEquippedEnchantedAndCombined()
@@ -176,7 +176,7 @@ public class CharacterJobTests
 		return int.Parse(soul.Substring(0, soul.IndexOf('/')));
 	}
 
-	// 36: the random level-up's exp raises the character's level and stars; its price (level 1's 10) is paid in cash
+	// the random level-up's exp raises the character's level and stars; its price (level 1's 10) is paid in cash
 	[Fact]
 	public void RandomLevelUpShowsTheNewLevel()
 	{

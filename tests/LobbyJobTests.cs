@@ -40,7 +40,7 @@ public class LobbyJobTests
 		}
 	}
 
-	// 9, 12: back in the lobby after a levelling play (a season's song: First Light's SinglePlayerExp 10 of the 300 that
+	// back in the lobby after a levelling play (a season's song: First Light's SinglePlayerExp 10 of the 300 that
 	// level 3 asks, bt_player_level_exp), the entry chain's level-up popup comes first; then the level reward is taken
 	// from the bar's button (LevelReward: bt_levelrewardgift 3, 20 cash, to the mailbox)
 	[Fact]
@@ -78,7 +78,7 @@ public class LobbyJobTests
 		}
 	}
 
-	// 9, 17: a player at the review level (review_check_level 15, past facebook_check_level 10) is asked for a review
+	// a player at the review level (review_check_level 15, past facebook_check_level 10) is asked for a review
 	// and offered the Facebook page on entering the lobby; the page's visit is recorded on the server (InducementPopup)
 	[Fact]
 	public void AtTheReviewLevelTheEntryChainAsksForAReviewAndOffersTheFacebookPage()
@@ -105,7 +105,7 @@ public class LobbyJobTests
 		}
 	}
 
-	// 9, 43: a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the
+	// a third failed tour play in a row (bt_fail_reward's FailCount) brings its gift (tour stamina, in the
 	// mailbox) back to the tour map with the failed result's leaving; then, at the hot deal's level (hotdeal_min_level 5,
 	// bt_hotdeal's tour deal), the starter package is offered
 	[Fact]

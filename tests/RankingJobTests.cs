@@ -75,7 +75,7 @@ public class RankingJobTests
 		return texts;
 	}
 
-	// 29: a song of the season played; SingleLeave: its grade's reward, the result with the new record, the song's
+	// a song of the season played; SingleLeave: its grade's reward, the result with the new record, the song's
 	// ranking risen (the viewer, the boast to friends), the season's score ranking risen, and back to the season's songs
 	// with the song's best score
 	[Fact]
@@ -113,7 +113,7 @@ public class RankingJobTests
 		}
 	}
 
-	// 31, 26: the league list; Monday's course of two songs (a past day's for cash), one after the other in the Game
+	// the league list; Monday's course of two songs (a past day's for cash), one after the other in the Game
 	// scene; DailyChallengeLeave: its grade's gold, the result, the league's ranking risen, and back to the days with
 	// the course's score on the league list (DailyChallengeRank)
 	[Fact]
@@ -218,7 +218,7 @@ public class RankingJobTests
 		}
 	}
 
-	// 23: a ranker's team from the season board's best 5: the player who played First Light in the season
+	// a ranker's team from the season board's best 5: the player who played First Light in the season
 	[Fact]
 	public void RankerTeamFromBest5()
 	{

@@ -49,7 +49,7 @@ public class StoreJobTests
 		run.Wait(0.5f);
 	}
 
-	// 40: gold for cash (PanelPopupMsgBoxShop → StoreBuy), then a cash gacha with its result
+	// gold for cash (PanelPopupMsgBoxShop → StoreBuy), then a cash gacha with its result
 	[Fact]
 	public void StoreBuysGoldAndGacha()
 	{
@@ -88,7 +88,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 41: the honor shop lists what StoreHonorRefresh gives; a new list costs cash
+	// the honor shop lists what StoreHonorRefresh gives; a new list costs cash
 	[Fact]
 	public void HonorShopRefreshes()
 	{
@@ -107,7 +107,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 42, 43: a real-money purchase goes through only when the store is paid; VIP points from two, then the VIP reward
+	// a real-money purchase goes through only when the store is paid; VIP points from two, then the VIP reward
 	[Fact]
 	public void MoneyPurchaseNeedsPaymentAndGivesVip()
 	{
@@ -141,7 +141,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 44: the mailbox receives one mail (the attendance gold)
+	// the mailbox receives one mail (the attendance gold)
 	[Fact]
 	public void MailboxReceivesOne()
 	{
@@ -157,7 +157,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 45: friends through the Kakao stand-in: invite one who doesn't play; each who plays listed, stamina sent to one,
+	// friends through the Kakao stand-in: invite one who doesn't play; each who plays listed, stamina sent to one,
 	// and after a ranking result a boast to another
 	[Fact]
 	public void FriendsInviteAndSend()
@@ -216,7 +216,7 @@ public class StoreJobTests
 		run.Click("BtnPlay");
 	}
 
-	// 43: no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
+	// no tour stamina left: the stage's play is refused with the stamina popup, whose shop sells stamina for cash
 	[Fact]
 	public void StageRefusedForStaminaThenBought()
 	{
@@ -237,7 +237,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 43: PanelBar's event button lists the monthly pass (real money): unpaid it doesn't go through, paid it is applied
+	// PanelBar's event button lists the monthly pass (real money): unpaid it doesn't go through, paid it is applied
 	[Fact]
 	public void EventListBuysThePass()
 	{
@@ -260,7 +260,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 23: a friend who plays and has cleared stage 1 stands on the tour map; touched, their team (FindPresetCharacterInfo)
+	// a friend who plays and has cleared stage 1 stands on the tour map; touched, their team (FindPresetCharacterInfo)
 	[Fact]
 	public void FriendOnTheTourMapShowsTheirTeam()
 	{
@@ -286,7 +286,7 @@ public class StoreJobTests
 		}
 	}
 
-	// 43: the hot deal (bt_hotdeal: the starter package on the tour map from level 5), paid: the package's goods
+	// the hot deal (bt_hotdeal: the starter package on the tour map from level 5), paid: the package's goods
 	[Fact]
 	public void HotDealOnTheTourMap()
 	{
