@@ -1,6 +1,6 @@
 // Stand-in for MiniJSON (the one-file JSON reader/writer Unity projects bundle): Json.Serialize and
 // Json.Deserialize handed on to System.Text.Json. Deserialize gives Dictionary<string, object>,
-// List<object>, string, bool, null, and numbers as int (when they fit; the callers unbox (int)json[..]),
+// List<object>, string, bool, null, and numbers as int (when they fit; callers unbox stored counts as (int)),
 // else long, else double. Input that is not JSON gives null, as MiniJSON does.
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
