@@ -69,18 +69,7 @@ namespace ZenvoNia.Client
             if (pk.Seed == recvWaitingCount)
             {
                 Excute(pk);
-                lock (lockRecvPackets)
-                {
-                    foreach (var recvSeed in recvPackets.ToArray())
-                    {
-                        recvWaitingCount = packetEventManager.RecvPacketCount + 1;
-                        if (recvSeed.Seed != recvWaitingCount)
-                            break;
-
-                        Excute(recvSeed);
-                        recvPackets.Remove(recvSeed);
-                    }
-                }
+                ExcuteRecvPackets();
                 return;
             }
             
@@ -94,10 +83,18 @@ namespace ZenvoNia.Client
             {
                 recvPackets.Add(pk);
                 recvPackets.Sort();
+                ExcuteRecvPackets();
+            }
+        }
 
+        // Hands on the buffered packets that now follow in order.
+        private void ExcuteRecvPackets()
+        {
+            lock (lockRecvPackets)
+            {
                 foreach (var recvSeed in recvPackets.ToArray())
                 {
-                    recvWaitingCount = packetEventManager.RecvPacketCount + 1;
+                    int recvWaitingCount = packetEventManager.RecvPacketCount + 1;
                     if (recvSeed.Seed != recvWaitingCount)
                         break;
 
