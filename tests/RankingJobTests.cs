@@ -46,12 +46,39 @@ public class RankingJobTests
 			Engine.Frame(1f / 30f);
 	}
 
+	// Plays the Game scene's song on in unpaced frames as a good player does: a finger on each note's lane as it
+	// reaches the hit line, held to a long note's end.
+	static void PlaySongThrough()
+	{
+		PatternPlayer song = MonoSingleton<PatternPlayer>.Instance;
+		PatternInfo pattern = (PatternInfo)typeof(PatternPlayer).GetField("m_patternInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(song);
+		List<PatternEventInfo> notes = new List<PatternEventInfo>(pattern.GetUserPlayPatternEventInfoList()).FindAll(x => x.patternEventType != CommonDefine.PatternEventType.LongMiddle && x.patternEventType != CommonDefine.PatternEventType.LongEnd);
+		for (int i = 0; i < 30 * 120 && Singleton<GameStateManager>.Instance.CurrentInGameState == INGAMESTATE.Play; i++)
+		{
+			foreach (PatternEventInfo note in notes.FindAll(x => song.TickToTime(x.tick) <= song.CurTime + 1f / 30f))
+			{
+				float held = note.patternEventType == CommonDefine.PatternEventType.LongStart ? song.TickToTime(note.endTick) - song.TickToTime(note.tick) + 0.05f : 0.05f;
+				Input.AddTouch(Camera.main.WorldToScreenPoint(TimeLine.Instance.TrackToPosition(note.track)), held);
+				notes.Remove(note);
+			}
+			Engine.Frame(1f / 30f);
+		}
+	}
+
 	// The season's first song (First Light, Easy) from the lobby's ranking modes, played to its end.
 	internal static void PlaySingleRanking(GameRun run)
 	{
 		run.Click("BtnModeSelect");
 		run.Click("scriptSingleRank.objUnlock");
 		Assert.Equal(new[] { "First Light", "Neon Runner" }, GameRun.Labels("labelSongName"));		// the season's songs, each listed
+		StartSingleRanking(run);
+		Assert.Equal(4, run.Server.Account.User.SingleRankingSta);		// SingleEnter: one ranking stamina
+		PlaySong(1);
+	}
+
+	// From the season's songs: First Light (Easy) to its play in the Game scene.
+	static void StartSingleRanking(GameRun run)
+	{
 		run.Click("0");
 		run.Click("BtnSelect");
 		run.Click("EasyTab");
@@ -59,8 +86,6 @@ public class RankingJobTests
 		run.Click("BtnPlay");
 		for (float t = 0f; t < 20f && Singleton<GameStateManager>.Instance.CurrentInGameState != INGAMESTATE.Play; t += 0.5f)
 			run.Wait(0.5f);
-		Assert.Equal(4, run.Server.Account.User.SingleRankingSta);		// SingleEnter: one ranking stamina
-		PlaySong(1);
 	}
 
 	// The texts of the active labels of that name in the panel of that name.
@@ -111,6 +136,42 @@ public class RankingJobTests
 			Assert.InRange(MonoSingleton<Timer>.Instance.GetTime(Timer.TIME_TYPE.SINGLERANK_RESET_REMAIN), 1, 7 * 24 * 3600);		// to the next reset day (Monday)
 			Assert.Equal(score, run.Server.Account.SingleMusicRank(new RCommon.SingleMusicRankRequest { MusicGroupKey = 101 }).MusicHist.Score);
 		}
+	}
+
+	// Hana's Combo Rap (attribute score up from a 20 combo) on a song played through: the bonus is that play's; the next
+	// play starts without it
+	[Fact]
+	public void AFullSkillBonusIsNotCarriedIntoTheNextPlay()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GameServer.GameAccount account = HeldPlayer(run, 2);
+			account.CharacterSkillUpgrade(new RCommon.CharacterSkillUpgradeRequest { CharacterSrl = account.Characters[2].CharacterSrl });		// Hana's skill 1003 to grade 1
+			run.ToLobby();
+			run.Click("btnClose");
+			run.Click("BtnModeSelect");
+			run.Click("scriptSingleRank.objUnlock");
+			StartSingleRanking(run);
+			PlaySongThrough();
+			Assert.True(FullAttriScore() > 0f);		// the 20 combo reached: Combo Rap's bonus for the rest of the play
+			Assert.NotNull(run.WaitFor("PanelPopupScoreRankResultReward(Clone)"));
+			run.Click("btnOk");
+			run.Click("btnNextStage");
+			run.Click("btnOK");		// the song's ranking, then the season's score ranking
+			run.Click("btnOK");
+			for (float t = 0f; t < 10f && Application.loadedLevelName != "Mainmenu"; t += 0.5f)
+				run.Wait(0.5f);
+			StartSingleRanking(run);
+			Assert.Equal(0f, FullAttriScore());
+		}
+	}
+
+	static float FullAttriScore()
+	{
+		float bonus = 0f;
+		for (int i = 0; i < CommonDefine.team_character_count; i++)
+			bonus += Singleton<SkillManager>.Instance.skillFullAttriScore(i);
+		return bonus;
 	}
 
 	// the league list; Monday's course of two songs (a past day's for cash), one after the other in the Game

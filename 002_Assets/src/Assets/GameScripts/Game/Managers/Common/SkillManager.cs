@@ -157,12 +157,16 @@ public class SkillManager : Singleton<SkillManager>
         m_goodPerfectCount = 0;
         m_goodPerfectMax = 0;
         m_dictAttriScore.Clear();
+        m_dictFullAttriScore.Clear();
         m_dictHeartScore.Clear();
+        m_dictFullHeartScore.Clear();
         m_dictPassMiss.Clear();
         m_dictPassDamage.Clear();
         m_bPassIngameEffect = false;
         m_dictLongScore.Clear();
+        m_dictFullLongScore.Clear();
         m_dictPotenScore.Clear();
+        m_dictFullPotenScore.Clear();
         m_dictPotenRate.Clear();
         m_singerUpValue = 0;
 
