@@ -170,6 +170,25 @@ public class CharacterJobTests
 		}
 	}
 
+	// at the enchant's level (EquipEnchantLevel 4), below the combine's (6): the enchant panel's own button enchants
+	[Fact]
+	public void ItemEnchantedAtTheEnchantLevel()
+	{
+		using (GameRun run = ToSheet(4, account => account.GiveItems(2003, 2)))
+		{
+			run.Click("slots[2]");
+			run.Click("UIObjectInvenItem");
+			run.Click("btnEquip");
+			run.Click("slots[2]");
+			run.Click("scriptEnchant");
+			foreach (GameObject cell in new List<GameObject>(Engine.AllObjects).FindAll(x => x.name == "UIObjectInvenItem" && x.activeInHierarchy))
+				UICamera.Click(cell);		// the bag's earrings, the equipped ones no material
+			run.Click("scriptEnchant");
+			run.Wait(1f);
+			Assert.Contains("4,500", GameRun.Labels("labelGold"));		// ItemEnchant: its cost paid, not the combine's level 6 asked
+		}
+	}
+
 	static int Souls()
 	{
 		string soul = GameRun.Labels("labelSoul")[0];

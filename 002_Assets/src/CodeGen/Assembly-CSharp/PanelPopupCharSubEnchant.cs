@@ -79,7 +79,7 @@ public class PanelPopupCharSubEnchant : PanelPopupCharSub
 	protected override void OnAwaken()
 	{
 		UIEventListener.Get(scriptEnchant.BtnObj).onClick = OnClickFunction;
-		scriptEnchant.SetData(XtsDataManager.Instance.GetGameConfigValueInt("EquipMixLevel"));
+		scriptEnchant.SetData(XtsDataManager.Instance.GetGameConfigValueInt("EquipEnchantLevel"));
 	}
 
 	protected override void OnIn(bool isFirstCall)
