@@ -16,15 +16,15 @@ public class UIObjectSlotSoulReward : MonoBehaviour
 		{
 			textureImage.mainTexture = MonoSingleton<ResourceManager>.Instance.GetCharThumbnailDirect(baseCharacter.Icon);
 			labelName.text = baseCharacter.Name;
-		}
-        
-		spriteGrade.gameObject.SetActive(true);
-		spriteGrade.spriteName = CommonDefine.CHAR_GRADE_ICON_NAMES[baseCharacter.GradeMin];
-		spriteGrade.MakePixelPerfect();
 
-		spriteGradeBack.gameObject.SetActive(true);
-		spriteGradeBack.spriteName = CommonDefine.CHAR_GRADE_SHADOW_ICON_NAMES[baseCharacter.GradeMax];
-		spriteGradeBack.MakePixelPerfect();
+			spriteGrade.gameObject.SetActive(true);
+			spriteGrade.spriteName = CommonDefine.CHAR_GRADE_ICON_NAMES[baseCharacter.GradeMin];
+			spriteGrade.MakePixelPerfect();
+
+			spriteGradeBack.gameObject.SetActive(true);
+			spriteGradeBack.spriteName = CommonDefine.CHAR_GRADE_SHADOW_ICON_NAMES[baseCharacter.GradeMax];
+			spriteGradeBack.MakePixelPerfect();
+		}
         if (spriteAttr != null)
         {
             CommonDefine.AddEquipType attr = Singleton<AccountGameCharacterManager>.Instance.GetCharacterAttribute(soulID);
