@@ -28,6 +28,13 @@ public class UIObjectDailyItem : UIObjectDailyItemBase
 				data.RewardCount
 			});
 			break;
+		case CommonDefine.RewardType.SkillPoint:
+			this.sprData.spriteName = "IconSkillPoint";
+			this.labelData.text = Localization.Get("NumberPlus", new object[]
+			{
+				data.RewardCount
+			});
+			break;
 		case CommonDefine.RewardType.HonorPoint:
 			this.sprData.spriteName = "IconVSPoint";
 			this.labelData.text = Localization.Get("NumberPlus", new object[]
