@@ -220,9 +220,10 @@ public class AccountGameCharacter
 		{
 			for(int i = 0; i < (int)CommonDefine.max_equip_slot; ++i)
 			{
-				if(m_accountGameCharacterItems[i].IsEquip == true)
+				if(m_accountGameCharacterItems[i].IsEquip == false)
 				{
-					if(Singleton<AccountItemManager>.Instance.GetItemList().Find(r => r.EquipCharacterSrl == 0 && r.ItemSrl == i + 1) != null)
+					BaseCommon.BaseEquip_List item;
+					if(Singleton<AccountItemManager>.Instance.GetItemList().Find(r => r.EquipCharacterSrl == 0 && MonoSingleton<XtsDataManager>.Instance.TryGetItem(r.ItemKey, out item) && item.EquipSlot == i + 1) != null)
 						return true;
 				}
 			}
