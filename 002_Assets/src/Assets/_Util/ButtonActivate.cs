@@ -4,12 +4,12 @@ public class ButtonActivate : MonoBehaviourObject
 {
 	public void Activate()
 	{
-		SetActive(false);
+		SetActive(true);
 	}
 	
 	public void Deactivate()
 	{
-		SetActive(true);
+		SetActive(false);
 	}
 
 	public bool IsActivate
